@@ -1,0 +1,118 @@
+namespace Ralrabex.ThirdParty.GCode
+{
+    /// <summary>
+    /// Left is zero and is the default extruder.
+    /// </summary>
+    public enum HyExtrudeSelection
+    {
+        HyExtrudeLeft = 0,
+        HyExtrudeRight = 1,
+    }
+
+    public enum HyGCodeParamType
+    {
+        PARAM_NONE = 0,
+        PARAM_COMMENT = 1,
+        PARAM_STRING = 2,
+        PARAM_X = 3,
+        PARAM_Y = 4,
+        PARAM_Z = 5,
+        PARAM_E = 6,
+        PARAM_F = 7,
+        PARAM_S = 8,
+        PARAM_T = 9,
+        PARAM_I = 10,
+    }
+
+    /// <summary>
+    /// Values run without gaps from 0 to 82, so an array of 83 slots indexed by the value covers
+    /// every name. The names are lower camel case, and ToString() returns them exactly (for example
+    /// "layerThickness"). Renaming a member changes that text.
+    /// </summary>
+    public enum HyResultCodeName
+    {
+        layerThickness = 0,
+        initialLayerThickness = 1,
+        filamentDiameter = 2,
+        filamentFlow = 3,
+        extrusionWidth = 4,
+        insetCount = 5,
+        upSkinCount = 6,
+        downSkinCount = 7,
+        sparseInfillLineDistance = 8,
+        infillOverlap = 9,
+        initialSpeedupLayers = 10,
+        initialLayerSpeed = 11,
+        printSpeed = 12,
+        infillSpeed = 13,
+        inset0Speed = 14,
+        insetXSpeed = 15,
+        moveSpeed = 16,
+        fanSpeedMin = 17,
+        fanSpeedMax = 18,
+        fanspeedThreshold = 19,
+        retractionAmount = 20,
+        retractionMinimalDistance = 21,
+        minimalExtrusionBeforeRetraction = 22,
+        retractionZHop = 23,
+        enableCombing = 24,
+        layerSupport = 25,
+        insetEndRetraction = 26,
+        multiVolumeOverlap = 27,
+        objectSink = 28,
+        minimalLayerTime = 29,
+        minimalFeedrate = 30,
+        fixHorrible = 31,
+        fanFullOnLayerNr = 32,
+        posx = 33,
+        posy = 34,
+        supportEverywhere = 35,
+        supportExtruder = 36,
+        supportAngle = 37,
+        supportLineDistance = 38,
+        supportXYDistance = 39,
+        supportZDistance = 40,
+        supportInfillType = 41,
+        skirtDistance = 42,
+        skirtLineCount = 43,
+        raftMargin = 44,
+        raftLineSpacing = 45,
+        raftBaseThickness = 46,
+        raftPlaneThickness1 = 47,
+        raftPlaneThickness2 = 48,
+        raftPlaneWidth1 = 49,
+        raftPlaneWidth2 = 50,
+        raftInterfaceSpeed = 51,
+        raftBaseLinewidth = 52,
+        raftInterfaceThickness = 53,
+        raftInterfaceLinewidth = 54,
+        raftBaseSpeed = 55,
+        skirtMinLength = 56,
+        coolHeadLift = 57,
+        spiralizeMode = 58,
+        extruderOffset = 59,
+        layerControl = 60,
+        airGap = 61,
+        homeline_marginX = 62,
+        homeline_marginY = 63,
+        homeline_startX = 64,
+        homeline_startY = 65,
+        bed_width = 66,
+        bed_height = 67,
+        device_type = 68,
+        retractRestoreCorrection = 69,
+        innerWallEndControlType = 70,
+        innerwallEndReduceRate = 71,
+        innerWallEndGap = 72,
+        outerWallEndGap = 73,
+        pullEndOfWallTravelDistance = 74,
+        pullEndOfWallAngle = 75,
+        travelSpeedMatching = 76,
+        outerWallStartOffset = 77,
+        fixedWallBeginAngle = 78,
+        finalizeExtLift = 79,
+        initialLayerFillType = 80,
+        startCode = 81,
+        endCode = 82,
+    }
+}

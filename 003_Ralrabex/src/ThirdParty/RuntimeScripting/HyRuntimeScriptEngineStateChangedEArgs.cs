@@ -1,0 +1,73 @@
+using System;
+
+namespace Ralrabex.ThirdParty.RuntimeScripting
+{
+    /// <summary>
+    /// 엔진의 상태를 나타내는 enumeration
+    /// </summary>
+    public enum HyRuntimeScriptEngineState
+    {
+        /// <summary>
+        /// 대기중
+        /// </summary>
+        EngineIdle,
+
+        /// <summary>
+        /// 명령어가 실행중
+        /// </summary>
+        EngineCommandRunning,
+
+        /// <summary>
+        /// 스크립트가 정지됨
+        /// </summary>
+        EngineScriptStopped,
+
+        /// <summary>
+        /// 스크립트가 마지막 명령어까지 수행후 일시정지됨
+        /// </summary>
+        EngineScriptPaused,
+    }
+
+    /// <summary>
+    /// 엔진의 상태가 변경될때 불러지는 이벤트
+    /// </summary>
+    public class HyRuntimeScriptEngineStateChangedEArgs : EventArgs
+    {
+        /// <summary>
+        /// The sender is stored here as well as passed as the event's sender argument.
+        /// </summary>
+        private object m_Sender;
+        private HyRuntimeScriptEngineState m_State;
+
+        /// <summary>
+        /// 이벤트 발생자
+        /// </summary>
+        public object Sender
+        {
+            get { return m_Sender; }
+        }
+
+        /// <summary>
+        /// 현재 상태
+        /// </summary>
+        private HyRuntimeScriptEngineState State
+        {
+            get { return m_State; }
+        }
+
+        /// <summary>
+        /// Leaves Sender null and State at EngineIdle, the enum's default.
+        /// </summary>
+        public HyRuntimeScriptEngineStateChangedEArgs()
+            : base()
+        {
+        }
+
+        public HyRuntimeScriptEngineStateChangedEArgs(object sender, HyRuntimeScriptEngineState state)
+            : base()
+        {
+            m_Sender = sender;
+            m_State = state;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Ralrabex.UICore
+{
+    /// <summary>
+    /// Implicit values are Empty = 0, Relative = 1, Absolute = 2.
+    /// </summary>
+    public enum ColorTableUnit
+    {
+        Empty,
+        Relative,
+        Absolute,
+    }
+}

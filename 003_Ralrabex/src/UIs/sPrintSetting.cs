@@ -1,0 +1,11 @@
+using Ralrabex.UIs.UIComponents;
+using Ralrabex.ThirdParty.Util;
+using Ralrabex.UICore.PrintOption;
+using Ralrabex.UICore;
+using Ralrabex.UICore.JsonDefinition;
+using Velvovik.WinFormsUI.WinForms.Controls;
+using System.Windows.Forms;
+
+namespace Ralrabex.UIs
+{
+}
