@@ -1,9 +1,7 @@
 using Velvovik.WinFormsUI;
-using Velvovik.WinFormsUI.Common;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using Velvovik.WinFormsUI.Option;
 using System.Windows.Forms;
 
 namespace Velvovik.WinFormsUI.Profile

@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using AIM.WinFormsUI.Kernel;
-using AIM.WinFormsUI.Docking;
 
 namespace Velvovik.WinFormsUI.Profile
 {
