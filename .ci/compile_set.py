@@ -36,6 +36,9 @@ def write(removed):
         lines.append(f'    <!-- issue {n} ({TITLES[n]}) brings these in -->')
         lines += [f'    <Compile Remove="{r}" />' for r in sorted(removed) if issue_of(r) == n]
     text = text[:start] + '\n' + ''.join(l + '\n' for l in lines) + '  ' + text[end:]
+    # While the start does not compile, the program builds as a library.
+    exe, lib = '<OutputType>WinExe</OutputType>', '<OutputType>Library</OutputType>'
+    text = text.replace(exe, lib) if 'src/Program.cs' in removed else text.replace(lib, exe)
     open(PROJ, 'w').write(text)
 
 

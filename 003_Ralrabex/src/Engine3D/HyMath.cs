@@ -3,6 +3,7 @@ using OpenTK;
 using OpenTK.Graphics.OpenGL;
 using System.Drawing;
 using Ralrabex.ThirdParty.Util;
+using Ralrabex.Engine3D.Model3D;
 
 namespace Ralrabex.Engine3D
 {

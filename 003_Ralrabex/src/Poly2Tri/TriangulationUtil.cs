@@ -1,4 +1,3 @@
-using Poly2Tri.Triangulation.Delaunay.Sweep;
 
 namespace Poly2Tri
 {

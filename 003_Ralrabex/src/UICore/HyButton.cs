@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using Velvovik.WinFormsUI.Profile;
 using System.Drawing.Drawing2D;
-using Velvovik.WinFormsUI.Controls;
 using System.Drawing.Imaging;
 
 namespace Ralrabex.UICore 

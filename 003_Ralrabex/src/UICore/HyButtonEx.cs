@@ -1,5 +1,4 @@
 using Ralrabex;
-using Velvovik.WinFormsUI.Controls;
 using Velvovik.WinFormsUI.Profile;
 using System;
 using System.Drawing;

@@ -7,7 +7,6 @@ using Ralrabex.UICore;
 using Ralrabex.UIs.Core;
 
 using Ralrabex.Engine3D.Model3D;
-using Velvovik.WinFormsUI.Controls;
 
 namespace Ralrabex.UICore
 {

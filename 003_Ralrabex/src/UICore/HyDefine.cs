@@ -1,5 +1,3 @@
-using Velvovik.WinFormsUI.WinForms.Controls;
-using Velvovik.WinFormsUI.Base.GraphicsLibrary;
 using Ralrabex.Engine3D;
 using Ralrabex.Engine3D.Model3D;
 using System.Drawing;

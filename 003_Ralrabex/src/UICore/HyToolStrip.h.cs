@@ -19,7 +19,6 @@ using Velvovik.WinFormsUI.Profile;
 
 using Ralrabex.UIs;
 using Ralrabex.UIs.Core;
-using Velvovik.WinFormsUI.MultiLanguage;
 
 namespace Ralrabex.UICore
 {

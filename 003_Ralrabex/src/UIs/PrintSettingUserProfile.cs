@@ -5,7 +5,6 @@ using Ralrabex.UIs.UIComponents;
 using Newtonsoft.Json;
 using Ralrabex.UICore.PrintOption;
 using Ralrabex.UICore.JsonDefinition;
-using Velvovik.WinFormsUI.WinForms.Controls;
 
 namespace Ralrabex.UIs
 {

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Velvovik.WinFormsUI.Base.GraphicsLibrary;
 using static Velvovik.WinFormsUI.Profile.HyMiretoConstant;
 
 namespace Ralrabex.UIs

@@ -5,7 +5,6 @@ using Ralrabex.UICore;
 using Velvovik.WinFormsUI.Profile;
 using Newtonsoft.Json;
 using Ralrabex.UICore.PrintOption;
-using Velvovik.WinFormsUI.WinForms.Controls;
 
 namespace Ralrabex.UIs
 {

@@ -3,7 +3,6 @@ using Ralrabex.ThirdParty.Util;
 using Ralrabex.UICore.PrintOption;
 using Ralrabex.UICore;
 using Ralrabex.UICore.JsonDefinition;
-using Velvovik.WinFormsUI.WinForms.Controls;
 using System.Windows.Forms;
 
 namespace Ralrabex.UIs

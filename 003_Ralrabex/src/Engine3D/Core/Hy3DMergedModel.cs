@@ -1,6 +1,5 @@
 using Ralrabex.Engine3D.Model3D;
 using Ralrabex.Engine3D.Model3D.ModelTemplate3D;
-using Ralrabex.Engine3D.PaintTool;
 using Ralrabex.Engine3D.Tool;
 using Ralrabex.UICore;
 using OpenTK;

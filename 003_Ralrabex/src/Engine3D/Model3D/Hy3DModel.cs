@@ -6,15 +6,12 @@ using System.Windows.Forms;
 using OpenTK;
 using OpenTK.Graphics.OpenGL;
 using Ralrabex.Engine3D.MotionSystem;
-using Dalvolio.HY3DPrintApp.Model;
 using System.Diagnostics;
 using Ralrabex.Engine3D.ModelTemplate3D;
 using Ralrabex.ThirdParty.Util;
 using System.Drawing.Imaging;
 using System.IO;
 using System.IO.Compression;
-using Ralrabex.Device;
-using Debug = Ralrabex.Core.Debug;
 
 namespace Ralrabex.Engine3D.Model3D
 {

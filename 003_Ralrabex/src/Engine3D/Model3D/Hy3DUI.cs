@@ -6,7 +6,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using OpenTK;
 #endif
-using Ralrabex.Engine3D.Scene;
 using PixelFormat = OpenTK.Graphics.OpenGL.PixelFormat;
 
 namespace Ralrabex.Engine3D.Model3D

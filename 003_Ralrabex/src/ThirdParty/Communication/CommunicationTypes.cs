@@ -112,6 +112,10 @@ namespace Ralrabex.ThirdParty.Communication
         PRINTING = 5,
         FILAMENT_LOSTING = 6,
         WAITING = 7,
+        None = 8,
+        FINISHED = 9,
+        PRINTED = 10,
+        PAUSED_PRINTING = 11,
     }
 
     /// <summary>
@@ -142,6 +146,60 @@ namespace Ralrabex.ThirdParty.Communication
         Success = 1,
         InvalidAddress = 2,
         Timeout = 3,
+    }
+
+    /// <summary>
+    /// Command byte of a packet (header byte 1). The printer answers each request with a packet of
+    /// the same command; REQ_MONITORING, once started, is answered every second until stopped.
+    /// </summary>
+    public enum HyUSBCommand : byte
+    {
+        REQ_NONE = 0,
+        REQ_DUMMY_MESSAGE = 1,      // reply extra: IP(4) MAC(6) [nick len(2) nick [host len(2) host]]
+        REQ_FIRMWARE_VERSION = 2,   // reply P1 major, P2 sub << 16 | minor, extra: device name
+        REQ_MONITORING = 3,         // P1 1 start, 0 stop; reply extra: 52-byte monitoring data
+        REQ_GCODE_COMMAND = 4,      // extra: one G-code line
+        REQ_FILE_UPLOAD_START = 16, // P1 total size, P2 CRC
+        REQ_FILE_UPLOAD_DATA = 17,  // P1 offset, extra: data
+        REQ_FILE_UPLOAD_END = 18,   // P1 total size, P2 CRC; the printer then prints the file
+        REQ_PRINT_PAUSE = 32,
+        REQ_PRINT_RESUME = 33,      // P1 1 after a filament loss
+        REQ_PRINT_STOP = 34,
+        REQ_FW_UPDATE_START = 48,   // P1 size, extra: file name
+        REQ_FW_UPDATE_DATA = 49,    // P1 offset, extra: data
+        REQ_FW_UPDATE_END = 50,     // P1 size
+        REQ_PRINTER_NAME = 64,      // flag HyPrinterFlag, extra: the name to write
+    }
+
+    public enum HyUSBErrorCode : byte
+    {
+        M2ERROR_SUCCESS = 0,
+        M2ERROR_CHECKSUM = 1,
+        M2ERROR_UNKNOWN_COMMAND = 2,
+        M2ERROR_INVALID_STATE = 3,
+        M2ERROR_INVALID_DATA = 4,
+    }
+
+    /// <summary>
+    /// First header byte of a packet the host sends; the printer answers with USB_PACKET_START.
+    /// </summary>
+    public enum HyUSBStartCode : byte
+    {
+        USB_START_STX = 2,
+        WIFI_START_STX = 3,
+    }
+
+    public enum USB_CONTROL_CHARACTER : byte
+    {
+        USB_PACKET_START = 2,
+    }
+
+    public enum UsbComState
+    {
+        USB_COM_IDLE = 0,
+        USB_COM_WAIT = 1,
+        USB_COM_RECEIVED = 2,
+        USB_COM_DATA_SEND_FAIL = 3,
     }
 
     /// <summary>

@@ -7,7 +7,7 @@ namespace Ralrabex.ThirdParty.Communication
     /// </summary>
     public class HyFWUpdateMetaData
     {
-        public HyFWUpdateMetaData(String msg, int curStep, int totalStep, Boolean error)
+        public HyFWUpdateMetaData(String msg, int curStep, int totalStep, Boolean error = false)
         {
             this.Message = msg;
             this.CurrentStep = curStep;

@@ -10,8 +10,6 @@ using Ralrabex.UICore.PrintOption;
 
 using Ralrabex.ThirdParty.GCode;
 using Ralrabex.ThirdParty.Platform;
-using Ralrabex.ThirdParty.Communication.Network;
-using Ralrabex.ThirdParty.Communication.Protocol;
 using Ralrabex.ThirdParty.Util;
 
 namespace Ralrabex.ThirdParty.Communication

@@ -8,7 +8,6 @@ using Ralrabex.Engine3D.Model3D;
 using Ralrabex.UICore;
 using Ralrabex.ThirdParty.Util;
 using Ralrabex.ThirdParty.GCode;
-using Ralrabex.ThirdParty.Printer;
 
 namespace Ralrabex.ThirdParty.Communication
 {

@@ -452,6 +452,15 @@ namespace Ralrabex.ThirdParty.Communication
         protected override void SendReqPrintFlag(HyPrinterFlag ePrintFlag, UInt32 uParam1, UInt32 uParam2, UInt32 usExtLen = 0, Byte[] extBuff = null)
         {
         }
+
+        protected override void SendData(BackgroundWorker bw, HyGCode gcode)
+        {
+            SendData(bw, gcode.ToString());
+        }
+
+        protected override void EditNickname(BackgroundWorker bw, string strNickname)
+        {
+        }
         public override void CheckDeviceConnection()
         {
         }

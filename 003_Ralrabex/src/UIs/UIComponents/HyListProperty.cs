@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
-using Velvovik.Docking;
 using Ralrabex.UICore;
 using Ralrabex.Engine3D.Model3D;
 using Ralrabex.Engine3D.Model3D.ModelTemplate3D;

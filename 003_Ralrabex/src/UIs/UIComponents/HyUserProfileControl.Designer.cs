@@ -1,4 +1,3 @@
-using Velvovik.WinFormsUI.MessageBox;
 using Velvovik.WinFormsUI.Profile;
 
 namespace Ralrabex.UIs.UIComponents

@@ -12,7 +12,6 @@ using Ralrabex.ThirdParty.Json;
 using Ralrabex.ThirdParty.Util;
 using Ralrabex.UICore;
 using Ralrabex.UICore.JsonDefinition;
-using Velvovik.WinFormsUI.MessageBox;
 using Velvovik.WinFormsUI.Profile;
 #endregion
 

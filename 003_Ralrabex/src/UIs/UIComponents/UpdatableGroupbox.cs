@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Ralrabex.UIs.Core;
-using Velvovik.WinFormsUI.Controls;
-using Velvovik.WinFormsUI.WinForms.Controls;
 
 namespace Ralrabex.UIs.UIComponents
 {

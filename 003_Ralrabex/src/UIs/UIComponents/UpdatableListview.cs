@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using Ralrabex.Engine3D.Model3D;
-using Velvovik.WinFormsUI.Controls;
-using Velvovik.WinFormsUI.WinForms.Controls;
 
 namespace Ralrabex.UIs.UIComponents
 {

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using OpenTK.Graphics.OpenGL;
-using ElreVan;
 using Ralrabex.Engine3D.Model3D.ModelTemplate3D;
-using Ralrabex.Engine3D.Model3D.ModelTemplate3D.Text3D;
 
 namespace Ralrabex.Engine3D.Model3D
 {
@@ -42,7 +40,7 @@ namespace Ralrabex.Engine3D.Model3D
 		bool mRotateOnLocalAxis;
 		bool mScaleOnLocalAxis;
 		
-		public Hy3DManipulator(HyFrmGL_Render context) : base(context, "manipulator")
+		public Hy3DManipulator(Hy3DControl context) : base(context, "manipulator")
 		{
 			UseRSMatrix = true;
 
@@ -51,7 +49,7 @@ namespace Ralrabex.Engine3D.Model3D
 			UseFixedSize = true;
 		}
 
-		public HyFrmGL_Render Get3DControl() { return (HyFrmGL_Render) Context; }
+		public Hy3DControl Get3DControl() { return (Hy3DControl) Context; }
 
 		void InitManipulator()
 		{
@@ -611,7 +609,7 @@ namespace Ralrabex.Engine3D.Model3D
 
 		public void UpdateViewVector()
 		{
-			RHVector3 vvec = ((HyFrmGL_Render)Context).GetCamera().ViewDirection();
+			RHVector3 vvec = ((Hy3DControl)Context).GetCamera().ViewDirection();
 			RHVector3 viewVector = ConvertLocalCoord(vvec);
 			// The camera direction is taken into manipulator space and flattened onto the XY
 			// plane. It is then turned 90 degrees about Z, which gives a horizontal vector across
@@ -801,7 +799,7 @@ namespace Ralrabex.Engine3D.Model3D
 
 		public void AutoUpdateVisible()
 		{
-			HyFrmGL_Render render = (HyFrmGL_Render) Context;
+			Hy3DControl render = (Hy3DControl) Context;
 			var selectedModelList = render.Get3DView().GetSelectedModels();
 			SetModels(selectedModelList);
 

@@ -8,7 +8,7 @@ using OpenTK;
 using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
 
-using Ralrabex.EngineSystem;
+using Boolean = System.Boolean;
 
 namespace Ralrabex.Engine3D.Model3D
 {

@@ -6,7 +6,7 @@ using OpenTK.Graphics.OpenGL;
 using OpenTK;
 
 
-using ElreVan;
+using Ralrabex.ThirdParty.Platform;
 
 namespace Ralrabex.Engine3D.Model3D
 {

@@ -1,14 +1,8 @@
 using System;
 using OpenTK;
 using System.Drawing;
-using ElreVan;
-using Ralrabex.Engine3D.MeshOp;
 using System.Collections.Generic;
-using Ralrabex.Engine3D.Engine;
 using OpenTK.Graphics.OpenGL;
-using Ralrabex.Engine3D.Structs;
-using Ralrabex.Engine3D.Interfaces;
-using Ralrabex.Engine3D.Communication;
 
 namespace Ralrabex.Engine3D.Model3D {
     /// <summary>
@@ -731,7 +725,7 @@ namespace Ralrabex.Engine3D.Model3D {
             return v;
         }
 
-        public static Hy3DModel CreateRandomLine(HyFrmGL_Render ctrl, RHVector3 p0, RHVector3 p1) {
+        public static Hy3DModel CreateRandomLine(Hy3DControl ctrl, RHVector3 p0, RHVector3 p1) {
             Hy3DModel m = new Hy3DModel(ctrl, "noname_mesh", 0u);
             float[] v = new float[6] {
                     p0.X, p0.Y, p0.Z,

@@ -1,5 +1,4 @@
 using OpenTK;
-using ElreVan;
 
 namespace Ralrabex.Engine3D.Model3D {
     /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OpenTK;
-using Ralrabex.Engine3D.Model3DModule.Ray3D;
 
 namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
 {

@@ -1,7 +1,6 @@
 using OpenTK;
 using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
-using Ralrabex.Engine3D.Model3DModule.GLCore3D;
 
 namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
 {

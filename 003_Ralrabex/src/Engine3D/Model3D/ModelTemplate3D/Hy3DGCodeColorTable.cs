@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using Ralrabex.Engine3D.Model3D._3DUI;
-using Ralrabex.Engine3D.Model3DModule.GLCore3D;
 using Ralrabex.ThirdParty.GCode;
 using Ralrabex.UICore;
 

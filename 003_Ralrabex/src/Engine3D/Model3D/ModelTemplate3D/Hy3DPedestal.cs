@@ -1,4 +1,3 @@
-using Ralrabex.Engine3D.ControlUI;
 using Ralrabex.Engine3D.ModelTemplate3D;
 using Ralrabex.UICore;
 using Velvovik.WinFormsUI.Profile;

@@ -1,5 +1,3 @@
-using Velvovik.WinFormsUI.Base.GraphicsLibrary;
-using Velvovik.WinFormsUI.WinForms.Controls;
 using static Velvovik.WinFormsUI.Profile.HyMiretoConstant;
 using Velvovik.WinFormsUI.Profile;
 

@@ -1,0 +1,220 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Ralrabex.ThirdParty.Util;
+using Ralrabex.UICore;
+using Ralrabex.UIs;
+using Ralrabex.UIs.UIComponents;
+using Velvovik.WinFormsUI.Docking;
+using Velvovik.WinFormsUI.Profile;
+
+namespace Ralrabex
+{
+    /// <summary>
+    /// The main window: the menu and toolbar strip on top, the dock panel with the 3D view and the
+    /// docked editors below. Registered as "frmRalraBexMainWindow", it opens the forms that the
+    /// menu and toolbar commands ask for.
+    /// </summary>
+    public class RalraBexMainWindow : Form, IHyFormEditor
+    {
+        private const string HY_FORM_EDITOR_NAME = "frmRalraBexMainWindow";
+        private const string HY_TITLE = "Ralrabex";
+
+        private HyToolStrip m_ToolStrip;
+        private readonly DockPanel m_DockPanel;
+        private readonly HyFrmModelView m_FrmModelView;
+        private readonly HyFrmModelList m_FrmModelList;
+        private HyFrmSupportEditor m_FrmSupportEditor;
+        private HyFrmPrintMonitor m_FrmPrintMonitor;
+        private HyFrmPrintHistory m_FrmPrintHistory;
+        private HyFrmPrintOptionViewer m_FrmPrintOptionViewer;
+
+        public RalraBexMainWindow()
+        {
+            Text = HY_TITLE;
+            Size = new Size(1280, 800);
+            StartPosition = FormStartPosition.CenterScreen;
+            BackColor = HyMiretoConstant.Theme.GL_BACK_COLOR;
+
+            m_DockPanel = new DockPanel();
+            m_DockPanel.Dock = DockStyle.Fill;
+            Controls.Add(m_DockPanel);
+            m_ToolStrip = new HyToolStrip();
+            m_ToolStrip.Dock = DockStyle.Top;
+            Controls.Add(m_ToolStrip);
+
+            m_FrmModelView = new HyFrmModelView();
+            m_FrmModelList = new HyFrmModelList();
+            m_FrmModelView.setFormModelList(m_FrmModelList);
+            m_FrmModelView.Show(m_DockPanel, DockState.Document);
+            m_FrmModelList.Show(m_DockPanel, DockState.DockRight);
+
+            RegisterEditor();
+            Shown += (s, e) => HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_QUBICREATOR_STARTED);
+            FormClosed += (s, e) =>
+            {
+                HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_QUBICREATOR_CLOSED);
+                UnRegisterEditor();
+            };
+        }
+
+        /// <summary>
+        /// Builds the menu and toolbar strip anew, so that it takes the current theme's icons.
+        /// </summary>
+        public void RenewToolStrip()
+        {
+            m_ToolStrip.UnRegisterEditor();
+            Controls.Remove(m_ToolStrip);
+            m_ToolStrip.Dispose();
+            m_ToolStrip = new HyToolStrip();
+            m_ToolStrip.Dock = DockStyle.Top;
+            Controls.Add(m_ToolStrip);
+        }
+
+        /// <summary>
+        /// Shows a docked editor, or hides it when bShow is false.
+        /// </summary>
+        private void ShowDocked(DockContent frm, bool bShow, DockState eState)
+        {
+            if (bShow)
+                frm.Show(m_DockPanel, eState);
+            else
+                frm.Hide();
+        }
+
+        private static void ShowTool(Form frm, bool bShow, IWin32Window owner)
+        {
+            if (bShow)
+                frm.Show(owner);
+            else
+                frm.Hide();
+        }
+
+        private static bool ArgIsTrue(object[] arrArgs)
+        {
+            return arrArgs == null || arrArgs.Length == 0 || !(arrArgs[0] is bool) || (bool)arrArgs[0];
+        }
+
+        #region IHyFormEditor
+        public void UpdateStatus(object sender, HyCommandType eCommand, object[] arrArgs)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action(() => UpdateStatus(sender, eCommand, arrArgs)));
+                return;
+            }
+
+            switch (eCommand)
+            {
+                case HyCommandType.CMD_FORM_UPDATE_MAIN_TITLE:
+                    {
+                        string strDevice = arrArgs[0] is HyDeviceName ? GalleDex.GetDeviceName((HyDeviceName)arrArgs[0], true) : Convert.ToString(arrArgs[0]);
+                        string strFile = arrArgs.Length > 1 ? Convert.ToString(arrArgs[1]) : "";
+                        Text = string.IsNullOrEmpty(strFile) ? string.Format("{0} - {1}", HY_TITLE, strDevice) : string.Format("{0} - {1} - {2}", HY_TITLE, strDevice, strFile);
+                    }
+                    break;
+
+                case HyCommandType.CMD_MODELLIST_OPEN:
+                    ShowDocked(m_FrmModelList, true, DockState.DockRight);
+                    break;
+
+                case HyCommandType.CMD_FORM_SETTING_LOAD:
+                    using (HyFrm3DSetting frm = new HyFrm3DSetting())
+                        frm.ShowDialog(this);
+                    break;
+
+                case HyCommandType.CMD_MACHINE_SELECT:
+                    using (HyFrmDeviceSelect frm = new HyFrmDeviceSelect())
+                        frm.ShowDialog(this);
+                    break;
+
+                case HyCommandType.CMD_REQ_DEVICE_CHANGE:
+                    {
+                        HyDeviceName eDevice = StringEnum.GetEnumByStringValue((string)arrArgs[0]);
+                        HyPrintSetting ps = HyOptionManager.GetInstance().PrintSetting;
+                        ps.SelectedDevice = eDevice;
+                        HyOptionManager.GetInstance().Current.Device.Load(ps.DeviceList[eDevice]);
+                        HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_DEVICE_CHANGED, eDevice, arrArgs[1]);
+                    }
+                    break;
+
+                case HyCommandType.CMD_FW_FORM_OPEN:
+                    using (HyFrmFWInstall frm = new HyFrmFWInstall())
+                        frm.ShowDialog(this);
+                    break;
+
+                case HyCommandType.CMD_FORM_WIFI_CONNECTION:
+                    if (ArgIsTrue(arrArgs))
+                        using (HyFrmWiFi frm = new HyFrmWiFi())
+                            frm.ShowDialog(this);
+                    break;
+
+                case HyCommandType.CMD_OPEN_WHATS_NEW_DIALOG:
+                    using (HyFrmReleaseHistory frm = new HyFrmReleaseHistory())
+                        frm.ShowDialog(this);
+                    break;
+
+                case HyCommandType.CMD_FORM_CHECK_PROGRAM_UPDATE:
+                    using (HyFrmUpdateNotification frm = new HyFrmUpdateNotification())
+                        frm.ShowDialog(this);
+                    break;
+
+                case HyCommandType.CMD_VIEW_PRINT_HISTORY:
+                    if (m_FrmPrintHistory == null || m_FrmPrintHistory.IsDisposed)
+                        m_FrmPrintHistory = new HyFrmPrintHistory();
+                    ShowTool(m_FrmPrintHistory, ArgIsTrue(arrArgs), this);
+                    break;
+
+                case HyCommandType.CMD_PRINT_OPTION_VIEWER:
+                    if (m_FrmPrintOptionViewer == null || m_FrmPrintOptionViewer.IsDisposed)
+                        m_FrmPrintOptionViewer = new HyFrmPrintOptionViewer();
+                    ShowTool(m_FrmPrintOptionViewer, ArgIsTrue(arrArgs), this);
+                    break;
+
+                case HyCommandType.CMD_MANUAL_SUPPORT_EDITOR_UPDATE:
+                    if (m_FrmSupportEditor == null || m_FrmSupportEditor.IsDisposed)
+                        m_FrmSupportEditor = new HyFrmSupportEditor();
+                    ShowDocked(m_FrmSupportEditor, ArgIsTrue(arrArgs), DockState.DockRight);
+                    break;
+
+                case HyCommandType.CMD_PRINT_STATUS_UPDATE:
+                    if (m_FrmPrintMonitor == null || m_FrmPrintMonitor.IsDisposed)
+                        m_FrmPrintMonitor = new HyFrmPrintMonitor();
+                    ShowDocked(m_FrmPrintMonitor, ArgIsTrue(arrArgs), DockState.DockBottom);
+                    break;
+
+                case HyCommandType.CMD_QUBICREATOR_QUIT:
+                    Close();
+                    break;
+            }
+        }
+
+        public void UpdateLanguage(HyLanguageType eLanguage)
+        {
+        }
+
+        public void RefreshStatus()
+        {
+        }
+
+        public void RegisterEditor()
+        {
+            HyFormEditorManager.GetInstance().RegisterEditor(HY_FORM_EDITOR_NAME, this);
+        }
+
+        public void UnRegisterEditor()
+        {
+            HyFormEditorManager.GetInstance().UnregisterEditor(HY_FORM_EDITOR_NAME);
+        }
+
+        public void UpdateTheme(HyMiretoConstant.HyThemeType eTheme)
+        {
+            BackColor = HyMiretoConstant.Theme.GL_BACK_COLOR;
+        }
+
+        public void UpdateLayout(float fScaleFactor, int CurrentDPI)
+        {
+        }
+        #endregion
+    }
+}
