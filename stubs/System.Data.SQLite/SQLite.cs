@@ -1,6 +1,7 @@
 // Stand-in for System.Data.SQLite: connection, command, parameter and data adapter, handed on to
 // Mono.Data.Sqlite (Debian's mono-complete), which does the work on libsqlite3.
 using System.Data.Common;
+using System.IO;
 using Mono.Data.Sqlite;
 
 namespace System.Data.SQLite
@@ -9,9 +10,27 @@ namespace System.Data.SQLite
     {
         internal readonly SqliteConnection Inner = new SqliteConnection();
 
-        public static void CreateFile(string databaseFileName) { SqliteConnection.CreateFile(databaseFileName); }
+        public static void CreateFile(string databaseFileName) { SqliteConnection.CreateFile(LocalPath(databaseFileName)); }
 
-        public override string ConnectionString { get { return Inner.ConnectionString; } set { Inner.ConnectionString = value; } }
+        /// <summary>The file's path with this machine's separators ("\\" from Windows paths becomes "/").</summary>
+        static string LocalPath(string strPath)
+        {
+            return Path.DirectorySeparatorChar == '\\' ? strPath : strPath.Replace('\\', '/');
+        }
+
+        public override string ConnectionString
+        {
+            get { return Inner.ConnectionString; }
+            set
+            {
+                DbConnectionStringBuilder oBuilder = new DbConnectionStringBuilder();
+                oBuilder.ConnectionString = value;
+                object oSource;
+                if (oBuilder.TryGetValue("Data Source", out oSource))
+                    oBuilder["Data Source"] = LocalPath((string)oSource);
+                Inner.ConnectionString = oBuilder.ConnectionString;
+            }
+        }
         public override string Database { get { return Inner.Database; } }
         public override string DataSource { get { return Inner.DataSource; } }
         public override string ServerVersion { get { return Inner.ServerVersion; } }

@@ -53,7 +53,9 @@ namespace ClipperLib
             C2.Paths64 paths = new C2.Paths64();
             foreach (List<IntPoint> path in ppg)
                 paths.Add(ToPath64(path));
-            m_Engine.AddPaths(paths, polyType == PolyType.ptClip ? C2.PathType.Clip : C2.PathType.Subject, !closed);
+            if (polyType == PolyType.ptClip) m_Engine.AddClip(paths);
+            else if (closed) m_Engine.AddSubject(paths);
+            else m_Engine.AddOpenSubject(paths);
             return true;
         }
 
@@ -78,11 +80,11 @@ namespace ClipperLib
             return ok;
         }
 
-        private static void AddChilds(C2.PolyPathBase from, PolyNode to, PolyTree tree)
+        private static void AddChilds(C2.PolyPath64 from, PolyNode to, PolyTree tree)
         {
             for (int i = 0; i < from.Count; i++)
             {
-                C2.PolyPath64 child = (C2.PolyPath64)from[i];
+                C2.PolyPath64 child = from.Child(i);
                 PolyNode node = new PolyNode();
                 node.m_polygon = ToIntPoints(child.Polygon);
                 to.m_Childs.Add(node);

@@ -8,7 +8,8 @@ using System.Threading;
 using System.Windows.Forms;
 
 using OpenTK;
-using OpenTK.Graphics;
+using Color4 = OpenTK.Graphics.Color4;
+using GraphicsMode = OpenTK.Graphics.GraphicsMode;
 using OpenTK.Graphics.OpenGL;
 
 using Ralrabex.Engine3D.Model3D;

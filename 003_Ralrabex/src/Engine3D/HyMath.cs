@@ -4,6 +4,7 @@ using OpenTK.Graphics.OpenGL;
 using System.Drawing;
 using Ralrabex.ThirdParty.Util;
 using Ralrabex.Engine3D.Model3D;
+using Boolean = System.Boolean;
 
 namespace Ralrabex.Engine3D
 {

@@ -1,7 +1,7 @@
 using System.Drawing.Imaging;
 using System.Drawing;
 
-#if WIN
+#if !LINUX
 using Velvovik.WinFormsUI.Profile;
 #elif LINUX
 using Velvovik.Profile;

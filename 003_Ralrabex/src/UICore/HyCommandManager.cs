@@ -104,7 +104,7 @@ namespace Ralrabex.UICore
             HyFormEditorManager.GetInstance().UpdateStatus(sender, eCommand, oParam1, oParam2);
         }
 
-        public void NotifyCommand(object sender, HyCommandType eCommand, object[] arrParam)
+        public void NotifyCommand(object sender, HyCommandType eCommand, params object[] arrParam)
         {
             // History
             HyHistoryManager.GetInstance().AddHistory(sender, eCommand, arrParam);
@@ -144,7 +144,7 @@ namespace Ralrabex.UICore
             NotifyCommandAsync(sender, eCommand, new object[] { oParam1, oParam2 });
         }
 
-        public void NotifyCommandAsync(object sender, HyCommandType eCommand, object[] arrParam)
+        public void NotifyCommandAsync(object sender, HyCommandType eCommand, params object[] arrParam)
         {
             HyMessageData oData = new HyMessageData();
             oData.Command = eCommand;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using Ralrabex.ThirdParty.Util;
 using Ralrabex.UICore;
-using Ralrabex.UIs.Core;
 
 using Ralrabex.Engine3D.Model3D;
 

@@ -27,7 +27,7 @@ namespace Ralrabex.UICore
 
             m_Owner = oOwner;
 
-            if (eContentType == HyDropDownContentType.DROP_DOWN_CONTENT_VIEW_POSITION)
+            if (eContentType == HyDropDownContentType.DROP_DOWN_CONTENT_VIEW_MODE)
             {
                 // Seven items, matching the VIEW_MODE_CENTER..VIEW_MODE_REAR range built in
                 // InitializeViewSelect.

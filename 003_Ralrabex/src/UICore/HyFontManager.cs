@@ -10,6 +10,9 @@ namespace Ralrabex.UICore
         private static HyFontManager m_Instance = null;
         private PrivateFontCollection m_PrivateFonts;
 
+        /// <summary>The family name of the OpenSans-Light face.</summary>
+        public const string OPEN_SANS_LIGHT = "Open Sans Light";
+
         /// <summary>
         /// The single instance is created lazily on first use. Init must be called on it before any
         /// bundled family is available.
@@ -58,6 +61,25 @@ namespace Ralrabex.UICore
             this.m_PrivateFonts.AddFontFile(strFontPath);
         }
 
+        /// <summary>
+        /// Mono's GDI+ (libgdiplus) loads a private collection's faces but can't draw with them;
+        /// there the installed family of the same name is used.
+        /// </summary>
+        private static System.Drawing.FontFamily Usable(System.Drawing.FontFamily oFamily)
+        {
+            try
+            {
+                using (System.Drawing.Font oFont = new System.Drawing.Font(oFamily, 10))
+                {
+                    return oFont.Height > 0 ? oFamily : new System.Drawing.FontFamily(oFamily.Name);
+                }
+            }
+            catch (System.ArgumentException)
+            {
+                return new System.Drawing.FontFamily(oFamily.Name);
+            }
+        }
+
         internal System.Drawing.FontFamily GetFontFamily()
         {
             // Families groups the loaded files by family name, so entry 0 is the first family, not
@@ -65,7 +87,7 @@ namespace Ralrabex.UICore
             // loaded, for example before Init has run.
             if (this.m_PrivateFonts.Families.Length > 0)
             {
-                return this.m_PrivateFonts.Families[0];
+                return Usable(this.m_PrivateFonts.Families[0]);
             }
             else
             {
@@ -83,10 +105,10 @@ namespace Ralrabex.UICore
                     // bundled family rather than the system one.
                     if (item.Name == strFontName)
                     {
-                        return item;
+                        return Usable(item);
                     }
                 }
-                return this.m_PrivateFonts.Families[0];
+                return Usable(this.m_PrivateFonts.Families[0]);
             }
             else
             {

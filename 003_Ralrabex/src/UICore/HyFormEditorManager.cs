@@ -72,7 +72,7 @@ namespace Ralrabex.UICore
         /// 刷新工具栏显示状态，全局首选该方法。
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        public void UpdateStatus(object sender, HyCommandType eCommand, object[] arrArgs)
+        public void UpdateStatus(object sender, HyCommandType eCommand, params object[] arrArgs)
         {
             try
             {

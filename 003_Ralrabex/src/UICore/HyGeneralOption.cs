@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using System.Reflection;
-using Ralrabex.Engine3D.Model3D.Print;
 using Ralrabex.Engine3D.Model3D;
 using Ralrabex.ThirdParty.Util;
 using Ralrabex.ThirdParty.Platform;
@@ -135,7 +134,7 @@ namespace Ralrabex.UICore
             private bool m_bUseWiFiAutoSearch = true;
             private bool m_UseWiFiConnection = false;
             private bool m_DrawSelectedModelOutLine = true;
-            private UNIT_TYPE m_GridUnit = UNIT_TYPE.UNIT_Millimeter;
+            private UNIT_TYPE m_GridUnit = UNIT_TYPE.CENTIMETER;
             private bool m_UseAutoUpdate = true;
             private string m_CurrentLanguage = "HY_LANGUAGE_KOREAN";
 

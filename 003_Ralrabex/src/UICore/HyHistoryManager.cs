@@ -4,10 +4,8 @@ using System.Linq;
 
 
 using Ralrabex.Engine3D;
-using Ralrabex.Function;
 using Ralrabex.Engine3D.Model3D;
 using OpenTK;
-using Ralrabex.Engine3D.Model3D.Model2D;
 using Ralrabex.Engine3D.Model3D.ModelTemplate3D;
 
 namespace Ralrabex.UICore
@@ -202,7 +200,7 @@ namespace Ralrabex.UICore
         /// recordable commands are then pushed onto the undo stack, and any pending redo entries
         /// are dropped.
         /// </summary>
-        public void AddHistory(object sender, HyCommandType eCommand, object[] arrArgs)
+        public void AddHistory(object sender, HyCommandType eCommand, params object[] arrArgs)
         {
             // The reset check runs before the history check, so a reset command clears both stacks
             // even though it is not itself recorded.
@@ -530,7 +528,7 @@ namespace Ralrabex.UICore
                                 break;
                         }
 
-                        HyModeManager.GetInstance().GetContext().Invalidate(false);
+                        (HyModeManager.GetInstance().GetContext() as Hy3DControl).Invalidate(false);
                     }
                     break;
 
@@ -797,7 +795,7 @@ namespace Ralrabex.UICore
                                 break;
                         }
 
-                        HyModeManager.GetInstance().GetContext().Invalidate(false);
+                        (HyModeManager.GetInstance().GetContext() as Hy3DControl).Invalidate(false);
                     }
                     break;
 

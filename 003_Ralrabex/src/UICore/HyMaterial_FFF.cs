@@ -1,5 +1,4 @@
 using System;
-using HyExtensionMethod;
 using Ralrabex.ThirdParty.Json;
 
 namespace Ralrabex.UICore

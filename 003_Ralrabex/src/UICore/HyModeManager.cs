@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Ralrabex.ThirdParty.Communication;
 using Ralrabex.ThirdParty.Util;
 using Ralrabex.UICore;
-using Ralrabex.Resource.Handler;
 
 using Ralrabex.Engine3D;
 using Ralrabex.Engine3D.Model3D;
@@ -267,7 +266,7 @@ namespace Ralrabex.UICore
                             var sliceResultType = (HyGCodeParseResult)arrArgs[1];
                             var sliceTargetType = (string)arrArgs[2];
                             
-                            if ((sliceResultType == HyGCodeParseResult.ALREADY_SLICED || sliceResultType == HyGCodeParseResult.OK))
+                            if ((sliceResultType == HyGCodeParseResult.ALREADY_SLICED || sliceResultType == HyGCodeParseResult.PARSE_SUCCESS))
                             {
                                 if (sliceTargetType.Equals(HySliceManager.SLICE_WORK_TARGET_PREVIEW) || sliceTargetType.Equals(HySliceManager.SLICE_WORK_TARGET_PREVIEW))
                                 {

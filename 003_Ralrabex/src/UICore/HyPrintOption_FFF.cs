@@ -1,7 +1,5 @@
 using System;
-using HyExtensionMethod;
 using System.Windows.Forms;
-using HyColorUtils;
 using Ralrabex;
 using Ralrabex.UICore.JsonDefinition;
 using Ralrabex.ThirdParty.Json;

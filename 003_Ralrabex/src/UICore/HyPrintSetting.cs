@@ -283,7 +283,7 @@ namespace Ralrabex.UICore
             {
                 try
                 {
-                    m_DefaultDevice = strItem.GetEnumByStringValue();
+                    m_DefaultDevice = StringEnum.GetEnumByStringValue(strItem);
                 }
                 catch (Exception)
                 {
@@ -302,7 +302,7 @@ namespace Ralrabex.UICore
             {
                 try
                 {
-                    m_SelectedDevice = strItem.GetEnumByStringValue();
+                    m_SelectedDevice = StringEnum.GetEnumByStringValue(strItem);
                 }
                 catch (Exception)
                 {
@@ -470,7 +470,7 @@ namespace Ralrabex.UICore
                         if (strOtherProfile.Length > 0)
                             strname = strOtherProfile[0];
 
-                        HyDeviceName name = strname.GetEnumByStringValue<HyDeviceName>();
+                        HyDeviceName name = (HyDeviceName)StringEnum.GetEnumByStringValue<HyDeviceName>(strname);
 
                         // Names that do not map to a device throw inside GetEnumByStringValue and
                         // are skipped. A duplicate name makes Add throw, which is also swallowed,
@@ -505,7 +505,7 @@ namespace Ralrabex.UICore
                     {
                         try
                         {
-                            HyDeviceName name = strDisplayName.GetEnumByStringValue();
+                            HyDeviceName name = StringEnum.GetEnumByStringValue(strDisplayName);
 
                             if(name != HyDeviceName.NONE && !m_DeviceList.ContainsKey(name))
                                 m_DeviceList.Add(name, item); 

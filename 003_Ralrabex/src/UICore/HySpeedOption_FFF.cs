@@ -1,5 +1,4 @@
 using System;
-using HyExtensionMethod;
 
 namespace Ralrabex.UICore
 {

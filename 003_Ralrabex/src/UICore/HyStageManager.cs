@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Ralrabex.Engine3D;
 using Ralrabex.Engine3D.Model3D;
 using Ralrabex.Engine3D.Model3D.ModelTemplate3D;
-using Ralrabex.ThirdParty.Part.PartObject;
 using Velvovik.WinFormsUI.Profile;
 
 namespace Ralrabex.UICore

@@ -9,12 +9,10 @@ using System.Windows.Forms;
 
 using Ralrabex.Engine3D;
 using Ralrabex.Engine3D.Model3D;
-using Ralrabex.ThirdParty.Log;
 using Ralrabex.ThirdParty.Platform;
 using Ralrabex.ThirdParty.Util;
 using Ralrabex.UIs;
 using Ralrabex.UIs.UIComponents;
-using Ralrabex.UIs.UtilComponents;
 
 using GalleDex = Ralrabex.ThirdParty.Util.GalleDex;
 

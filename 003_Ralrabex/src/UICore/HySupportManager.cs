@@ -6,17 +6,11 @@ using Ralrabex.Engine3D.Model3D;
 using Ralrabex.Engine3D;
 using Ralrabex.Engine3D.ModelTemplate3D;
 using Ralrabex.Engine3D.Tool;
-using Ralrabex.Source;
 using Ralrabex.Engine3D.Model3D.ModelTemplate3D;
 using System.Windows.Forms;
 using System.Drawing.Design;
 using Velvovik.WinFormsUI.Profile;
 using Velvovik.WinFormsUI.Docking;
-using util;
-using g3;
-using Ralrabex.FrontEndInterface;
-using UICore;
-using Ralrabex.Engine3D.tool;
 using Ralrabex.Properties;
 using ModelTemplate3D = Ralrabex.Engine3D.Model3D.ModelTemplate3D;
 
@@ -371,13 +365,13 @@ namespace Ralrabex.UICore
         /// </summary>
         public void DeleteLastSupport(Hy3DPrintModel oParent)
         {
-            List<global::Ralrabex.Engine3D.Model3D.Hy3DNode> nodes = oParent.GetChildList();
+            List<global::Ralrabex.Engine3D.Hy3DNode> nodes = oParent.GetChildList();
 
             if(nodes == null || nodes.Count<2) return;
 
             for(Int32 index = (nodes.Count - 1); index>0;index--)
             {
-                global::Ralrabex.Engine3D.Model3D.Hy3DNode node = nodes[index];
+                global::Ralrabex.Engine3D.Hy3DNode node = nodes[index];
                 if (node is Hy3DSupport)
                 {
                     oParent.RemoveChild(node);
@@ -480,7 +474,7 @@ namespace Ralrabex.UICore
                     // Face normals are refreshed for every type except SUPPORT_EVERYWHERE.
                     if (m_SupportType != ModelTemplate3D.HySupportType.SUPPORT_EVERYWHERE)
                     {
-                        m_Context.UpdateDisplayNormal();
+                        m_Context.UpdateDisplayNormal(new Hy3DColor(Color.Yellow));
                         m_Context.Invalidate(false);
                     }
                 }
@@ -775,7 +769,7 @@ namespace Ralrabex.UICore
         {
             // Face normals are hidden when editing stops, even if there is no support view.
             oCtrl.VisibleNormal = false;
-            oCtrl.UpdateDisplayNormal();
+            oCtrl.UpdateDisplayNormal(new Hy3DColor(Color.Yellow));
             oCtrl.Invalidate(false);
 
             if(SupportView != null)

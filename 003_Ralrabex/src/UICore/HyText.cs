@@ -166,10 +166,10 @@ namespace Ralrabex.UICore
                 HyNodeGroup oGroup = (HyNodeGroup)Parent.Parent;
 
                 oGraphic.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SystemDefault;
-                // When the orientation is not Forword, the text box is shifted by the theme
-                // offsets and grown in both dimensions. When it is Forword, only the width grows.
+                // When the group is not Vertical, the text box is shifted by the theme
+                // offsets and grown in both dimensions. When it is Vertical, only the width grows.
                 // For example, a width of 40 with an expand width of 10 gives 50.
-                if (oGroup.NodeOrientation != Orientation.Forword)
+                if (oGroup.NodeOrientation != HyNodeOrientation.Vertical)
                 {
                     PointF oLocation = new PointF(LocationF.X + Velvovik.WinFormsUI.Profile.HyMiretoConstant.Theme.TOOL_BAR_TEXT_OFFSET_X, LocationF.Y + Velvovik.WinFormsUI.Profile.HyMiretoConstant.Theme.TOOL_BAR_TEXT_OFFSET_Y);
                     SizeF oSize = new SizeF(SizeF.Width + Velvovik.WinFormsUI.Profile.HyMiretoConstant.Theme.TOOL_BAR_TEXT_EXPAND_SIZE_WIDTH, SizeF.Height + Velvovik.WinFormsUI.Profile.HyMiretoConstant.Theme.TOOL_BAR_TEXT_EXPAND_SIZE_HEIGHT);

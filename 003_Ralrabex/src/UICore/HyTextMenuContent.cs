@@ -13,7 +13,7 @@ using Ralrabex.UIs.UIComponents;
 using Ralrabex.ThirdParty.Json;
 using Ralrabex.ThirdParty.Util;
 using Ralrabex.UICore.JsonDefinition;
-using Theme = Velvovik.WinFormsUI.Profile.HyMiretoConstant.Theme;
+using static Velvovik.WinFormsUI.Profile.HyMiretoConstant;
 
 namespace Ralrabex.UICore
 {
@@ -24,7 +24,7 @@ namespace Ralrabex.UICore
 	{
 		private MenuStrip m_MenuStrip = new MenuStrip();
 		private List<string> m_RecentFiles = new List<string>();
-		private String PATH_RECENT = HyGeneralOption.m_strIniPath;
+		private string PATH_RECENT = HyGeneralOption.m_strIniPath;
 
 		#region Constructors / Destructor
 		/// <summary>
@@ -221,7 +221,7 @@ namespace Ralrabex.UICore
 				case HyTextMenuItem.PRINT:
 					// Current is dereferenced here with no null check, while the loop below checks
 					// it. Current must be set before the menu is built.
-					HyDeviceTye eDevice = HyOptionManager.GetInstance().Current.Device.DeviceType;
+					HyDeviceName eDevice = HyOptionManager.GetInstance().Current.Device.DeviceType;
 					bool bSupportCamera = GalleDex.IsSupportCamera(eDevice);
 					// The Print menu shows HyTextMenuPrint values 0 through 6.
 					for (int j = 0; j <= 6; j++)
@@ -1032,7 +1032,7 @@ namespace Ralrabex.UICore
 			{
 				switch ((HyTextMenuSet)tsMenu.Tag)
 				{
-				case HyTextMenuSet.SEPARATOR:
+				default:
 					break;
 				}
 			}

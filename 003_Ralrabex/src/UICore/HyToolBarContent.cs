@@ -8,11 +8,9 @@ using OpenTK;
 using Velvovik.WinFormsUI.Profile;
 using Ralrabex.Engine3D;
 using Ralrabex.Engine3D.Model3D;
-using Ralrabex.Engine3D.Manager;
 using Ralrabex.ThirdParty.Util;
 using Ralrabex.ThirdParty.Platform;
 using Ralrabex.ThirdParty.Communication;
-using CSScriptLibrary;
 using System.Windows.Forms;
 using Ralrabex.Properties;
 using Ralrabex.ThirdParty.GCode;
@@ -325,7 +323,7 @@ namespace Ralrabex.UICore
             oGroup.Visible = false;
 
             // 프린트 일시정지
-            if (HyOptionManager.GetInstance().Current != null && HyOptionManager.GetInstance().Current.Device.SupportedConnections != HyPrintSupportConnectionType.PRINT_SUPPORT_NET)
+            if (HyOptionManager.GetInstance().Current != null && HyOptionManager.GetInstance().Current.Device.SupportedConnections != PrintOption.HySupportedPrintConnectType.PRINT_CONNECT_WIFI)
             {
                 HyButtonEx oPrintOption2 = new HyButtonEx(m_Context);
                 oPrintOption2.ButtonAction = HyButtonAction.PRINT_PAUSE;
@@ -336,7 +334,7 @@ namespace Ralrabex.UICore
                 m_DicButtons.Add(oPrintOption2.ButtonAction, oPrintOption2);
             }
             // 프린트 취소
-            if (HyOptionManager.GetInstance().Current != null && HyOptionManager.GetInstance().Current.Device.SupportedConnections != HyPrintSupportConnectionType.PRINT_SUPPORT_NET)
+            if (HyOptionManager.GetInstance().Current != null && HyOptionManager.GetInstance().Current.Device.SupportedConnections != PrintOption.HySupportedPrintConnectType.PRINT_CONNECT_WIFI)
             {
                 HyButtonEx oPrintStop = new HyButtonEx(m_Context);
                 oPrintStop.ButtonAction = HyButtonAction.PRINT_STOP;
@@ -359,7 +357,7 @@ namespace Ralrabex.UICore
 
 
             // 연결 상태
-            if (HyOptionManager.GetInstance().Current != null && HyOptionManager.GetInstance().Current.Device.SupportedConnections != HyPrintSupportConnectionType.PRINT_SUPPORT_NET)
+            if (HyOptionManager.GetInstance().Current != null && HyOptionManager.GetInstance().Current.Device.SupportedConnections != PrintOption.HySupportedPrintConnectType.PRINT_CONNECT_WIFI)
             {
                 HyStatusButton oComPort = new HyStatusButton(m_Context);
                 oComPort.ButtonAction = HyButtonAction.STATE_COM_CONNECTION;
@@ -368,7 +366,7 @@ namespace Ralrabex.UICore
                 {
                     // Without Wi-Fi the status button is enabled only while a printer is
                     // connected.
-                    oComPort.Enable = (HyPrintControlManager.GetInstance().GetPrinterStatus() == PrinterStatus.PRINTER_STATUS_DISCONECTED ? false : true);
+                    oComPort.Enable = (HyPrintControlManager.GetInstance().GetPrinterStatus() == HyPrintStatus.NOT_CONNECTED ? false : true);
                 }
                 oComPort.ButtonEventHandler += OnButtonEventHandled;
                 oGroup.AddChild(oComPort);
@@ -879,7 +877,7 @@ namespace Ralrabex.UICore
                 return;
             }
 
-            if (HyPrintControlManager.GetInstance().GetPrinterStatus() == PrinterStatus.PRINTER_STATUS_DISCONECTED)
+            if (HyPrintControlManager.GetInstance().GetPrinterStatus() == HyPrintStatus.NOT_CONNECTED)
             {
                 WinUtil.ShowMessageBoxStatic("Device Connection Message", HyLanguageManager.GetInstance().GetText("MSG_CHECK_NETWORK"));
                 return;
@@ -956,7 +954,7 @@ namespace Ralrabex.UICore
                     // STATE_T1 takes the material of tool "0", and every other state, not only a
                     // T2 state, takes tool "1". Both extruders give "T0, T1", e.g. "PLA, ABS",
                     // which makes a GcodeFileNameType 0 name like "cube(DeviceX_PLA, ABS)".
-                    if (state == HyExtruderUseState.STATE_BOTH)
+                    if (state == HyExtruderUseState.STATE_DUAL)
                     {
                         material = materialT0 + ", " + materialT1;
                     }
@@ -968,7 +966,7 @@ namespace Ralrabex.UICore
                     {
                         material = materialT1;
                     }
-                    string fileInfo = String.Format("({0}_{1})", name, material);
+                    string fileInfo = string.Format("({0}_{1})", name, material);
 
                     string nowData = "";
                     nowData = DateTime.Now.ToShortDateString();
@@ -1088,7 +1086,7 @@ namespace Ralrabex.UICore
                     // The connection button's label follows the live printer state, not the
                     // button's own action, so it reads "connected" or "disconnected" in the chosen
                     // language.
-                    HyButtonAction buttonAction = (HyPrintControlManager.GetInstance().GetPrinterStatus() == PrinterStatus.PRINTER_STATUS_DISCONECTED) ? HyButtonAction.STATE_DISCONNECTED : HyButtonAction.STATE_CONNECTED;
+                    HyButtonAction buttonAction = (HyPrintControlManager.GetInstance().GetPrinterStatus() == HyPrintStatus.NOT_CONNECTED) ? HyButtonAction.STATE_DISCONNECTED : HyButtonAction.STATE_CONNECTED;
                     (item as HyButtonEx).Text = HyLanguageManager.GetInstance().GetText(buttonAction.ToString());
                 }
                 else

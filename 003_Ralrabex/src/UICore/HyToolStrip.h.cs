@@ -2,23 +2,15 @@ using System.Drawing.Drawing2D;
 using System.Management;
 
 using Ralrabex.ThirdParty.Util;
-using Ralrabex.Library;
-using Ralrabex.Library.RunProcess;
 
 using Ralrabex.Engine3D;
 using Ralrabex.Engine3D.Model3D;
 
 using Ralrabex.UICore;
-using Ralrabex.UICore.IO;
-using Ralrabex.UICore.IO.HTCS;
-using Ralrabex.UICore.IO.HTCS.TCP;
-using Ralrabex.UICore.IO.HTCS.Packet.Response;
-using Ralrabex.UICore.IO.HTCS.Packet.RxBody;
 
 using Velvovik.WinFormsUI.Profile;
 
 using Ralrabex.UIs;
-using Ralrabex.UIs.Core;
 
 namespace Ralrabex.UICore
 {

@@ -3,7 +3,7 @@ using Ralrabex.Properties;
 
 namespace Ralrabex.UICore
 {
-	class HyTrace
+	partial class HyTrace
 	{
         /// <summary>
         /// Routes to the tracer for the current culture. Every branch returns false, so
@@ -151,6 +151,22 @@ namespace Ralrabex.UICore
                 default:
                     break;
             }
+        }
+
+        /// <summary>
+        /// An exception is written as an error line with its full text.
+        /// </summary>
+        public static void WriteLineError(System.Exception e)
+        {
+            WriteLineError(e.ToString());
+        }
+
+        /// <summary>
+        /// A plain line goes out at the info level.
+        /// </summary>
+        public static void WriteLine(string format, params object[] args)
+        {
+            WriteLineInfo(format, args);
         }
 
         public static void WriteLineInfo(string format, params object[] args)

@@ -1,5 +1,4 @@
 using Ralrabex.Engine3D;
-using Ralrabex.Engine3D.Command;
 using Ralrabex.Engine3D.Model3D;
 using Ralrabex.Engine3D.Model3D.ModelTemplate3D;
 using Ralrabex.Engine3D.ModelTemplate3D;

@@ -248,7 +248,7 @@ namespace Ralrabex.UIs
             DataTable t = null;
             // Only the sort direction is taken from the click. Both branches read the same
             // RemainCount rows.
-            if (e.SortingOrder == ListSortingOrder.Descending)
+            if (e.SortingOrder == SortingOrder.Descending)
             {
                 t = HyDatabaseManager.GetInstance().LoadRecentHistory(HyGeneralOptionManager.GetInstance().GeneralOption.HistoryOption.RemainCount, SQLSearchOrder.descending);
             }

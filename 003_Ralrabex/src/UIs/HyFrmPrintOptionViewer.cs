@@ -9,7 +9,6 @@ using System.ComponentModel;
 
 using Ralrabex.UICore;
 using Ralrabex.UIs.UIComponents;
-using Ralrabex.UIs.UIComponents.ModelTreeView;
 using Velvovik.WinFormsUI.Profile;
 
 using Ralrabex.Engine3D;
@@ -185,7 +184,7 @@ namespace Ralrabex.UIs
                 return;
             }
 
-            HyModeContext oContext                                                              = HyModeManager.GetInstance().GetContext();
+            object oContext                                                                     = HyModeManager.GetInstance().GetContext();
             // Requires the current mode context to be a Hy3DControl. Any other context throws
             // here.
             Hy3DSliceVisual oVisual                                                             = (oContext as Hy3DControl).Get3DView().GetSliceModel();
@@ -256,7 +255,7 @@ namespace Ralrabex.UIs
             // If theme changed
             UpdateTheme(HyMiretoConstant.Property.ThemeType);
             
-            HyModeContext oContext                                                              = HyModeManager.GetInstance().GetContext();
+            object oContext                                                                     = HyModeManager.GetInstance().GetContext();
             // The first load reads the slice model of the current 3D view.
             RefreshContent_Async((oContext as Hy3DControl).Get3DView().GetSliceModel());
         }
@@ -274,7 +273,7 @@ namespace Ralrabex.UIs
                     // reports RESULT_CANCEL.
                     m_WorkerAsync.CancelAsync();
 
-                    HyModeContext oContext                                                      = HyModeManager.GetInstance().GetContext();
+                    object oContext                                                             = HyModeManager.GetInstance().GetContext();
                     // The current slice model is queued so the completion handler reparses it
                     // after the cancelled run ends.
                     m_RequestVisual                                                             = (oContext as Hy3DControl).Get3DView().GetSliceModel();

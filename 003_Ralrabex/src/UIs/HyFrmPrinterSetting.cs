@@ -1,4 +1,3 @@
-using Ralrabex.ThirdParty.Gcode;
 using Ralrabex.ThirdParty.Platform;
 using Ralrabex.ThirdParty.Util;
 using Ralrabex.UICore;

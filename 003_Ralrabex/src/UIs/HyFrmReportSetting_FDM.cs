@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Velvovik.WinFormsUI.Profile;
 using Ralrabex.UICore;
 using Ralrabex.UIs.UIComponents;
-using Ralrabex.BusinessObjects.PrintSystem.PrintObjects;
 
 namespace Ralrabex.UIs
 {

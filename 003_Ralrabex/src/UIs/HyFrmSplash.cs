@@ -9,7 +9,6 @@ using Ralrabex.UIs.UIComponents;
 using System.Management;
 using Ralrabex.ThirdParty.Platform;
 using Ralrabex.ThirdParty.Util;
-using Ralrabex.UIs.Runner;
 
 namespace Ralrabex.UIs
 {

@@ -113,7 +113,7 @@ namespace Ralrabex.Engine3D.Core
             Glu.TessCallback(tess, TessCallback.EdgeFlag, new EdgeFlagCallbackDelegate(TessEdgeFlagCallback));
 
             // Winding rule 0 is passed as the raw value of the WindingRule property.
-            Glu.TessProperty(tess, TessParameter.WindingRule, 0d);
+            Glu.TessProperty(tess, TessParameter.TessWindingRule, 0d);
 
             mIndexList.Clear();
             mError = false;

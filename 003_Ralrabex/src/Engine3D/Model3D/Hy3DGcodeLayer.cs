@@ -275,12 +275,12 @@ namespace Ralrabex.Engine3D.Model3D {
             {
                 switch (oSeeg.Type)
                 {
-                    case Ralrabex.ThirdParty.GCode.SegmentType.UNKNOWN:
-                    case Ralrabex.ThirdParty.GCode.SegmentType.INFILL:
-                    case Ralrabex.ThirdParty.GCode.SegmentType.INNERWALL:
-                    case Ralrabex.ThirdParty.GCode.SegmentType.OUTERWALL:
-                    case Ralrabex.ThirdParty.GCode.SegmentType.TRAVEL:
-                    case Ralrabex.ThirdParty.GCode.SegmentType.SKIN:
+                    case SegmentType.UNKNOWN:
+                    case SegmentType.INFILL:
+                    case SegmentType.INNERWALL:
+                    case SegmentType.OUTERWALL:
+                    case SegmentType.TRAVEL:
+                    case SegmentType.SKIN:
                         return true;
                 }
             }
@@ -799,18 +799,18 @@ namespace Ralrabex.Engine3D.Model3D {
                     {
                         switch (seeg.Type)
                         {
-                            case Ralrabex.ThirdParty.GCode.SegmentType.UNKNOWN :
-                            case Ralrabex.ThirdParty.GCode.SegmentType.INFILL :
-                            case Ralrabex.ThirdParty.GCode.SegmentType.INNERWALL :
-                            case Ralrabex.ThirdParty.GCode.SegmentType.OUTERWALL :
-                            case Ralrabex.ThirdParty.GCode.SegmentType.TRAVEL :
-                            case Ralrabex.ThirdParty.GCode.SegmentType.SKIN :
+                            case SegmentType.UNKNOWN :
+                            case SegmentType.INFILL :
+                            case SegmentType.INNERWALL :
+                            case SegmentType.OUTERWALL :
+                            case SegmentType.TRAVEL :
+                            case SegmentType.SKIN :
                                 seeg.Visible = false;
                                 break;
-                            case Ralrabex.ThirdParty.GCode.SegmentType.RAFT :
-                            case Ralrabex.ThirdParty.GCode.SegmentType.SKIRT :
-                            case Ralrabex.ThirdParty.GCode.SegmentType.SUPPORT :
-                            case Ralrabex.ThirdParty.GCode.SegmentType.HOMELINE :
+                            case SegmentType.RAFT :
+                            case SegmentType.SKIRT :
+                            case SegmentType.SUPPORT :
+                            case SegmentType.HOMELINE :
                                 seeg.Visible = true;
                                 if (isPrinted)
                                 {
@@ -835,18 +835,18 @@ namespace Ralrabex.Engine3D.Model3D {
                 {
                     switch (seeg.Type)
                     {
-                        case Ralrabex.ThirdParty.GCode.SegmentType.UNKNOWN:
-                        case Ralrabex.ThirdParty.GCode.SegmentType.INFILL:
-                        case Ralrabex.ThirdParty.GCode.SegmentType.INNERWALL:
-                        case Ralrabex.ThirdParty.GCode.SegmentType.OUTERWALL:
-                        case Ralrabex.ThirdParty.GCode.SegmentType.TRAVEL:
-                        case Ralrabex.ThirdParty.GCode.SegmentType.SKIN:
+                        case SegmentType.UNKNOWN:
+                        case SegmentType.INFILL:
+                        case SegmentType.INNERWALL:
+                        case SegmentType.OUTERWALL:
+                        case SegmentType.TRAVEL:
+                        case SegmentType.SKIN:
                             seeg.Visible = false;
                             break;
-                        case Ralrabex.ThirdParty.GCode.SegmentType.RAFT:
-                        case Ralrabex.ThirdParty.GCode.SegmentType.SKIRT:
-                        case Ralrabex.ThirdParty.GCode.SegmentType.SUPPORT:
-                        case Ralrabex.ThirdParty.GCode.SegmentType.HOMELINE:
+                        case SegmentType.RAFT:
+                        case SegmentType.SKIRT:
+                        case SegmentType.SUPPORT:
+                        case SegmentType.HOMELINE:
                             seeg.Visible = true;
                             if (isPrinted)
                             {

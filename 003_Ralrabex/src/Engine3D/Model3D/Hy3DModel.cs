@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using OpenTK;
 using OpenTK.Graphics.OpenGL;
+using Boolean = System.Boolean;
 using Ralrabex.Engine3D.MotionSystem;
 using System.Diagnostics;
 using Ralrabex.Engine3D.ModelTemplate3D;

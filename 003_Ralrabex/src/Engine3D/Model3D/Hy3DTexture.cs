@@ -116,10 +116,10 @@ namespace Ralrabex.Engine3D.Model3D
             Int32 magOption = (Int32)TextureMagFilter.Nearest;
             Int32 minOption = (Int32)TextureMinFilter.Nearest;
 
-            if (mag == SCALE_FILTER.LINEAR)
+            if (mag == SCALE_FILTER.Linear)
                 magOption = (Int32)TextureMagFilter.Linear;
 
-            if (min == SCALE_FILTER.LINEAR)
+            if (min == SCALE_FILTER.Linear)
                 minOption = (Int32)TextureMinFilter.Linear;
 
             GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMagFilter, (Int32)magOption);

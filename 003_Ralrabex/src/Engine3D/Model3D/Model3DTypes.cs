@@ -235,6 +235,7 @@ namespace Ralrabex.Engine3D.Model3D
         HIGHLIGHT = 1,
         NORMAL = 2,
         ENABLE = 3,
+        NORMAL_DISABLE = 4,
     }
 
     public enum UNIT_TYPE

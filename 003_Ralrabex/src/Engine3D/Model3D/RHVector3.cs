@@ -51,13 +51,17 @@ namespace Ralrabex.Engine3D.Model3D
         public RHVector3 Mul(float f) { return new RHVector3(X * f, Y * f, Z * f); }
         public RHVector3 Mul(RHVector3 v) { return new RHVector3(X * v.X, Y * v.Y, Z * v.Z); }
         public RHVector3 Div(float f) { return new RHVector3(X / f, Y / f, Z / f); }
+        public RHVector3 Div(RHVector3 v) { return new RHVector3(X / v.X, Y / v.Y, Z / v.Z); }
         public RHVector3 Inverted() { return new RHVector3(-X, -Y, -Z); }
 
         public RHVector3 AddInternal(RHVector3 v) { return Set(X + v.X, Y + v.Y, Z + v.Z); }
+        public RHVector3 AddInternal(float f) { return Set(X + f, Y + f, Z + f); }
         public RHVector3 SubInternal(RHVector3 v) { return Set(X - v.X, Y - v.Y, Z - v.Z); }
         public RHVector3 MulInternal(float f) { return Set(X * f, Y * f, Z * f); }
         public RHVector3 MulInternal(RHVector3 v) { return Set(X * v.X, Y * v.Y, Z * v.Z); }
         public RHVector3 DivInternal(float f) { return Set(X / f, Y / f, Z / f); }
+        /// <summary>Turns this vector round (in place).</summary>
+        public RHVector3 Invert() { return Set(-X, -Y, -Z); }
 
         /// <summary>Scales to unit length; a zero vector is left as it is.</summary>
         public RHVector3 NormalizeSafe()
@@ -67,6 +71,9 @@ namespace Ralrabex.Engine3D.Model3D
                 DivInternal(len);
             return this;
         }
+
+        /// <summary>A unit-length copy (a zero vector stays zero).</summary>
+        public RHVector3 Normalized() { return Clone().NormalizeSafe(); }
 
         public float DotProduct(RHVector3 v)
         {
@@ -85,6 +92,7 @@ namespace Ralrabex.Engine3D.Model3D
 
         public Vector3 asVector3() { return new Vector3(X, Y, Z); }
         public Vector4 asVector4() { return new Vector4(X, Y, Z, 1f); }
+        public float[] ToArray() { return new float[] { X, Y, Z }; }
 
         public RHVector3 Clone() { return new RHVector3(this); }
 

@@ -289,7 +289,7 @@ namespace Ralrabex.Engine3D.ModelTemplate3D
             (Context as Hy3DControl).UpdateRaftSpacer();
 
             // give a event about raft shape changed
-            this.DeliverPropertyChangedEvent("RaftShapeChanged", typeof(Hy3DRaft), this);
+            this.DeliverPropertyChangedEvent("RaftShapeChanged", typeof(Hy3DRaft), this, true);
         }
 
         public RHVector3 GetTargetPosition()

@@ -13,6 +13,7 @@ using Ralrabex.Engine3D.Model3D;
 using Ralrabex.ThirdParty.Platform;
 using Ralrabex.ThirdParty.Util;
 using Ralrabex.Properties;
+using String = System.String;
 
 using FastColoredTextBoxNS;
 

@@ -43,9 +43,6 @@ namespace Ralrabex.ThirdParty.Communication
             m_PortControl.ReadBufferSize = EXT_BUFF_SIZE * 2;
             // Short read timeout keeps the receive handler and buffer drain from blocking long.
             m_PortControl.ReadTimeout = 50;
-            // Raise DataReceived on every byte; the state machine below reassembles packets byte
-            // by byte.
-            m_PortControl.ReceivedBytesThreshold = 1;
             m_PortControl.RtsEnable = true; //Hardware 
             m_PortControl.StopBits = StopBits.One;
             m_PortControl.WriteBufferSize = EXT_BUFF_SIZE * 2;
@@ -88,6 +85,19 @@ namespace Ralrabex.ThirdParty.Communication
         public override bool IsConnect()
         {
             return m_PortControl.IsOpen;
+        }
+
+        /// <summary>
+        /// Reads what is waiting where the port raises no DataReceived (Mono).
+        /// </summary>
+        protected override bool PollReceive()
+        {
+            lock (m_PortControl)
+            {
+                if (m_PortControl.IsOpen && m_PortControl.BytesToRead > 0)
+                    OnDataRecevied(m_PortControl, null);
+                return m_PortControl.IsOpen;
+            }
         }
 
         /// <summary>

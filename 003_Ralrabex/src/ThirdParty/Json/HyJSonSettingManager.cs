@@ -11,6 +11,7 @@ using Microsoft.Scripting.Hosting;
 using Google.Protobuf.Collections;
 using System.IO;
 using Cura.Proto;
+using Object = System.Object;
 using Ralrabex.Engine3D.Model3D;
 using System.Globalization;
 using System.Threading;

@@ -4,7 +4,7 @@ using Ralrabex.ThirdParty.Util;
 
 namespace Ralrabex.ThirdParty.Platform
 {
-    class Hy3MFUtil
+    partial class Hy3MFUtil
     {
 		/// <summary>
 		/// Vertices are stored three floats each, and colours four floats each (RGBA), one entry
@@ -64,6 +64,10 @@ namespace Ralrabex.ThirdParty.Platform
                     Lib3MFInit32(filename.ToCharArray(), cb);
                 }
 
+            }
+            catch (DllNotFoundException)
+            {
+                Lib3MFInitManaged(filename, cb);
             }
             catch (Exception)
             {

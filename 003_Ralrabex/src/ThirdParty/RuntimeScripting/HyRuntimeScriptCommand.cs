@@ -3,27 +3,6 @@ using System.Collections.Generic;
 namespace Ralrabex.ThirdParty.RuntimeScripting
 {
     /// <summary>
-    /// 커맨드 종류
-    /// </summary>
-    public enum HyRuntimeCommandType
-    {
-        /// <summary>
-        /// 알수없는 커맨드
-        /// </summary>
-        UNKNOWN,
-
-        /// <summary>
-        /// 모델을 선택
-        /// </summary>
-        SELECT_MODEL,
-
-        /// <summary>
-        /// 모델을 이동
-        /// </summary>
-        MOVE_MODEL,
-    }
-
-    /// <summary>
     /// 실행가능한 명령어 업데이트 정보
     /// </summary>
     public class HyRuntimeScriptCommand

@@ -3,32 +3,6 @@ using System;
 namespace Ralrabex.ThirdParty.RuntimeScripting
 {
     /// <summary>
-    /// 엔진의 상태를 나타내는 enumeration
-    /// </summary>
-    public enum HyRuntimeScriptEngineState
-    {
-        /// <summary>
-        /// 대기중
-        /// </summary>
-        EngineIdle,
-
-        /// <summary>
-        /// 명령어가 실행중
-        /// </summary>
-        EngineCommandRunning,
-
-        /// <summary>
-        /// 스크립트가 정지됨
-        /// </summary>
-        EngineScriptStopped,
-
-        /// <summary>
-        /// 스크립트가 마지막 명령어까지 수행후 일시정지됨
-        /// </summary>
-        EngineScriptPaused,
-    }
-
-    /// <summary>
     /// 엔진의 상태가 변경될때 불러지는 이벤트
     /// </summary>
     public class HyRuntimeScriptEngineStateChangedEArgs : EventArgs

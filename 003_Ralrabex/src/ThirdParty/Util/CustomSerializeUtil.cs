@@ -26,6 +26,7 @@ namespace Ralrabex.ThirdParty.Util
 			}
 			//load xml portion
 			LoadSerializeData<T>(strFilePath, ref data);
+			AssignValues<T>(ref data, ref m_Item);
 			// Each successful call adds another entry; loading the same file twice registers two
 			// items.
 			HyRuntimeCollectUtil.m_Models.Add(m_Item);

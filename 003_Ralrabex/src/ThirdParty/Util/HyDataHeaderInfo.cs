@@ -1,5 +1,4 @@
 using Ralrabex.UICore;
-using Message;
 using System.Drawing;
 
 namespace Ralrabex.ThirdParty.Util

@@ -15,7 +15,7 @@ namespace Ralrabex.ThirdParty.Util
     /// 기존의 ICMP Echo IPHlpAPI.dll 의 IcmpSendEcho2Ex 를 가져와 
     /// 비동기로 넘어오는 결과값을 이벤트 처리하는 클래스
     /// </summary>
-    public class IcmpEchoEx2
+    public partial class IcmpEchoEx2
     {
         public event EventHandler<IcmpEchoComplted2Args> PingCompleted;
 
@@ -94,6 +94,10 @@ namespace Ralrabex.ThirdParty.Util
                 if (nativeCode == 0)
                     return new IcmpEchoEx2.PingReply(nativeCode, reply.Status, new IPAddress(reply.Address), duration);
                 return new IcmpEchoEx2.PingReply(nativeCode, reply.Status, new IPAddress(reply.Address), reply.RoundTripTime, buffTemp);
+            }
+            catch (DllNotFoundException)
+            {
+                return SendManaged(destAddress, timeout, sendbuffer, po);
             }
             finally
             {

@@ -9,9 +9,7 @@ using System.ComponentModel;
 using Ralrabex.ThirdParty.Platform;
 using Ralrabex.UICore;
 using Ralrabex.UIs;
-using Ralrabex.Core;
 using Ralrabex.Engine3D;
-using SevenZip;
 using Ralrabex.Engine3D.Model3D;
 
 namespace Ralrabex.ThirdParty.Util

@@ -10,6 +10,8 @@ namespace Ralrabex.ThirdParty.Util
         HY_DATA_HEADER_DLP_EXPORT = 1,
         HY_DATA_HEADER_FDM_EXPORT = 2,
         HY_DATA_HEADER_FDM_EXPORT_COMPRESS = 3,
+        HY_DATA_HEADER_FDM = 4,
+        HY_DATA_HEADER_FDM_COMPRESS = 5,
     }
 
     /// <summary>

@@ -3,8 +3,6 @@ using System.Drawing.Design;
 using Ralrabex.Engine3D.Model3D;
 using Ralrabex.ThirdParty.Util;
 using Newtonsoft.Json;
-using S3DHardware.Base;
-using S3DUtil.Config;
 
 namespace Ralrabex.UICore.PrintOption
 {

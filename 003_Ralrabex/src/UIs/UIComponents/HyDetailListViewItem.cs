@@ -239,9 +239,9 @@ namespace Ralrabex.UIs.UIComponents
                             control = new HyTextBox();
                             control.TextAlign = HorizontalAlignment.Left;
                             if (m_ControlType == DetailControlType.CONTROL_TYPE_SINGLE_TEXTBOX )
-                                control.AssignInputType = Ralrabex.UICore.DataTypeEnum.Single;
+                                control.AssignInputType = DataTypeEnum.Single;
                             else
-                                control.AssignInputType = Ralrabex.UICore.DataTypeEnum.Integer;
+                                control.AssignInputType = DataTypeEnum.Integer;
 
                             control.Minimum = getMinimumValue( m_Setting.Setting);
                             control.Maximum = getMaximumValue( m_Setting.Setting);
@@ -257,7 +257,7 @@ namespace Ralrabex.UIs.UIComponents
                             control.Font = new Font("Gulim", 8.0f);
                             control.AutoSize = true;
                             // One spin step is 0.1 for decimal settings and 1 for integers.
-                            control.Step = control.AssignInputType == Ralrabex.UICore.DataTypeEnum.Single ? 0.1f : 1.0f;
+                            control.Step = control.AssignInputType == DataTypeEnum.Single ? 0.1f : 1.0f;
 
                             string errorMessage;
                             // The colour is checked against the current text, so a row opened with
@@ -458,9 +458,9 @@ namespace Ralrabex.UIs.UIComponents
 
                             arrayTextBox.TextAlign = HorizontalAlignment.Left;
                             if (m_ControlType == DetailControlType.CONTROL_TYPE_INTEGER_ARRAY_TEXTBOX)
-                                arrayTextBox.AssignInputType = Ralrabex.UICore.DataTypeEnum.Integer;
+                                arrayTextBox.AssignInputType = DataTypeEnum.Integer;
                             else
-                                arrayTextBox.AssignInputType = Ralrabex.UICore.DataTypeEnum.Single;
+                                arrayTextBox.AssignInputType = DataTypeEnum.Single;
 
                             arrayTextBox.Minimum = getMinimumValue(m_Setting.Setting);
                             arrayTextBox.Maximum = getMaximumValue(m_Setting.Setting);
@@ -474,7 +474,7 @@ namespace Ralrabex.UIs.UIComponents
                             arrayTextBox.Font = new Font("Gulim", 8.0f);
                             arrayTextBox.AutoSize = true;
                             // One spin step is 5 for integer lists and 0.1 for decimal ones.
-                            arrayTextBox.Step = arrayTextBox.AssignInputType == Ralrabex.UICore.DataTypeEnum.Single ? 0.1f : 5.0f;
+                            arrayTextBox.Step = arrayTextBox.AssignInputType == DataTypeEnum.Single ? 0.1f : 5.0f;
                             m_Control = arrayTextBox;
                         }
                         else

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Ralrabex.Presenter;
 using Ralrabex.ThirdParty.Json;
 using Ralrabex.UICore;
 using Ralrabex.UICore.JsonDefinition;

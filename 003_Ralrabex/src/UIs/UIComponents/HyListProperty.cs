@@ -6,17 +6,11 @@ using System.Drawing;
 using Ralrabex.UICore;
 using Ralrabex.Engine3D.Model3D;
 using Ralrabex.Engine3D.Model3D.ModelTemplate3D;
-using Ralrabex.Utility.Input;
 using Ralrabex.Engine3D.ModelTemplate3D;
 using Ralrabex.Engine3D;
 
 namespace Ralrabex.UIs.UIComponents
 {
-    /// <summary>
-    /// Model Explorer Delegate Indexes.
-    /// </summary>
-    public delegate void EventListIndexChanged(Hy3DModel oModel);
-
     /// <summary>
     /// Model Explorer Property Editer Class.
     /// </summary>

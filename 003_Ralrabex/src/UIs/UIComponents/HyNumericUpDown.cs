@@ -4,8 +4,8 @@ using System.Windows.Forms;
 namespace Ralrabex.UIs.UIComponents
 {
     /// <summary>
-    /// Numeric up-down of the option panels. A value typed or set outside Minimum..Maximum is
-    /// clamped to the nearest bound instead of being refused.
+    /// Numeric up-down of the option panels. A value set outside Minimum..Maximum is clamped to
+    /// the nearest bound instead of being refused.
     /// </summary>
     public class HyNumericUpDown : NumericUpDown
     {
@@ -20,16 +20,6 @@ namespace Ralrabex.UIs.UIComponents
             if (value < Minimum) return Minimum;
             if (value > Maximum) return Maximum;
             return value;
-        }
-
-        protected override void ValidateEditText()
-        {
-            decimal typed;
-            if (decimal.TryParse(Text, out typed))
-            {
-                base.Value = Clamp(Math.Round(typed, DecimalPlaces));
-            }
-            base.ValidateEditText();
         }
     }
 }

@@ -124,7 +124,7 @@ namespace Ralrabex.UIs.UIComponents
             // 
             // m_TextValue
             // 
-            this.m_TextValue.AssignInputType = Ralrabex.UICore.DataTypeEnum.Integer;
+            this.m_TextValue.AssignInputType = DataTypeEnum.Integer;
             this.m_TextValue.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(88)))), ((int)(((byte)(89)))), ((int)(((byte)(91)))));
             this.m_TextValue.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.m_TextValue.DecimalPlace = 0;

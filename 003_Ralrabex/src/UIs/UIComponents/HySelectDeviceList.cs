@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 
 using Ralrabex.ThirdParty.Util;
-using Ralrabex.HyDialogForm;
 using Ralrabex.UICore;
 using OpenTK.Graphics.OpenGL;
 

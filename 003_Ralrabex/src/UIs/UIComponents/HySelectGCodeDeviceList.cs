@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Ralrabex.Properties;
+using String = System.String;
 using Ralrabex.ThirdParty.Util;
 using Ralrabex.UICore;
 

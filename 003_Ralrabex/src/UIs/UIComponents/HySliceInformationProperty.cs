@@ -7,6 +7,7 @@ using System.Drawing;
 using Ralrabex.ThirdParty.Util;
 
 using Ralrabex.UICore;
+using Ralrabex.Engine3D;
 using Ralrabex.Engine3D.Model3D;
 
 namespace Ralrabex.UIs.UIComponents

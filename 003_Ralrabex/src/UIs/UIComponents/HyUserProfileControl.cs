@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Ralrabex.Engine3D.Model3D;
 using Ralrabex.Properties;
+using String = System.String;
 using Ralrabex.ThirdParty.Json;
 using Ralrabex.ThirdParty.Util;
 using Ralrabex.UICore;

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Ralrabex.UICore;
-using Ralrabex.UICore.IO.HTCS;
 using Ralrabex.UICore.PrintOption;
 using Ralrabex.UIs.UIComponents;
 

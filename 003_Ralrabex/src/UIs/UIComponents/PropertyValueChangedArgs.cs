@@ -23,7 +23,7 @@ namespace Ralrabex.UIs.UIComponents {
         /// fewer than two items every property keeps its default; a wrong element type throws
         /// InvalidCastException.
         /// </summary>
-        public PropertyValueChangedArgs(Object[] args) {
+        public PropertyValueChangedArgs(params Object[] args) {
             if (args != null && args.Length > 1) {
                 m_ChangedType = (ChangedProperty)args[0];
                 m_Value = args[1];

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Ralrabex.UIs.Core;
 
 namespace Ralrabex.UIs.UIComponents
 {

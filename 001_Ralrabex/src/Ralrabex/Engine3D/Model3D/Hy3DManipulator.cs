@@ -51,6 +51,8 @@ namespace Ralrabex.Engine3D.Model3D
 
 		public Hy3DControl Get3DControl() { return (Hy3DControl) Context; }
 
+		public Ralrabex.UIs.UIComponents.HyTransformProperty TransformProperty { get; set; }
+
 		void InitManipulator()
 		{
 			mRotManipulator = new Hy3DRotationManipulator(Context, "rotationManipulator", mSize);
@@ -418,7 +420,7 @@ namespace Ralrabex.Engine3D.Model3D
 			
 			RHVector3 center = new RHVector3(0, 0, 0);
 			for ( int i = 0; i < mInstList.Count; i++ ) {
-				center.AddInternal(new RHVector3(mInstList[i].GetModel().BoundingBox.Center));
+				center.AddInternal(new RHVector3(mInstList[i].GetModel().BBox.Center));
 			}
 			// The manipulator sits at the average of the bounding-box centers. For example,
 			// centers at X 0 and X 10 place it at X 5. Each instance then stores its offset from
@@ -657,7 +659,7 @@ namespace Ralrabex.Engine3D.Model3D
 				// During a move, arrows are shown and the Z axis is hidden, because moves stay on
 				// the floor. ReleaseControl restores both.
 				mAxisLine.VisibleArrow = true;
-				mAxisLine.SetVisible(AXIS.Z, false);
+				mAxisLine.SetVisible(AXIS.Z, false, false);
 			}
 		}
 
@@ -783,7 +785,7 @@ namespace Ralrabex.Engine3D.Model3D
 		public void ReleaseControl()
 		{
 			if (ActiveManipulator == MANIPULATOR.POSITION) {
-				mAxisLine.SetVisible(AXIS.Z, true);
+				mAxisLine.SetVisible(AXIS.Z, true, true);
 				mAxisLine.VisibleArrow = false;
 			}
 

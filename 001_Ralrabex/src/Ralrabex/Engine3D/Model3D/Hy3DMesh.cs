@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using OpenTK;
 using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
+using BeginMode = OpenTK.Graphics.OpenGL.BeginMode;
+using DepthFunction = OpenTK.Graphics.OpenGL.DepthFunction;
 
 namespace Ralrabex.Engine3D.Model3D
 {
@@ -21,6 +23,7 @@ namespace Ralrabex.Engine3D.Model3D
         {
             EDGE,
             SMOOTH,
+            FACE = EDGE,
         }
 
         /// <summary>
@@ -56,6 +59,10 @@ namespace Ralrabex.Engine3D.Model3D
         public const byte FLAG_TEXCOORD = 0x8;
         public const byte FLAG_INDEX = 0x10;
         public const byte FLAG_IDCOLOR = 0x20;
+        // the same bits under the names the OpenGL mesh (Hy3DOgl) reads them by; MAX tests any of them
+        public const byte FLAG_DIRTY_VERTEX = FLAG_VERTEX, FLAG_DIRTY_NORMAL = FLAG_NORMAL, FLAG_DIRTY_COLOR = FLAG_COLOR,
+            FLAG_DIRTY_TEXCOORD = FLAG_TEXCOORD, FLAG_DIRTY_INDICE = FLAG_INDEX, FLAG_DIRTY_IDCOLOR = FLAG_IDCOLOR, FLAG_DIRTY_MAX = 0x3F;
+        public const int COORD_COMP_COUNT = 3, COLOR_COMP_COUNT = 4, TEXCOORD_COMP_COUNT = 2;
 
         
         public abstract void Draw(bool pickingMode = false);
@@ -1047,6 +1054,12 @@ namespace Ralrabex.Engine3D.Model3D
                      }
                 }
             }
+        }
+
+        /// <summary>Picking data seen from a point in local space (rather than the camera), with a narrow beam.</summary>
+        public virtual void MakePickingData1(RHVector3 pickingDirInLocal, RHVector3 pointInLocal, float beamAngle, float cutOffViewAngle)
+        {
+            MakePickingData_Parallel(pickingDirInLocal, cutOffViewAngle, pointInLocal, beamAngle);
         }
 
         /// <summary>

@@ -5,7 +5,7 @@ using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 
 using OpenTK;
-using OpenTK.Graphics;
+using Color4 = OpenTK.Graphics.Color4;
 using OpenTK.Graphics.OpenGL;
 
 using Boolean = System.Boolean;

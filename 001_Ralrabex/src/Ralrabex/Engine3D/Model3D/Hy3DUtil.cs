@@ -8,7 +8,7 @@ namespace Ralrabex.Engine3D.Model3D {
     /// <summary>
     /// 좌표변환등 3차원공간에 대한 함수
     /// </summary>
-    internal class Hy3DUtil {
+    internal partial class Hy3DUtil {
         #region Private
         ////////////////////////////////////////////////////////////////////////
         // Convert

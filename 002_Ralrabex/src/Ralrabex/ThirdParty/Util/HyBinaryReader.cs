@@ -9,7 +9,7 @@ namespace Ralrabex.ThirdParty.Util
     /// Both are only ever added to, so read the whole body through this reader before comparing
     /// against the stored value.
     /// </summary>
-    public class HyBinaryReader : BinaryReader
+    public partial class HyBinaryReader : BinaryReader
     {
         HyCrcUtil m_CrcUtil;
         uint m_CrcValue;

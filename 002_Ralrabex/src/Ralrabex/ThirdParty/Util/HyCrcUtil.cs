@@ -9,7 +9,7 @@ namespace Ralrabex.ThirdParty.Util
     /// Table-driven checksum helper. Each UpdateCrc overload returns an increment that callers add
     /// to their own accumulator; no state is kept between calls.
     /// </summary>
-    public class HyCrcUtil
+    public partial class HyCrcUtil
     {
         static int CRC_TABLE_SIZE = 256;
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using OpenTK;
-using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
 
 namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D

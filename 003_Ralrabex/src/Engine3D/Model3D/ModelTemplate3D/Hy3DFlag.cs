@@ -1,5 +1,4 @@
 using OpenTK;
-using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
 
 namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D

@@ -1,5 +1,4 @@
 using OpenTK;
-using OpenTK.Graphics;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;

@@ -54,7 +54,7 @@ namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
             circle.Mesh.ReceiveLight = false;
             circle.Mesh.UseAntialiasing = true;
             circle.HighlightLineThickness = 2.0f;
-            circle.SetState(true);
+            circle.SetState(true, false);
             AddChild(circle);
         }
         /// <summary>

@@ -360,7 +360,7 @@ namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
         /// <summary>
         /// Wraps a pick on a model as a point collision with a 60° angle.
         /// </summary>
-        public void SetTopCollision(Ralrabex.Engine3D.PickingInfo oPickInfo)
+        public void SetTopCollision(Ralrabex.Engine3D.Model3D.PickingInfo oPickInfo)
         {
             HySupportFaceData oData = new HySupportFaceData((Hy3DPrintModel)oPickInfo.Model,
                 oPickInfo.HitFace,

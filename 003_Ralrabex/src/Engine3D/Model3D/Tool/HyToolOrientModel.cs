@@ -99,7 +99,7 @@ namespace Ralrabex.Engine3D.Model3D.Tool
                     models = new Hy3DModel[pm.Childs.Count];
                     int i = 0;
                     foreach (var q in pm.Childs)
-                        models[i++] = q;
+                        models[i++] = (Hy3DModel)q;
                 }
                 else
                 {
@@ -160,7 +160,7 @@ namespace Ralrabex.Engine3D.Model3D.Tool
                             {
                                 Hy3DPrintModel model1 = (Hy3DPrintModel)mHitInfo1.Model;
                                 Hy3DPrintModel parent = (Hy3DPrintModel)model1.Parent;
-                                Hy3DModel model;
+                                Hy3DPrintModel model;
                                 // When the source belongs to a merged group, the whole parent is
                                 // turned.
                                 if (parent != null && parent.MergedModel == Hy3DPrintModel.MergeState.Parent)

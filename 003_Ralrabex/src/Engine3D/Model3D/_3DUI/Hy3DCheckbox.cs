@@ -5,6 +5,7 @@ using OpenTK.Input;
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using PixelFormat = System.Drawing.Imaging.PixelFormat;
 
 namespace Ralrabex.Engine3D.Model3D._3DUI
 {
@@ -88,7 +89,7 @@ namespace Ralrabex.Engine3D.Model3D._3DUI
             if (text == null)
             {
                 text = new Hy3DText(Context, ID_CHECKTEXT);
-                text.MeshHorizontalAlign = Hy3DMesh.ALIGN.LEFT;
+                text.MeshHorizontalAlign = ALIGN.LEFT;
                 // Places the label half a box width right of centre, so with left alignment it
                 // starts just past the box edge.
                 text.Position.Set(Width / 2 + 2.0F, 0.0F, 0.0F);

@@ -111,9 +111,9 @@ namespace Ralrabex.Engine3D.Model3D._3DUI
             {
                 this.Destroy();
             }
-            // Animated exits remove the text when motion ends; NONE was already destroyed above,
+            // Animated exits remove the text when motion ends; NO_MOVE was already destroyed above,
             // so no handler is attached.
-            if (effect != AnimationEffect.NONE)
+            if (effect != AnimationEffect.NO_MOVE)
             {
                 EventMotionEnd += EndAction;
             }

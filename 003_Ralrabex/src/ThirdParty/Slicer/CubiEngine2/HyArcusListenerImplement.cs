@@ -265,6 +265,7 @@ namespace Ralrabex.ThirdParty.Slicer.CubiEngine2
             return new Cura.Proto.Object()
             {
                 Id = idx,
+                Settings = { new Setting() { Name = "extruder_nr", Value = ((int)m_ModelSet[idx].ExtrudeInfo).ToString() } },
                 Vertices = HyByteStringUtil.makeByteString(vertex),
                 Normals = HyByteStringUtil.makeByteString(modelObj.Mesh.GetNormals()),
                 Indices = HyByteStringUtil.makeByteString(modelObj.Mesh.GetIndices())

@@ -141,7 +141,7 @@ namespace Ralrabex.ThirdParty.Slicer.CubiEngine2
             }
         }
 
-        private static void OutputHandler(Object sendingProcess, DataReceivedEventArgs outLine)
+        private static void OutputHandler(object sendingProcess, DataReceivedEventArgs outLine)
         {
         }
     }

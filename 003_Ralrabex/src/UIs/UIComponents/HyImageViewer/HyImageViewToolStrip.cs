@@ -406,7 +406,7 @@ namespace Ralrabex.UIs.UIComponents.HyImageViewer
 		#endregion
 	}
 	#region ImageViewToolStrip Event Args
-	public class ImageViewToolButtonClickedEventArgs : EventArgs
+	public partial class ImageViewToolButtonClickedEventArgs : EventArgs
 	{
 		public object Source
 		{

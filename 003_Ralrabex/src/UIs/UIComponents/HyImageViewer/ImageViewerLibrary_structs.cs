@@ -332,7 +332,7 @@ namespace Ralrabex.UIs.UIComponents.HyImageViewer
         }
     }
 
-    public class ImageViewToolButtonClickedEventArgs : EventArgs
+    public partial class ImageViewToolButtonClickedEventArgs : EventArgs
     {
         public object Sender
         {
@@ -342,7 +342,7 @@ namespace Ralrabex.UIs.UIComponents.HyImageViewer
 
         public ImageViewToolButton SelectedButton
         {
-            get { return m_Button; }
+            get { return m_Button ?? ClickedButton; }
         }
         private ImageViewToolButton m_Button = null;
 
