@@ -144,6 +144,9 @@ namespace Velvovik.WinFormsUI.Profile
             THEME_TYPE_DARK = 0,
             THEME_TYPE_BRIGHT = 1,
             THEME_TYPE_DEEP_DARK = 2,
+            // The names the image view tool strip and the DLP slice view give the bright theme.
+            Bright = THEME_TYPE_BRIGHT,
+            Light = THEME_TYPE_BRIGHT,
         }
 
         #region Constructor and ThemeType

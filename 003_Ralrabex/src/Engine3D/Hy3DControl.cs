@@ -12,6 +12,7 @@ using Color4 = OpenTK.Graphics.Color4;
 using GraphicsMode = OpenTK.Graphics.GraphicsMode;
 using OpenTK.Graphics.OpenGL;
 
+using ElreVan;
 using Ralrabex.Engine3D.Model3D;
 using Ralrabex.Engine3D.Model3D._3DUI;
 using Ralrabex.Engine3D.Model3D.ModelTemplate3D;
@@ -333,7 +334,7 @@ namespace Ralrabex.Engine3D
             get
             {
                 // Only FFF devices carry an offset; every other device gets zero.
-                if (HyExtentions.GetPrintingMethod(HyOptionManager.GetInstance().PrintSetting.SelectedDevice) == HyOptionManager.eMethod.FFF)
+                if (HyExtentions.GetPrintingMethod(HyOptionManager.GetInstance().PrintSetting.SelectedDevice) == HyPrintingMethod.FDM)
                 {
                     return (HyOptionManager.GetInstance().Current.Device as HyDevice_FFF).PrintOffset;
                 }
@@ -2161,7 +2162,7 @@ namespace Ralrabex.Engine3D
 
             // Outside the ready print state every pick returns an empty PickingInfo, so hovering
             // and clicking models have no effect.
-            if (HyStatusManager.GetInstance().State != HyStatusManager.PrintState.PRINT_STATUS_READY)
+            if (HyStatusManager.GetInstance().State != HyStatusManager.HyStatusState.STATE_IDLE)
             {
                 return new PickingInfo();
             }
@@ -2856,7 +2857,7 @@ namespace Ralrabex.Engine3D
             Hy3DPrintModel.ClippingView = true;
             Hy3DPrintModel.ClippingPosition = 0;
 
-            if (HyExtentions.GetPrintingMethod(HyOptionManager.GetInstance().PrintSetting.SelectedDevice) == HyOptionManager.eMethod.FFF)
+            if (HyExtentions.GetPrintingMethod(HyOptionManager.GetInstance().PrintSetting.SelectedDevice) == HyPrintingMethod.FDM)
             {
                 HyMaterial_FFF oMaterialO = (HyMaterial_FFF)HyOptionManager.GetInstance().Current.Material;
                 float firstNozzletmp = oMaterialO.RaftBaseThickness;

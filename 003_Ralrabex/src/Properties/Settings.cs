@@ -14,6 +14,19 @@ namespace Ralrabex.Properties
             get { return defaultInstance; }
         }
 
+        /// <summary>
+        /// Every value is set before it is written: Mono's settings provider writes a value that
+        /// still holds its default as empty, and reads it back empty.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty oProperty in Properties)
+            {
+                this[oProperty.Name] = this[oProperty.Name];
+            }
+            base.Save();
+        }
+
         /// <summary>The culture of the trace output ("en-US" or "ko-KR").</summary>
         [UserScopedSetting, DefaultSettingValue("en-US")]
         public string Culture { get { return (string)this["Culture"]; } set { this["Culture"] = value; } }

@@ -631,7 +631,7 @@ namespace Ralrabex.UICore
 			{
 				object timeCounter = WinUtil.StartTimeCheck("GeterateAutoSupport");
 					oSupportView.GenerateAutoSupport_Async(worker, 0, 100);
-				WinUtil.EndTimeCheck(timeCounter, null);
+				WinUtil.EndTimeCheck(timeCounter);
 			}
 
 			// For AutoSupport

@@ -716,12 +716,29 @@ namespace Ralrabex.UICore
 		/// </summary>
 		internal ToolStripItem FindTextMenuItem(string _find)
 		{
-			ToolStripItem[] items = m_MenuStrip.Items.Find(_find, true);
+			ToolStripItem[] items = FindInDropDowns(m_MenuStrip.Items, _find);
 
 			if (items.Length == 0)
 				return null;
 
 			return items[0];
+		}
+
+		/// <summary>
+		/// Items.Find with searchAllChildren, written out: Mono's Find does not look into the
+		/// dropdown items.
+		/// </summary>
+		private static ToolStripItem[] FindInDropDowns(ToolStripItemCollection items, string _find)
+		{
+			List<ToolStripItem> found = new List<ToolStripItem>();
+			foreach (ToolStripItem item in items)
+			{
+				if (item.Name == _find)
+					found.Add(item);
+				if (item is ToolStripDropDownItem)
+					found.AddRange(FindInDropDowns(((ToolStripDropDownItem)item).DropDownItems, _find));
+			}
+			return found.ToArray();
 		}
 
 		#region CheckedControl

@@ -445,7 +445,7 @@ namespace Ralrabex.UIs
         {
             switch (method)
             {
-                case HyPrintingMethod.HY_FDM_METHOD:
+                case HyPrintingMethod.FDM:
                     // m_bDPIChanged is true only inside _AdaptScaleFactor, so a call from
                     // RefreshForm never resizes. The current height is scaled, not the designer
                     // height, so factors compound: 141 × 1.25 = 176, then × 1.5 = 264.

@@ -781,7 +781,7 @@ namespace Ralrabex.UIs
                             {
                                 if (IsCalledFromGCodeFile(arrArgs[2] as string) == false) //Gcode 파일에서 출력하는 것이 아니면
                                 {
-                                    if ((HyGCodeParseResult)arrArgs[1] == HyGCodeParseResult.SUCCEED)
+                                    if ((HyGCodeParseResult)arrArgs[1] == HyGCodeParseResult.PARSE_SUCCESS)
                                     {
                                         var control = HyModeManager.GetInstance().GetContext() as Hy3DControl;
                                         m_PreviewProperty.UpdatePreview(control.CaptureScreenShot());
@@ -994,7 +994,7 @@ namespace Ralrabex.UIs
                         {
                             if (child is Hy3DPedestal)
                             {
-                                child.PropertyChangeEvent += this.OnPropertyChangedEvent;
+                                ((Hy3DPedestal)child).PropertyChangeEvent += this.OnPropertyChangedEvent;
                                 m_ListProperty.RefreshList();
                                 UpdateStage(child as Hy3DPedestal, HyModelUpdateFlag.UPDATE_FLAG_POSITION | HyModelUpdateFlag.UPDATE_FLAG_SCALE);
                                 m_PreviewProperty.UpdatePreview(child as Hy3DPrintModel);

@@ -2220,7 +2220,7 @@ namespace Ralrabex.UIs
                 case HyCommandType.CMD_UPDATE_DLP_SLICE_IMAGE:
                     {
                         // The sign post is hidden only once progress has returned to normal.
-                        if (HyStatusManager.GetInstance().State == HyProgressType.PROGRESS_NORMAL)
+                        if (HyStatusManager.GetInstance().State == HyStatusManager.HyStatusState.STATE_IDLE)
                         {
                             m_Ctrl3D.BedModel.ShowSignPost(false, 260, 38);
                             m_Ctrl3D.Invalidate();

@@ -74,7 +74,7 @@ namespace Ralrabex.UIs
         {
             bool isLoaded = false;
             
-            string id = printerType.GetBaseDeviceID();
+            string id = StringEnum.GetBaseDeviceID(printerType).ToString();
             if (GalleDex.IsFDM(printerType))
             {
                 isLoaded = m_ActivatedSettingForm == PrinterSettingChildForm.HyFrmPrintSettingFdm;

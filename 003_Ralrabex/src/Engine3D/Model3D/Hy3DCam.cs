@@ -176,11 +176,6 @@ namespace Ralrabex.Engine3D.Model3D
             UpdateCamera();
         }
 
-        public bool InMotion
-        {
-            get { return mMotionClock.IsRunning; }
-        }
-
         public void UpdateCamera()
         {
             if (!mMotionClock.IsRunning)

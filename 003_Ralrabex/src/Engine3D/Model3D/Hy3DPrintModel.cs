@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using OpenTK;
 using OpenTK.Graphics.OpenGL;
 using Ralrabex.Engine3D.Model3D.ModelTemplate3D;
@@ -140,6 +141,48 @@ namespace Ralrabex.Engine3D.Model3D
             Position = new RHVector3(c);
             RSMatrix = Matrix4.Identity;
             UpdateBoundary();
+        }
+
+        /// <summary>
+        /// Reads an .stl (binary or ASCII) from a stream, as the file manager hands it to the
+        /// thumbnail handler, and takes it as this model's mesh. 1 when a mesh was read, -1 when
+        /// the stream holds no triangles.
+        /// </summary>
+        public int Load(StreamReader reader)
+        {
+            MemoryStream data = new MemoryStream();
+            reader.BaseStream.CopyTo(data);
+            byte[] bytes = data.ToArray();
+            SimpleMesh mesh = new SimpleMesh();
+            mesh.mBoundary = new RHBoundingBox();
+            bool ascii = bytes.Length < 84 || ModelLoader.IsSTLAscii(bytes.Take(Math.Min(bytes.Length, 100)).ToArray());
+            if (!ascii && 84 + 50L * BitConverter.ToUInt32(bytes, 80) <= bytes.Length)
+            {
+                uint count = BitConverter.ToUInt32(bytes, 80);
+                for (int t = 0; t < count; t++)
+                    for (int k = 0; k < 3; k++)
+                        for (int c = 0; c < 3; c++)
+                            mesh.vertices.AddLast(BitConverter.ToSingle(bytes, 84 + t * 50 + 12 + k * 12 + c * 4));
+            }
+            else
+            {
+                foreach (string line in System.Text.Encoding.ASCII.GetString(bytes).Split('\n'))
+                {
+                    string[] w = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                    float x, y, z;
+                    if (w.Length == 4 && w[0] == "vertex"
+                        && float.TryParse(w[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x)
+                        && float.TryParse(w[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y)
+                        && float.TryParse(w[3], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out z))
+                    {
+                        mesh.vertices.AddLast(x); mesh.vertices.AddLast(y); mesh.vertices.AddLast(z);
+                    }
+                }
+            }
+            if (mesh.vertices.Count < 9)
+                return -1;
+            SetModel(mesh, "", new RHVector3(), -1);
+            return 1;
         }
 
         /// <summary>The mesh with this model's transform applied, as one flat mesh.</summary>
@@ -497,6 +540,31 @@ namespace Ralrabex.Engine3D.Model3D
         public Rectangle GetMergedDrawArea()
         {
             return GetDrawingArea();
+        }
+
+        /// <summary>
+        /// Draws the mesh with the view's shared settings: the shading mode, back faces, the
+        /// outline of a selected model and, in the clipped (layer) view, only the part below
+        /// ClippingPosition unless the upper part is to be seen too.
+        /// </summary>
+        public override void Paint(bool pickingMode)
+        {
+            Mesh.RenderingMode = MeshRenderingMode;
+            Mesh.VisibleBackFace = VisibleBackFace;
+            Mesh.UseBorder = UseSelectedBorder && Selected && !pickingMode;
+
+            bool clip = ClippingView && !VisibleClippingUpperPart && !pickingMode;
+            if (clip)
+            {
+                // keep world z <= ClippingPosition, written in this model's own space (the plane is
+                // taken through the modelview current now, which already holds the model's transform)
+                Matrix4 m = RetrieveAncestorMatrix();
+                GL.ClipPlane(ClipPlaneName.ClipPlane0, new double[] { -m.M13, -m.M23, -m.M33, ClippingPosition - m.M43 });
+                GL.Enable(EnableCap.ClipPlane0);
+            }
+            base.Paint(pickingMode);
+            if (clip)
+                GL.Disable(EnableCap.ClipPlane0);
         }
 
         /// <summary>Draws the model for a capture, without selection marks.</summary>

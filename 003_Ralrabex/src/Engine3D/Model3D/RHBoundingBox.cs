@@ -81,12 +81,5 @@ namespace Ralrabex.Engine3D.Model3D
                 && yMin <= b.yMax && b.yMin <= yMax
                 && zMin <= b.zMax && b.zMin <= zMax;
         }
-
-        public RHBoundingBox Clone()
-        {
-            RHBoundingBox b = new RHBoundingBox(Owner);
-            b.Add(this);
-            return b;
-        }
     }
 }

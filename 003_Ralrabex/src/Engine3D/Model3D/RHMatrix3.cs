@@ -1,5 +1,3 @@
-using OpenTK;
-
 namespace Ralrabex.Engine3D.Model3D
 {
     /// <summary>
@@ -13,13 +11,5 @@ namespace Ralrabex.Engine3D.Model3D
         public double zx, zy, zz = 1;
 
         public RHMatrix3() { }
-
-        /// <summary>The upper-left 3x3 of an OpenTK (row-vector) matrix, transposed to column-vector rows.</summary>
-        public RHMatrix3(Matrix4 m)
-        {
-            xx = m.M11; xy = m.M21; xz = m.M31;
-            yx = m.M12; yy = m.M22; yz = m.M32;
-            zx = m.M13; zy = m.M23; zz = m.M33;
-        }
     }
 }

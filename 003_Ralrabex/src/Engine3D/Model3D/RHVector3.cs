@@ -18,7 +18,6 @@ namespace Ralrabex.Engine3D.Model3D
         public RHVector3(double x, double y, double z) { Set((float)x, (float)y, (float)z); }
         public RHVector3(RHVector3 v) { Set(v); }
         public RHVector3(Vector3 v) { Set(v.X, v.Y, v.Z); }
-        public RHVector3(Vector4 v) { Set(v.X, v.Y, v.Z); }
 
         public float Length
         {
@@ -31,17 +30,7 @@ namespace Ralrabex.Engine3D.Model3D
             return this;
         }
 
-        public RHVector3 Set(double x, double y, double z)
-        {
-            return Set((float)x, (float)y, (float)z);
-        }
-
         public RHVector3 Set(RHVector3 v)
-        {
-            return Set(v.X, v.Y, v.Z);
-        }
-
-        public RHVector3 Set(Vector3 v)
         {
             return Set(v.X, v.Y, v.Z);
         }

@@ -285,7 +285,7 @@ namespace Ralrabex.ThirdParty.Util
             // Material names are written only for the extruders in use. A failure while looking up
             // a material profile drops only that name record, and the rest of the block is still
             // written.
-            if (extruderUseState == HyExtruderUseState.STATE_T1 || extruderUseState == HyExtruderUseState.STATE_T1T2)
+            if (extruderUseState == HyExtruderUseState.STATE_T1 || extruderUseState == HyExtruderUseState.STATE_DUAL)
             {
                 try
                 {
@@ -305,7 +305,7 @@ namespace Ralrabex.ThirdParty.Util
             // A second material name is written only for the A30C device.
             if (HyOptionManager.GetInstance().PrintSetting.SelectedDevice == HyDeviceName.HY_DEVICE_3DP_A30C)
 			{
-                if (extruderUseState == HyExtruderUseState.STATE_T2 || extruderUseState == HyExtruderUseState.STATE_T1T2)
+                if (extruderUseState == HyExtruderUseState.STATE_T2 || extruderUseState == HyExtruderUseState.STATE_DUAL)
                 {
                     try
                     {

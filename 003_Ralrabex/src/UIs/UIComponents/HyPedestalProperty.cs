@@ -108,7 +108,7 @@ namespace Ralrabex.UIs.UIComponents
                 // Ring and the other types share row 3 of tblPedestalExtended. The offset table
                 // replaces the size table there, so only one of them is ever parented in that
                 // cell.
-                if( (int) this.m_CurrentStageType == (int)HyStageType.HY_STAGE_TYPE_RING )
+                if( (int) this.m_CurrentStageType == (int)HyStageType.HY_STAGE_TYPE_OUTLINE )
                 {
                     if (this.tblPedestalExtended.Controls.Contains(this.tblPedestalExtended_Size))
                     {

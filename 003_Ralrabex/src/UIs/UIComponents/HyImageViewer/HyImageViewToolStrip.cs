@@ -230,10 +230,10 @@ namespace Ralrabex.UIs.UIComponents.HyImageViewer
 
 			foreach (ImageViewToolButton currentButton in m_Buttons)
 			{
-				// With SIZE_RELATIVE, Size holds percentages of the region; for the default 397x69
+				// With Percentage, Size holds percentages of the region; for the default 397x69
 				// control the region is 376x63, so 12 by 80 gives 45 by 50 pixels.
-				int nWidth = (currentButton.SizeMode == Velvovik.WinFormsUI.Profile.HyMiretoConstant.HyControlSizeMode.SIZE_RELATIVE) ? ((currentButton.Size.Width * rectRegion.Width) / 100) : currentButton.Size.Width;
-				int nHeight = (currentButton.SizeMode == Velvovik.WinFormsUI.Profile.HyMiretoConstant.HyControlSizeMode.SIZE_RELATIVE) ? ((currentButton.Size.Height * rectRegion.Height) / 100) : currentButton.Size.Height;
+				int nWidth = (currentButton.SizeMode == ImageViewToolButton.HyImageViewButtonSizeMode.Percentage) ? ((currentButton.Size.Width * rectRegion.Width) / 100) : currentButton.Size.Width;
+				int nHeight = (currentButton.SizeMode == ImageViewToolButton.HyImageViewButtonSizeMode.Percentage) ? ((currentButton.Size.Height * rectRegion.Height) / 100) : currentButton.Size.Height;
 
 				// Buttons are centred on the full control height and placed edge to edge with no
 				// gap.

@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using OpenTK;
+using Ralrabex.Engine3D;
+using Ralrabex.Engine3D.Model3D;
+using Ralrabex.UICore;
+using Xunit;
+
+namespace Ralrabex.Tests.Engine3D
+{
+    public class EngineJobTests
+    {
+        // the 12 triangles of the box (x0,y0,z0)-(x1,y1,z1), faces pointing out
+        static float[] Box(float x0, float y0, float z0, float x1, float y1, float z1)
+        {
+            float[][] p = {
+                new[] { x0, y0, z0 }, new[] { x1, y0, z0 }, new[] { x1, y1, z0 }, new[] { x0, y1, z0 },
+                new[] { x0, y0, z1 }, new[] { x1, y0, z1 }, new[] { x1, y1, z1 }, new[] { x0, y1, z1 } };
+            int[] t = { 0, 2, 1, 0, 3, 2, 4, 5, 6, 4, 6, 7, 0, 1, 5, 0, 5, 4, 1, 2, 6, 1, 6, 5, 2, 3, 7, 2, 7, 6, 3, 0, 4, 3, 4, 7 };
+            List<float> v = new List<float>();
+            foreach (int i in t) v.AddRange(p[i]);
+            return v.ToArray();
+        }
+
+        public EngineJobTests()
+        {
+            // the main window hands the loader's progress reports to its status strip
+            HyStatusManager.GetInstance().RegisterStatusComponent(new Ralrabex.UIs.UIComponents.HyStatusStrip());
+        }
+
+        static string WriteStl(float[] v, bool binary)
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".stl");
+            if (binary)
+            {
+                using (BinaryWriter w = new BinaryWriter(File.Create(file)))
+                {
+                    w.Write(new byte[80]);
+                    w.Write((uint)(v.Length / 9));
+                    for (int i = 0; i < v.Length; i += 9)
+                    {
+                        w.Write(0f); w.Write(0f); w.Write(0f);
+                        for (int k = 0; k < 9; k++) w.Write(v[i + k]);
+                        w.Write((ushort)0);
+                    }
+                }
+            }
+            else
+            {
+                StringBuilder sb = new StringBuilder("solid box\n");
+                for (int i = 0; i < v.Length; i += 9)
+                {
+                    sb.Append(" facet normal 0 0 0\n  outer loop\n");
+                    for (int k = 0; k < 9; k += 3)
+                        sb.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "   vertex {0} {1} {2}\n", v[i + k], v[i + k + 1], v[i + k + 2]);
+                    sb.Append("  endloop\n endfacet\n");
+                }
+                File.WriteAllText(file, sb.Append("endsolid box\n").ToString());
+            }
+            return file;
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void StlLoadsIntoAModelThatLandsOnTheBed(bool binary)
+        {
+            string file = WriteStl(Box(10, 10, 5, 20, 30, 25), binary);
+            List<SimpleMesh> meshes;
+            Assert.Equal(1, ModelLoader.LoadModelPartly(file, out meshes));
+            Hy3DPrintModel model = new Hy3DPrintModel(null, "unknown_printModel", 0);
+            model.SetModel(meshes[0], file, new RHVector3(), -1);
+
+            Assert.Equal(0, model.BBox.zMin, 4);
+            Assert.Equal(new RHVector3(10, 20, 20), model.BBox.Size);
+            model.MoveCenter(100, 50);
+            Assert.Equal(100, model.BBox.Center.X, 4);
+            Assert.Equal(50, model.BBox.Center.Y, 4);
+            Assert.Equal(36 * 3, model.GetVerticesCount());
+        }
+
+        [Fact]
+        public void RotationAndScaleFollowTheRsMatrixAndMirrorKeepsSize()
+        {
+            SimpleMesh mesh = new SimpleMesh();
+            mesh.vertices.AddRange(Box(0, 0, 0, 10, 20, 30));
+            Hy3DPrintModel model = new Hy3DPrintModel(null, "m", 0);
+            model.SetModel(mesh, "m.stl", new RHVector3(), -1);
+
+            model.MultRSMatrix(Matrix4.CreateRotationZ((float)Math.PI / 2) * Matrix4.Scale(2));
+            model.FinishTransform();
+            Assert.Equal(40, model.BBox.Size.X, 3);   // depth 20, turned onto X, doubled
+            Assert.Equal(20, model.BBox.Size.Y, 3);
+            Assert.Equal(0, model.BBox.zMin, 3);
+
+            Hy3DPrintModel mirrored = model.CopyPrintModel(AXIS.X);
+            Assert.Equal(model.BBox.Size, mirrored.BBox.Size);
+            Assert.NotSame(model.Mesh, mirrored.Mesh);
+        }
+
+        [Fact]
+        public void SeparateSplitsDisjointParts()
+        {
+            List<float> two = new List<float>(Box(0, 0, 0, 1, 1, 1));
+            two.AddRange(Box(5, 0, 0, 6, 1, 1));
+            List<SimpleMesh> parts;
+            Assert.Equal(1, ModelLoader.LoadModelPartly(WriteStl(two.ToArray(), true), out parts, true));
+            Assert.Equal(2, parts.Count);
+            Assert.Equal(5, parts[1].mBoundary.xMin, 4);
+        }
+
+        [Fact]
+        public void GCodeAnalyzerFollowsLayersAndExtrusion()
+        {
+            GCodeAnalyzer a = new GCodeAnalyzer();
+            List<int> layers = new List<int>();
+            List<SegmentType> types = new List<SegmentType>();
+            a.Move += (line, from, to, e, speed, type, ext, layer) => { layers.Add(layer); types.Add(type); };
+            a.Analyze(new[] { "G90", "M83", ";LAYER:0", ";TYPE:WALL-OUTER", "G1 Z0.2 F600", "G1 X10 E1 F1200",
+                              "G1 E-0.5", ";LAYER:1", "G0 Z0.4", "G91", "G1 X5 E0.5" });
+            Assert.Equal(2, a.LayerCount);
+            Assert.Equal(1.5f, a.FilamentUsed, 4);   // relative E: 1 + 0.5; the retraction is not filament used
+            Assert.Equal(new[] { SegmentType.TRAVEL, SegmentType.OUTERWALL, SegmentType.RETRACTION, SegmentType.TRAVEL, SegmentType.OUTERWALL }, types.ToArray());
+            Assert.Equal(15f, a.Position.X, 4);
+        }
+
+        [Fact]
+        public void RectPackerFitsOrRefuses()
+        {
+            RectPacker packer = new RectPacker(1, 1);
+            Assert.True(packer.addAtEmptySpotAutoGrow(new PackerRect(0, 0, 60, 40, "a"), 100, 100));
+            Assert.True(packer.addAtEmptySpotAutoGrow(new PackerRect(0, 0, 40, 40, "b"), 100, 100));
+            Assert.False(packer.addAtEmptySpotAutoGrow(new PackerRect(0, 0, 70, 70, "c"), 100, 100));
+            Assert.False(packer.vRects[0].Overlaps(packer.vRects[1]));
+            Assert.Equal(100, packer.w);
+        }
+    }
+}

@@ -1,0 +1,257 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Ralrabex.ThirdParty.Json;
+using Ralrabex.UICore;
+using Ralrabex.UICore.JsonDefinition;
+using Ralrabex.UICore.PrintOption;
+using Xunit;
+
+namespace Ralrabex.Tests.UICore
+{
+    /// <summary>
+    /// The managers' rules: texts by key and language, command routing to the registered editors,
+    /// the undo history, shortcuts, the print options and general options kept across a restart, and the
+    /// print-history database.
+    /// </summary>
+    public class UICoreManagersTests : IDisposable
+    {
+        // The test host is not the program: the install paths point at the Profile folder that is
+        // copied beside the program's assembly.
+        static UICoreManagersTests()
+        {
+            string strProfile = Path.Combine(Path.GetDirectoryName(new Uri(typeof(HyGeneralOption).Assembly.CodeBase).LocalPath), "Profile");
+            HyGeneralOption.INSTALL_PATH_PROFILE = strProfile;
+            HyGeneralOption.INSTALL_PATH_BASE = Path.Combine(strProfile, "Base");
+            HyGeneralOption.INSTALL_PATH_DEVICE = Path.Combine(strProfile, "Device");
+            HyGeneralOption.INSTALL_PATH_SETTINGS = Path.Combine(strProfile, "Settings");
+            HyGeneralOption.INSTALL_PATH_FILAMENT = Path.Combine(strProfile, "Filament");
+            HyGeneralOption.INSTALL_PATH_EXTRUDER = Path.Combine(strProfile, "Extruder");
+            HyGeneralOption.INSTALL_PATH_ATTRIBUTE = Path.Combine(strProfile, "Attribute");
+        }
+
+        // The command manager's message thread is stopped after each test, as the program does on exit.
+        public void Dispose()
+        {
+            HyCommandManager.GetInstance().ReleaseInstance();
+        }
+
+        class RecordingEditor : IHyFormEditor
+        {
+            public readonly List<Tuple<HyCommandType, object[]>> Received = new List<Tuple<HyCommandType, object[]>>();
+            public void UpdateStatus(object sender, HyCommandType eCommand, object[] arrArgs) { Received.Add(Tuple.Create(eCommand, arrArgs)); }
+            public void UpdateLanguage(HyLanguageType eLanguage) { }
+            public void RefreshStatus() { }
+            public void RegisterEditor() { }
+            public void UnRegisterEditor() { }
+            public void UpdateTheme(Velvovik.WinFormsUI.Profile.HyMiretoConstant.HyThemeType rTheme) { }
+            public void UpdateLayout(float fScaleFactor, int CurrentDPI) { }
+        }
+
+        [Fact]
+        public void LanguageGivesTheTextOfTheCurrentLanguageAndFallsBack()
+        {
+            HyLanguageManager oLanguage = HyLanguageManager.GetInstance();
+            try
+            {
+                oLanguage.CurrentLanguage = HyLanguageType.HY_LANGUAGE_ENGLISH;
+                Assert.Equal("File", oLanguage.GetText("FILE"));
+
+                oLanguage.CurrentLanguage = HyLanguageType.HY_LANGUAGE_KOREAN;
+                Assert.Equal("파일", oLanguage.GetText("FILE"));
+                // A key that Korean lacks reads the English text; an unknown key reads as itself.
+                Assert.Equal("Cooling", oLanguage.GetText("cooling_label"));
+                Assert.Equal("NO_SUCH_KEY", oLanguage.GetText("NO_SUCH_KEY"));
+            }
+            finally
+            {
+                oLanguage.CurrentLanguage = oLanguage.DefaultLanguage;
+            }
+        }
+
+        [Fact]
+        public void CommandReachesRegisteredEditorsWithItsArguments()
+        {
+            RecordingEditor oEditor = new RecordingEditor();
+            HyFormEditorManager.GetInstance().RegisterEditor("test-editor", oEditor);
+            try
+            {
+                HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_MODEL_LOAD, "model.stl");
+
+                Assert.Single(oEditor.Received);
+                Assert.Equal(HyCommandType.CMD_MODEL_LOAD, oEditor.Received[0].Item1);
+                Assert.Equal(new object[] { "model.stl" }, oEditor.Received[0].Item2);
+            }
+            finally
+            {
+                HyFormEditorManager.GetInstance().UnregisterEditor("test-editor");
+            }
+        }
+
+        [Fact]
+        public void ToolbarAndMenuClicksSendTheirCommands()
+        {
+            RecordingEditor oEditor = new RecordingEditor();
+            // The tool strip builds the toolbar content and its text menu, as the main window does.
+            Ralrabex.UIs.UIComponents.HyToolStrip oStrip = new Ralrabex.UIs.UIComponents.HyToolStrip();
+            HyFormEditorManager.GetInstance().RegisterEditor("test-toolbar", oEditor);
+            try
+            {
+                System.Drawing.Rectangle oArea = ((HyButton)HyToolBarManager.GetInstance().FindButton(HyButtonAction.FILE_OPEN)).VisibleRectangle;
+                int x = oArea.X + oArea.Width / 2, y = oArea.Y + oArea.Height / 2;
+
+                HyToolBarManager.GetInstance().OnTouchEventSync(HyTouchState.DOWN, x, y);
+                Assert.Empty(oEditor.Received);
+                HyToolBarManager.GetInstance().OnTouchEventSync(HyTouchState.UP, x, y);
+                // A click beside every button sends nothing.
+                HyToolBarManager.GetInstance().OnTouchEventSync(HyTouchState.UP, 1, 1);
+                ((System.Windows.Forms.ToolStripMenuItem)HyToolBarManager.GetInstance().FindTextMenuItem(HyTextMenuFile.FILE_OPEN_IMAGE.ToString())).PerformClick();
+
+                Assert.Equal(new[] { HyCommandType.CMD_MODEL_LOAD, HyCommandType.CMD_IMAGE_CONVERT }, oEditor.Received.ConvertAll(o => o.Item1).ToArray());
+            }
+            finally
+            {
+                HyFormEditorManager.GetInstance().UnregisterEditor("test-toolbar");
+                HyFormEditorManager.GetInstance().UnregisterEditor("HyToolStrip");
+                oStrip.Dispose();
+            }
+        }
+
+        [Fact]
+        public void SwitchingLanguageRelabelsTheMenu()
+        {
+            Ralrabex.UIs.UIComponents.HyToolStrip oStrip = new Ralrabex.UIs.UIComponents.HyToolStrip();
+            HyLanguageManager oLanguage = HyLanguageManager.GetInstance();
+            try
+            {
+                System.Windows.Forms.ToolStripItem oFile = (System.Windows.Forms.ToolStripItem)HyToolBarManager.GetInstance().FindTextMenuItem(HyTextMenuItem.FILE.ToString());
+                Assert.Equal("File", oFile.Text);
+
+                oLanguage.CurrentLanguage = HyLanguageType.HY_LANGUAGE_KOREAN;
+                HyFormEditorManager.GetInstance().UpdateLanguage(oLanguage.CurrentLanguage);
+                Assert.Equal("파일", oFile.Text);
+            }
+            finally
+            {
+                oLanguage.CurrentLanguage = oLanguage.DefaultLanguage;
+                HyFormEditorManager.GetInstance().UnregisterEditor("HyToolStrip");
+                oStrip.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ShortcutSendsItsCommandOnlyWithExactlyControl()
+        {
+            RecordingEditor oEditor = new RecordingEditor();
+            HyFormEditorManager.GetInstance().RegisterEditor("test-shortcut", oEditor);
+            try
+            {
+                Assert.True(HyShortcutManager.GetInstance().ExecuteKeyCode(System.Windows.Forms.Keys.Control, System.Windows.Forms.Keys.O, HyShortcutManager.KeyEventType.KeyDown));
+                Assert.False(HyShortcutManager.GetInstance().ExecuteKeyCode(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Shift, System.Windows.Forms.Keys.O, HyShortcutManager.KeyEventType.KeyDown));
+
+                Assert.Single(oEditor.Received);
+                Assert.Equal(HyCommandType.CMD_MODEL_LOAD, oEditor.Received[0].Item1);
+            }
+            finally
+            {
+                HyFormEditorManager.GetInstance().UnregisterEditor("test-shortcut");
+            }
+        }
+
+        [Fact]
+        public void HistoryRecordsEditsAndOpeningAFileClearsIt()
+        {
+            HyHistoryManager oHistory = HyHistoryManager.GetInstance();
+            int nBefore = oHistory.UndoCount;
+
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_SUPPORT_ADDED, new object[] { null });
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_MODEL_LOAD);
+            Assert.Equal(nBefore + 1, oHistory.UndoCount);
+
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_GL_FILE_OEPN_COMPLETED);
+            Assert.Equal(0, oHistory.UndoCount);
+            Assert.Equal(0, oHistory.RedoCount);
+        }
+
+        [Fact]
+        public void PrintOptionsSavedToAUserProfileLoadBack()
+        {
+            IOptionInterface oOption = HyOptionManager.GetInstance().Current;
+            HyDefSettingOverrides oLayer = HyJsonSettingManager.GetInstance().FindSetting("layer_height", "0");
+            object oUserValue = oLayer.UserValue;
+            string strPath = Path.Combine(Path.GetTempPath(), "uicore-profile-" + Guid.NewGuid().ToString("N") + ".json");
+            try
+            {
+                oLayer.SetUserValue("0.3");
+                Assert.True(oOption.SaveToUserProfile(strPath));
+
+                oLayer.SetUserValue("0.1");
+                Assert.Equal(0.1, ((HyMaterial_FFF)oOption.Material).LayerThickness, 3);
+
+                Assert.True(oOption.LoadFromUserProfile(strPath));
+                Assert.Equal(0.3, ((HyMaterial_FFF)HyOptionManager.GetInstance().Current.Material).LayerThickness, 3);
+            }
+            finally
+            {
+                HyJsonSettingManager.GetInstance().FindSetting("layer_height", "0").SetUserValue(oUserValue);
+                File.Delete(strPath);
+            }
+        }
+
+        [Fact]
+        public void GeneralOptionIsWrittenAndReadBackAfterARestart()
+        {
+            string strIniPath = HyGeneralOption.m_strIniPath;
+            string strPath = Path.Combine(Path.GetTempPath(), "uicore-hm-" + Guid.NewGuid().ToString("N") + ".ini");
+            HyGeneralOption.m_strIniPath = strPath;
+            try
+            {
+                HyGeneralOption.HySoftwareOption oOption = new HyGeneralOption.HySoftwareOption();
+                oOption.IconSize = 1;
+                oOption.ShowGrid = false;
+
+                HyGeneralOption.HySoftwareOption oRestarted = new HyGeneralOption.HySoftwareOption();
+                oRestarted.Load(strPath);
+                Assert.Equal(1, oRestarted.IconSize);
+                Assert.False(oRestarted.ShowGrid);
+            }
+            finally
+            {
+                HyGeneralOption.m_strIniPath = strIniPath;
+                File.Delete(strPath);
+            }
+        }
+
+        [Fact]
+        public void PrintHistoryDatabaseKeepsTheRowsOfPrints()
+        {
+            string strPath = Path.Combine(Path.GetTempPath(), "uicore-history-" + Guid.NewGuid().ToString("N") + ".dat");
+            HyDatabaseManager oDatabase = HyDatabaseManager.GetInstance();
+            try
+            {
+                Assert.True(oDatabase.ConnectDatabase(strPath));
+
+                HistoryRecord_FDM oRecord = new HistoryRecord_FDM();
+                oRecord.FileName = "cube.stl";
+                oRecord.ModelName = "cube";
+                Assert.True(oDatabase.AddHistoryRecord(oRecord));
+                oRecord.ModelName = "cube 2";
+                Assert.True(oDatabase.AddHistoryRecord(oRecord));
+
+                Assert.Equal(2, oDatabase.GetItemCount());
+                Assert.Equal(2L, oDatabase.GetLatestIndex());
+                Assert.Equal("cube 2", oDatabase.QuerySQLMessageWithResult("SELECT ModelName FROM History_Common WHERE idx = 2").Rows[0][0]);
+
+                // The file passes the layout check when it is opened again.
+                oDatabase.DisConnectDatabase();
+                Assert.True(oDatabase.LoadAllRecord(strPath));
+                Assert.Equal(2, oDatabase.PrintHistory.Rows.Count);
+            }
+            finally
+            {
+                oDatabase.DisConnectDatabase();
+                File.Delete(strPath);
+            }
+        }
+    }
+}
