@@ -16,20 +16,6 @@ namespace Ralrabex.Tests.UICore
     /// </summary>
     public class UICoreManagersTests : IDisposable
     {
-        // The test host is not the program: the install paths point at the Profile folder that is
-        // copied beside the program's assembly.
-        static UICoreManagersTests()
-        {
-            string strProfile = Path.Combine(Path.GetDirectoryName(new Uri(typeof(HyGeneralOption).Assembly.CodeBase).LocalPath), "Profile");
-            HyGeneralOption.INSTALL_PATH_PROFILE = strProfile;
-            HyGeneralOption.INSTALL_PATH_BASE = Path.Combine(strProfile, "Base");
-            HyGeneralOption.INSTALL_PATH_DEVICE = Path.Combine(strProfile, "Device");
-            HyGeneralOption.INSTALL_PATH_SETTINGS = Path.Combine(strProfile, "Settings");
-            HyGeneralOption.INSTALL_PATH_FILAMENT = Path.Combine(strProfile, "Filament");
-            HyGeneralOption.INSTALL_PATH_EXTRUDER = Path.Combine(strProfile, "Extruder");
-            HyGeneralOption.INSTALL_PATH_ATTRIBUTE = Path.Combine(strProfile, "Attribute");
-        }
-
         // The command manager's message thread is stopped after each test, as the program does on exit.
         public void Dispose()
         {
