@@ -73,7 +73,8 @@ namespace Ralrabex.ThirdParty.Util
         /// <summary>
         /// Connecting a UDP socket sends no packet. It only makes the OS choose the route and local
         /// address for that destination, so the result is the address of the interface on the route
-        /// to it. With no route, Connect throws to the caller.
+        /// to it. With no route, Connect throws to the caller. The app setting RouteProbeAddress
+        /// names the destination.
         /// </summary>
         public static string GetLocalIPAddress()
         {
@@ -81,7 +82,7 @@ namespace Ralrabex.ThirdParty.Util
 
             using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, 0))
             {
-                socket.Connect("8.8.8.8", 65530);
+                socket.Connect(System.Configuration.ConfigurationManager.AppSettings["RouteProbeAddress"] ?? "8.8.8.8", 65530);
                 IPEndPoint endPoint = socket.LocalEndPoint as IPEndPoint;
                 localIP = endPoint.Address.ToString();
                 Ralrabex.UICore.HyTrace.WriteLine("local ip address:%s", localIP);
