@@ -24,6 +24,7 @@ namespace Ralrabex
         private readonly DockPanel m_DockPanel;
         private readonly HyFrmModelView m_FrmModelView;
         private readonly HyFrmModelList m_FrmModelList;
+        private readonly HyFrmLayerControl m_FrmLayerControl;
         private HyFrmSupportEditor m_FrmSupportEditor;
         private HyFrmPrintMonitor m_FrmPrintMonitor;
         private HyFrmPrintHistory m_FrmPrintHistory;
@@ -45,6 +46,7 @@ namespace Ralrabex
 
             m_FrmModelView = new HyFrmModelView();
             m_FrmModelList = new HyFrmModelList();
+            m_FrmLayerControl = new HyFrmLayerControl();
             m_FrmModelView.setFormModelList(m_FrmModelList);
             m_FrmModelView.Show(m_DockPanel, DockState.Document);
             m_FrmModelList.Show(m_DockPanel, DockState.DockRight);
@@ -169,6 +171,10 @@ namespace Ralrabex
                     if (m_FrmPrintOptionViewer == null || m_FrmPrintOptionViewer.IsDisposed)
                         m_FrmPrintOptionViewer = new HyFrmPrintOptionViewer();
                     ShowTool(m_FrmPrintOptionViewer, ArgIsTrue(arrArgs), this);
+                    break;
+
+                case HyCommandType.CMD_VIEW_LAYER_CONTROL:
+                    ShowDocked(m_FrmLayerControl, ArgIsTrue(arrArgs), DockState.DockLeft);
                     break;
 
                 case HyCommandType.CMD_MANUAL_SUPPORT_EDITOR_UPDATE:

@@ -127,7 +127,8 @@ namespace Velvovik.WinFormsUI.Profile
         public static string RESOURCE_ICON_DIR = "icons";
         /// <summary>
         /// These are relative paths built with Path.Combine, so the separator comes from the
-        /// platform. GetThemeFolder writes backslashes by hand instead.
+        /// platform. GetThemeFolder writes backslashes by hand and turns them into the platform's
+        /// separator before it returns.
         /// </summary>
         public static string RESOURCE_ICON_ETC_DIR = Path.Combine(RESOURCE_ICON_DIR, "etc");
         public static string RESOURCE_ICON_MANUAL_SUPPORT_DIR = Path.Combine(RESOURCE_ICON_ETC_DIR, "manualsupport");
@@ -240,8 +241,8 @@ namespace Velvovik.WinFormsUI.Profile
         }
 
         /// <summary>
-        /// Builds a path that starts with a backslash and is not tied to any drive or base folder.
-        /// For example, DEEP_DARK with ETC_COMMON gives "\icons\theme_deep_dark\etc\common".
+        /// Builds a path that starts with a path separator and is not tied to any drive or base folder.
+        /// For example, DEEP_DARK with ETC_COMMON gives "\icons\theme_deep_dark\etc\common" on Windows.
         /// Callers must add their own base directory.
         /// </summary>
         public static string GetThemeFolder(HyThemeType eTheme, HyThemeSubFolder subFolderType = HyThemeSubFolder.NONE)
@@ -305,7 +306,7 @@ namespace Velvovik.WinFormsUI.Profile
                     break;
             }
 
-            return strResult;
+            return strResult.Replace('\\', Path.DirectorySeparatorChar);
         }
         /// <summary>
         /// Builds the theme object that Theme returns. The early return only skips work when the

@@ -301,6 +301,7 @@ namespace Ralrabex.UIs {
         /// crosses 700.
         /// </summary>
         private void ResizeToolStrip() {
+            if (m_HyImageViewToolStrip == null) return; // a resize while the form is still being built comes before AddToolStrip
             this.tableLayoutPanel1.SuspendLayout();
             if (BottomPanel.Width < 700) {
                 m_HyImageViewToolStrip.Size = new Size(BottomPanel.Width * 4 / 5, BottomPanel.Height * 3 / 4);

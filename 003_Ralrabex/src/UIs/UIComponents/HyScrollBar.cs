@@ -85,7 +85,7 @@ namespace Ralrabex.UIs.UIComponents
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            using(Graphics oGraphic = e.Graphics)
+            Graphics oGraphic = e.Graphics;
             {
                 if(m_Bitmap != null)
                 {

@@ -76,7 +76,7 @@ namespace Ralrabex.UIs.UIComponents
 
     protected override void OnPaint(PaintEventArgs e)
      {
-       using (Graphics canvas = e.Graphics)
+       Graphics canvas = e.Graphics;
        {      
          if(m_Bitmap != null)
            canvas.DrawImage(m_Bitmap, 0, 0);

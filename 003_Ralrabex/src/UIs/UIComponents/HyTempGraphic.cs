@@ -35,7 +35,7 @@ namespace Ralrabex.UIs.UIComponents {
 
         #region DRAWING
         protected override void OnPaint(PaintEventArgs e) {
-            using (Graphics oGraphcs = e.Graphics) {
+            Graphics oGraphcs = e.Graphics; {
                 if (m_Bitmap != null) {
                     oGraphcs.DrawImage(m_Bitmap, 0, 0);
                 }

@@ -56,7 +56,7 @@ namespace Ralrabex.UIs.UIComponents
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            using (Graphics oGraphics = e.Graphics)
+            Graphics oGraphics = e.Graphics;
             {
                 if (m_Bitmap != null)
                 {

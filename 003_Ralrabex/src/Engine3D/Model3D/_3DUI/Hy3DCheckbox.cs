@@ -78,7 +78,7 @@ namespace Ralrabex.Engine3D.Model3D._3DUI
 
             // The icon path is relative to the executable folder, so check.png must ship under
             // icons\etc beside it.
-            icon.LoadImage(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, @"icons\etc\check.png"));
+            icon.LoadImage(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "icons", "etc", "check.png"));
             icon.Scale = new RHVector3(0.8, 0.8, 0.8);
             AddChild(icon);
         }

@@ -100,7 +100,7 @@ namespace Ralrabex.UIs.UIComponents.HyImageViewer
 			{
 				return;
 			}
-			// GetIconFolder returns a path starting with a backslash, and Path.Combine would treat
+			// GetIconFolder returns a path starting with a separator, and Path.Combine would treat
 			// that as rooted and drop the startup path, so it is appended by concatenation
 			// instead.
 			string strIconFolder = Path.Combine(Application.StartupPath, Velvovik.WinFormsUI.Profile.HyMiretoConstant.RESOURCE_ICON_DIR) + GetIconFolder(eTheme);
@@ -138,7 +138,7 @@ namespace Ralrabex.UIs.UIComponents.HyImageViewer
 				strPath = "\\theme_dark";
 			}
 			strPath += "\\etc\\slice_view_toolstrip";
-			return strPath;
+			return strPath.Replace('\\', Path.DirectorySeparatorChar);
 		}
 
 		private void SetButtonLayout()
