@@ -663,7 +663,7 @@ namespace Ralrabex.Engine3D
             }
             // The picking buffer must match the window size because ReadPixels works in window
             // coordinates.
-            if (IsReadyPickingFramebuffer())
+            if (Applicable3DFeatures.USE_FrameBuffer)
             {
                 UpdatePickingFramebuffer();
             }

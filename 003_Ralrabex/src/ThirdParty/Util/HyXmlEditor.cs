@@ -39,6 +39,28 @@ namespace Ralrabex.ThirdParty.Util
         }
 
         /// <summary>
+        /// A block keeps each simple read/write property as an attribute (one key, one value) and
+        /// a property named Content as its text, so that a block holds one closing tag only.
+        /// </summary>
+        private static XmlAttributeOverrides Overrides(Type type)
+        {
+            XmlAttributeOverrides overrides = new XmlAttributeOverrides();
+            foreach (System.Reflection.PropertyInfo pi in type.GetProperties())
+            {
+                Type t = pi.PropertyType;
+                if (!pi.CanRead || !pi.CanWrite || !(t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(DateTime)))
+                    continue;
+                XmlAttributes attrs = new XmlAttributes();
+                if (pi.Name == "Content")
+                    attrs.XmlText = new XmlTextAttribute();
+                else
+                    attrs.XmlAttribute = new XmlAttributeAttribute();
+                overrides.Add(type, pi.Name, attrs);
+            }
+            return overrides;
+        }
+
+        /// <summary>
         /// The object that the XML text holds, or null when it does not hold one of that kind.
         /// </summary>
         public object LoadClassFromXmlString(string strXml, XmlBasePropertyType eType)
@@ -49,7 +71,7 @@ namespace Ralrabex.ThirdParty.Util
             try
             {
                 using (StringReader sr = new StringReader(strXml.Trim()))
-                    return new XmlSerializer(type).Deserialize(sr);
+                    return new XmlSerializer(type, Overrides(type)).Deserialize(sr);
             }
             catch (InvalidOperationException e)
             {
@@ -75,7 +97,7 @@ namespace Ralrabex.ThirdParty.Util
                 {
                     XmlSerializerNamespaces ns = new XmlSerializerNamespaces();
                     ns.Add("", "");
-                    new XmlSerializer(oObject.GetType()).Serialize(xw, oObject, ns);
+                    new XmlSerializer(oObject.GetType(), Overrides(oObject.GetType())).Serialize(xw, oObject, ns);
                 }
                 ms.WriteByte((byte)'\n');
                 outByte = ms.ToArray();

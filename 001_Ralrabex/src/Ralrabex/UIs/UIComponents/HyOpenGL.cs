@@ -15,6 +15,15 @@ namespace Ralrabex.UIs.UIComponents
         {
         }
 
+        // OpenTK's debug build (the one Debian ships) turns every GL error into an exception, which
+        // under Mono closes the application's forms; the release build the code was written for
+        // leaves GL errors unchecked, so checking is switched off for each new context.
+        protected override void OnHandleCreated(System.EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            Context.ErrorChecking = false;
+        }
+
         // For when we want keyboard events.
         protected override bool IsInputKey(Keys keyData)
         {

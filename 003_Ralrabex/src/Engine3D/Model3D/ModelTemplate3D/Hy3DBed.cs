@@ -99,6 +99,7 @@ namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
         {
             Hy3DText label = new Hy3DText(Context, "grid_label_" + text + "_" + x + "_" + y);
             label.FontSize = 12;
+            label.UseDrawOnGLSurface = true;
             label.Text = text;
             label.Position.Set(x, y, 0);
             mGridText.AddChild(label);
