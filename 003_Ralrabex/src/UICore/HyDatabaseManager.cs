@@ -1027,8 +1027,7 @@ namespace Ralrabex.UICore
             // Child rows are removed before the History_Common row, so the order does not depend
             // on ON DELETE CASCADE. Foreign keys are enabled only on connections whose string sets
             // "foreign keys=true", and ConnectDatabase's string does not. The DLP table is not
-            // created by CreateDefaultTable, so in a default file that delete fails and the method
-            // returns false before the common row is deleted.
+            // created by CreateDefaultTable, so its delete may fail and does not stop the others.
             strSQL = string.Format("DELETE FROM History_Result WHERE idx={0}", idx);
             if (!QuaerySQLMessage(strSQL, null))
                 return false;
@@ -1038,8 +1037,7 @@ namespace Ralrabex.UICore
                 return false;
 
             strSQL = string.Format("DELETE FROM History_PrintOption_DLP WHERE idx={0}", idx);
-            if (!QuaerySQLMessage(strSQL, null))
-                return false;
+            QuaerySQLMessage(strSQL, null);
 
             strSQL = string.Format("DELETE FROM History_Common WHERE idx={0}", idx);
             if (!QuaerySQLMessage(strSQL, null))
@@ -1119,7 +1117,7 @@ namespace Ralrabex.UICore
 
                         bRet &= QuaerySQLMessage(string.Format(strSQL, "History_Result"), null);
                         bRet &= QuaerySQLMessage(string.Format(strSQL, "History_PrintOption_FDM"), null);
-                        bRet &= QuaerySQLMessage(string.Format(strSQL, "History_PrintOption_DLP"), null);
+                        QuaerySQLMessage(string.Format(strSQL, "History_PrintOption_DLP"), null);
                         bRet &= QuaerySQLMessage(string.Format(strSQL, "History_Common"), null);
                         return bRet;
 
@@ -1208,8 +1206,7 @@ namespace Ralrabex.UICore
                 return false;
 
             strSQL = string.Format("DELETE FROM History_PrintOption_DLP");
-            if (!QuaerySQLMessage(strSQL, null))
-                return false;
+            QuaerySQLMessage(strSQL, null);
 
             strSQL = string.Format("DELETE FROM History_Common");
             if (!QuaerySQLMessage(strSQL, null))

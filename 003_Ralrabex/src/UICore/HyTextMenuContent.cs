@@ -1109,7 +1109,7 @@ namespace Ralrabex.UICore
 		/// </summary>
 		private void FindAndEnableTextMenu(string _find, bool _searchAllChildren, bool _setEnable)
 		{
-			ToolStripItem[] items = m_MenuStrip.Items.Find(_find, _searchAllChildren);
+			ToolStripItem[] items = _searchAllChildren ? FindInDropDowns(m_MenuStrip.Items, _find) : m_MenuStrip.Items.Find(_find, false);
 
 			if (items.Length == 0)
 				return;
@@ -1268,7 +1268,7 @@ namespace Ralrabex.UICore
 
 			// The FILE_RECENT submenu is rebuilt from scratch. Each entry shows a 1-based position
 			// and the path, and its Tag holds the bare path that LoadModelbyRecentFile opens.
-			ToolStripItem[] items = m_MenuStrip.Items.Find(HyTextMenuFile.FILE_RECENT.ToString(), true);
+			ToolStripItem[] items = FindInDropDowns(m_MenuStrip.Items, HyTextMenuFile.FILE_RECENT.ToString());
 
 			if (items.Length != 0)
 			{
@@ -1330,7 +1330,7 @@ namespace Ralrabex.UICore
 				WinApi.SetIni(PATH_RECENT, "recent", "cnt", HyGeneralOption.m_MaxRecentFileCount.ToString());
 			}
 
-			ToolStripItem[] items = m_MenuStrip.Items.Find(HyTextMenuFile.FILE_RECENT.ToString(), true);
+			ToolStripItem[] items = FindInDropDowns(m_MenuStrip.Items, HyTextMenuFile.FILE_RECENT.ToString());
 
 			if (items.Length != 0)
 			{

@@ -687,6 +687,11 @@ namespace Ralrabex.UIs
                 case HyCommandType.CMD_GL_VIEW_FIT:
                     m_Ctrl3D.FitObjects();
                     break;
+                // The menu has already checked the chosen projection; the view is drawn again with it.
+                case HyCommandType.CMD_VIEW_PERSPECTIVE:
+                case HyCommandType.CMD_VIEW_ORTHO:
+                    m_Ctrl3D.ChangeProjection();
+                    break;
                 case HyCommandType.CMD_VIEW_SLICING:
                     {
                         // No new preview slicing starts while slice mode is already shown.

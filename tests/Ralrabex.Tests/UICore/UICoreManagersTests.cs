@@ -104,6 +104,28 @@ namespace Ralrabex.Tests.UICore
         }
 
         [Fact]
+        public void AnOpenedFileIsListedUnderRecentFiles()
+        {
+            string strIniPath = HyGeneralOption.m_strIniPath;
+            HyGeneralOption.m_strIniPath = Path.Combine(Path.GetTempPath(), "uicore-recent-" + Guid.NewGuid().ToString("N") + ".ini");
+            Ralrabex.UIs.UIComponents.HyToolStrip oStrip = new Ralrabex.UIs.UIComponents.HyToolStrip();
+            try
+            {
+                // The file menu's submenu is found under Mono too, so the open goes on to the model list.
+                HyToolBarManager.GetInstance().UpdateRecentFiles("cube.stl");
+                System.Windows.Forms.ToolStripMenuItem oRecent = (System.Windows.Forms.ToolStripMenuItem)HyToolBarManager.GetInstance().FindTextMenuItem(HyTextMenuFile.FILE_RECENT.ToString());
+                Assert.Equal("cube.stl", oRecent.DropDownItems[0].Tag);
+            }
+            finally
+            {
+                HyFormEditorManager.GetInstance().UnregisterEditor("HyToolStrip");
+                oStrip.Dispose();
+                File.Delete(HyGeneralOption.m_strIniPath);
+                HyGeneralOption.m_strIniPath = strIniPath;
+            }
+        }
+
+        [Fact]
         public void SwitchingLanguageRelabelsTheMenu()
         {
             Ralrabex.UIs.UIComponents.HyToolStrip oStrip = new Ralrabex.UIs.UIComponents.HyToolStrip();
@@ -228,10 +250,16 @@ namespace Ralrabex.Tests.UICore
                 Assert.Equal(2L, oDatabase.GetLatestIndex());
                 Assert.Equal("cube 2", oDatabase.QuerySQLMessageWithResult("SELECT ModelName FROM History_Common WHERE idx = 2").Rows[0][0]);
 
+                // Deletions reach History_Common although the default file has no DLP option table.
+                Assert.True(oDatabase.DeleteHistoryRecord(1));
+                Assert.Equal(1, oDatabase.GetItemCount());
+
                 // The file passes the layout check when it is opened again.
                 oDatabase.DisConnectDatabase();
                 Assert.True(oDatabase.LoadAllRecord(strPath));
-                Assert.Equal(2, oDatabase.PrintHistory.Rows.Count);
+                Assert.Equal(1, oDatabase.PrintHistory.Rows.Count);
+                Assert.True(oDatabase.ConnectDatabase(strPath) && oDatabase.DeleteAllRecord());
+                Assert.Equal(0, oDatabase.GetItemCount());
             }
             finally
             {

@@ -240,12 +240,14 @@ namespace Ralrabex.Engine3D.Model3D
 
             GL.LightModel(paramSide, paramSideIndex);
 
+            // Enabled before the material is set, so that ambient and diffuse track the current
+            // colour on every driver (Mesa keeps a diffuse set while tracking was off).
+            GL.Enable(EnableCap.ColorMaterial);
             GL.Material(MaterialFace.FrontAndBack, MaterialParameter.Ambient, mMatAmbient);
             GL.Material(MaterialFace.FrontAndBack, MaterialParameter.Diffuse, mMatDiffuse);
             GL.Material(MaterialFace.FrontAndBack, MaterialParameter.Specular, mMatSpecular);
             GL.Material(MaterialFace.FrontAndBack, MaterialParameter.Emission, mMatEmission);
             GL.Material(MaterialFace.FrontAndBack, MaterialParameter.Shininess, mMatShininess);
-            GL.Enable(EnableCap.ColorMaterial);
         }
 
         /// <summary>

@@ -36,7 +36,6 @@ namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
             mFrame.SetColor(0.6f, 0.6f, 0.65f, 0.15f);
             mFrame.SetPickingId((uint)OBJID.PlatformBox);
             mFrame.Pickable = false;
-            AddChild(mFrame);
 
             mGrid = new Hy3DModel(context, ID_GRID, 0);
             mGrid.Mesh.DrawMode = BeginMode.Lines;
@@ -44,6 +43,8 @@ namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
             mGrid.SetColor(0.45f, 0.45f, 0.45f, 1f);
             mGrid.Pickable = false;
             AddChild(mGrid);
+            // The see-through box comes after the grid, so its floor does not hide the grid lines.
+            AddChild(mFrame);
 
             mGridText = new Hy3DModel(context, "grid_text", 0);
             mGridText.Pickable = false;
