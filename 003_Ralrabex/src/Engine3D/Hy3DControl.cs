@@ -118,7 +118,7 @@ namespace Ralrabex.Engine3D
 
         private bool mAsyncRenderEvent = false;
         private HyAsyncRenderEventFlag mRenderEventFlag;
-        private object mObj = new object();
+        public readonly object mObj = new object();
 
         private Hy3DCircularIndicator m_CircularIndicator;
         private Hy3DPanel m_Panel;
@@ -1237,6 +1237,49 @@ namespace Ralrabex.Engine3D
             Invalidate();
         }
 
+        // The thumbnail handler (ElreVan) renders through this control alone, as through its own
+        // render window: a form that is never seen (opacity 0) hosts it.
+        private Form m_HostForm;
+
+        private Form HostForm
+        {
+            get
+            {
+                if (m_HostForm == null)
+                {
+                    m_HostForm = new Form { ClientSize = Size };
+                    Dock = DockStyle.Fill;
+                    m_HostForm.Controls.Add(this);
+                }
+                return m_HostForm;
+            }
+        }
+
+        public bool ShowInTaskbar
+        {
+            get { return HostForm.ShowInTaskbar; }
+            set { HostForm.ShowInTaskbar = value; }
+        }
+
+        public void SetVisible(bool bVisible)
+        {
+            HostForm.Opacity = 0;
+            HostForm.Visible = bVisible;
+        }
+
+        public new void Show()
+        {
+            if (m_HostForm != null)
+                m_HostForm.Show();
+            base.Show();
+        }
+
+        public void Close()
+        {
+            if (m_HostForm != null)
+                m_HostForm.Close();
+        }
+
         public Hy3DView Get3DView()
         {
             return m_Hy3DView;
@@ -1322,7 +1365,7 @@ namespace Ralrabex.Engine3D
             return new Color4(col.R, col.G, col.B, col.A);
         }
 
-        private void AddLights()
+        public void AddLights()
         {
             HyGeneralOption.HyColorOption colorOpt = HyGeneralOptionManager.GetInstance().GeneralOption.ColorOption;
 

@@ -162,6 +162,10 @@ namespace Ralrabex.Engine3D.Model3D
             ShowMaxLayer = MaxLayer;
             DirtyLayer = true;
             IsGCodeRendered = true;
+            // The simulator rests on the top layer with its track bar at the end, so every layer
+            // is drawn in its own colours (not greyed as a simulation in progress).
+            HyGCodeViewerInfo.GetInstance().SetDrawLayerIndex(MaxLayer);
+            HyGCodeViewerInfo.GetInstance().SetTrackBarValue(((Hy3DGcodeLayer)Layers[MaxLayer]).GetTotalSegmentCount());
             return outside ? HyGCodeParseResult.OUTOFPLATFORM : HyGCodeParseResult.PARSE_SUCCESS;
         }
 

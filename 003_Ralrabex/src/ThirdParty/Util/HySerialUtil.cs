@@ -27,6 +27,11 @@ namespace Ralrabex.ThirdParty.Util
         private int m_CountDownTime;
 
         private SerialPort m_PortControl = new SerialPort();
+        /// <summary>
+        /// Mono has no WMI, and its serial port implements neither ParityReplace nor
+        /// ReceivedBytesThreshold (both are left at .NET's defaults there).
+        /// </summary>
+        private static readonly bool m_bMono = Type.GetType("Mono.Runtime") != null;
         private char[] SPLIT_TAG = new char[]{'\r', '\n'};
         private int m_Baudrate = HyValue.COMMON_COMMUNICATION_BAUDRATE;
         private string m_PortName = "";
@@ -46,10 +51,10 @@ namespace Ralrabex.ThirdParty.Util
                 m_PortControl.DataBits = 8;
                 m_PortControl.DtrEnable = false;
                 m_PortControl.Parity = Parity.None;
-                m_PortControl.ParityReplace = (byte)'?';
+                if (!m_bMono) m_PortControl.ParityReplace = (byte)'?';
                 m_PortControl.ReadBufferSize = 4096;
                 m_PortControl.ReadTimeout = 50;
-                m_PortControl.ReceivedBytesThreshold = 1;
+                if (!m_bMono) m_PortControl.ReceivedBytesThreshold = 1;
                 m_PortControl.RtsEnable = true;
                 m_PortControl.StopBits = StopBits.One;
                 m_PortControl.WriteBufferSize = 4096;
@@ -365,6 +370,8 @@ namespace Ralrabex.ThirdParty.Util
             strComport = "";
 
             ManagementObjectSearcher oSearcher = null;
+            // Without WMI (Mono) the port that the app setting PrinterSerialPort names is the printer's.
+            if (!m_bMono)
             oSearcher = new ManagementObjectSearcher(
           @"root\CIMV2", "SELECT * FROM Win32_PnPEntity");
 
@@ -373,7 +380,7 @@ namespace Ralrabex.ThirdParty.Util
             HySupportedPrintConnectType eConnectType = HySupportedPrintConnectType.PRINT_CONNECT_NONE;
             ePrintConnectType = HySupportedPrintConnectType.PRINT_CONNECT_NONE;
 
-            foreach (ManagementObject queryObj in oSearcher.Get())
+            foreach (ManagementObject queryObj in m_bMono ? (System.Collections.IEnumerable)new ManagementObject[0] : oSearcher.Get())
             {
                 if (queryObj["Caption"] == null)
                 {
@@ -411,6 +418,18 @@ namespace Ralrabex.ThirdParty.Util
                     found = true;
                     ePrintConnectType = eConnectType;
                 }
+            }
+            string strSettingPort = System.Configuration.ConfigurationManager.AppSettings["PrinterSerialPort"];
+            if (m_bMono && !string.IsNullOrEmpty(strSettingPort) && System.IO.File.Exists(strSettingPort))
+            {
+                if (!m_CurrentPort.ContainsKey(strSettingPort))
+                {
+                    m_CurrentPort.Add(strSettingPort, "");
+                }
+                listComport.Add(strSettingPort);
+                strComport = strSettingPort;
+                found = true;
+                ePrintConnectType = HyOptionManager.GetInstance().Current.Device.SupportedConnections.HasFlag(HySupportedPrintConnectType.PRINT_CONNECT_USB) ? HySupportedPrintConnectType.PRINT_CONNECT_USB : HySupportedPrintConnectType.PRINT_CONNECT_SERIAL;
             }
 
             // Removal checks always return REMOVED, even when nothing was removed; strComport then

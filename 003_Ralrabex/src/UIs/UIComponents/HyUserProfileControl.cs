@@ -292,14 +292,14 @@ namespace Ralrabex.UIs.UIComponents
                 // nickname shown.
                 if (!baseDic.ContainsKey(baseId))
                 {
-                    var itemName = GalleDex.GetDeviceNickName(deviceName);
+                    var itemName = GalleDex.GetDeviceName(deviceName, true);
                     baseDic.Add(baseId, true);
                     m_Combo_Device.Items.Add(itemName);
 
                     if (baseId.Equals(currentBaseId))
                     {
                         m_Combo_Device.SelectedItem = itemName;
-                        btnDevice.Text = itemName.ToString();
+                        btnDevice.Text = GalleDex.GetDeviceNickName(deviceName);
                     }
                 }
             }
@@ -463,7 +463,9 @@ namespace Ralrabex.UIs.UIComponents
             RefreshItem(Settings.Default.Print_Option_ProfileName);
         }
 
-        public override void Refresh()
+        // Hides Control.Refresh, so the list reloads only when the program asks: Mono calls Control.Refresh
+        // itself while a message box is open, which cleared the selection LoadUserProfile reads.
+        public new void Refresh()
         {
             RefreshItem(Settings.Default.Print_Option_ProfileName);
         }
@@ -637,7 +639,7 @@ namespace Ralrabex.UIs.UIComponents
                         Settings.Default.Save();
                         ChangeSelectDevice(m_SelectedItem.Machine);
 
-                        HyOptionManager.GetInstance().LoadUserProfileOption(m_SelectedItem.Name);
+                        HyOptionManager.GetInstance().LoadUserProfileOption(Path.GetFileNameWithoutExtension(m_SelectedItem.Name));
 
                         // Refreshes the device, filament and extruder display to match the loaded
                         // profile without re-triggering material loading.
