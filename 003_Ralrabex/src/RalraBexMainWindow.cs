@@ -29,6 +29,8 @@ namespace Ralrabex
         private HyFrmPrintMonitor m_FrmPrintMonitor;
         private HyFrmPrintHistory m_FrmPrintHistory;
         private HyFrmPrintOptionViewer m_FrmPrintOptionViewer;
+        private HyFrmWiFi m_FrmWiFi;
+        private HyFrmPrinterSetting m_FrmPrinterSetting;
 
         public RalraBexMainWindow()
         {
@@ -86,10 +88,35 @@ namespace Ralrabex
 
         private static void ShowTool(Form frm, bool bShow, IWin32Window owner)
         {
-            if (bShow)
-                frm.Show(owner);
-            else
+            if (!bShow)
                 frm.Hide();
+            else if (!frm.Visible)
+                frm.Show(owner);
+        }
+
+        /// <summary>
+        /// Shows a dialog once the command in hand is done: the editor manager holds its lock for
+        /// the whole command, and the printer's replies must reach the editors while it is open.
+        /// </summary>
+        private void ShowDialogLater(Func<Form> createForm)
+        {
+            BeginInvoke(new Action(() =>
+            {
+                using (Form frm = createForm())
+                {
+                    if (frm != null)
+                        frm.ShowDialog(this);
+                }
+            }));
+        }
+
+        private HyFrmFWInstall CreateFWInstall()
+        {
+            using (OpenFileDialog ofd = new OpenFileDialog())
+            {
+                ofd.Filter = GalleDex.GetFWFileFilter();
+                return ofd.ShowDialog(this) == DialogResult.OK ? new HyFrmFWInstall(ofd.FileName) : null;
+            }
         }
 
         private static bool ArgIsTrue(object[] arrArgs)
@@ -121,13 +148,11 @@ namespace Ralrabex
                     break;
 
                 case HyCommandType.CMD_FORM_SETTING_LOAD:
-                    using (HyFrm3DSetting frm = new HyFrm3DSetting())
-                        frm.ShowDialog(this);
+                    ShowDialogLater(() => new HyFrm3DSetting());
                     break;
 
                 case HyCommandType.CMD_MACHINE_SELECT:
-                    using (HyFrmDeviceSelect frm = new HyFrmDeviceSelect())
-                        frm.ShowDialog(this);
+                    ShowDialogLater(() => new HyFrmDeviceSelect());
                     break;
 
                 case HyCommandType.CMD_REQ_DEVICE_CHANGE:
@@ -141,24 +166,28 @@ namespace Ralrabex
                     break;
 
                 case HyCommandType.CMD_FW_FORM_OPEN:
-                    using (HyFrmFWInstall frm = new HyFrmFWInstall())
-                        frm.ShowDialog(this);
+                    ShowDialogLater(CreateFWInstall);
                     break;
 
                 case HyCommandType.CMD_FORM_WIFI_CONNECTION:
-                    if (ArgIsTrue(arrArgs))
-                        using (HyFrmWiFi frm = new HyFrmWiFi())
-                            frm.ShowDialog(this);
+                    // The form cancels its own closing and asks to be hidden with false.
+                    if (m_FrmWiFi == null || m_FrmWiFi.IsDisposed)
+                        m_FrmWiFi = new HyFrmWiFi();
+                    ShowTool(m_FrmWiFi, ArgIsTrue(arrArgs), this);
+                    break;
+
+                case HyCommandType.CMD_POPUP_PRINTOPTIONS:
+                    if (m_FrmPrinterSetting == null || m_FrmPrinterSetting.IsDisposed)
+                        m_FrmPrinterSetting = new HyFrmPrinterSetting();
+                    ShowTool(m_FrmPrinterSetting, ArgIsTrue(arrArgs), this);
                     break;
 
                 case HyCommandType.CMD_OPEN_WHATS_NEW_DIALOG:
-                    using (HyFrmReleaseHistory frm = new HyFrmReleaseHistory())
-                        frm.ShowDialog(this);
+                    ShowDialogLater(() => new HyFrmReleaseHistory());
                     break;
 
                 case HyCommandType.CMD_FORM_CHECK_PROGRAM_UPDATE:
-                    using (HyFrmUpdateNotification frm = new HyFrmUpdateNotification())
-                        frm.ShowDialog(this);
+                    ShowDialogLater(() => new HyFrmUpdateNotification());
                     break;
 
                 case HyCommandType.CMD_VIEW_PRINT_HISTORY:

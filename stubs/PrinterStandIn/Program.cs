@@ -2,8 +2,8 @@
 // program's packet protocol (HyUSBDataPacket, HyPrint_NewProtocol): over TCP for the WiFi path, or
 // over stdin/stdout for the serial/USB path, which socat joins to a pseudo-terminal:
 //   mono PrinterStandIn.exe --tcp 127.0.0.1:5000
-//   socat PTY,link=/tmp/ttyPRINTER,raw,echo=0 EXEC:"mono PrinterStandIn.exe --stdio"
-//   LD_PRELOAD=.../libptyserial.so mono Ralrabex.exe   (then open the port /tmp/ttyPRINTER)
+//   socat PTY,link=/dev/ttyUSB0,raw,echo=0 EXEC:"mono PrinterStandIn.exe --stdio"
+//   LD_PRELOAD=.../libptyserial.so mono Ralrabex.exe   (the app setting PrinterSerialPort names /dev/ttyUSB0)
 // Options: --name DEVICE --host HOSTNAME --nick NICKNAME --version 1.0.0 --speed LINES_PER_SECOND
 //          --out DIR (where received print and firmware files are kept).
 using System;
