@@ -213,6 +213,9 @@ namespace Ralrabex.Engine3D
             // a value set by an earlier instance.
             if (Applicable3DFeatures.USE_FrameBuffer)
             {
+                // The buffer belongs to this control's own context, made with its window.
+                CreateControl();
+                gl.MakeCurrent();
                 mReadyPickingFrameBuffer = CreatePickerFramebuffer();
             }
 
@@ -662,8 +665,8 @@ namespace Ralrabex.Engine3D
                 MessageBoard.Resize();
             }
             // The picking buffer must match the window size because ReadPixels works in window
-            // coordinates.
-            if (Applicable3DFeatures.USE_FrameBuffer)
+            // coordinates, and it is resized only once this control has made it.
+            if (IsReadyPickingFramebuffer())
             {
                 UpdatePickingFramebuffer();
             }
