@@ -27,10 +27,12 @@ namespace Ralrabex
         private readonly HyFrmLayerControl m_FrmLayerControl;
         private HyFrmSupportEditor m_FrmSupportEditor;
         private HyFrmPrintMonitor m_FrmPrintMonitor;
+        private HyFrmSliceViewDlp m_FrmSliceViewDlp;
         private HyFrmPrintHistory m_FrmPrintHistory;
         private HyFrmPrintOptionViewer m_FrmPrintOptionViewer;
         private HyFrmWiFi m_FrmWiFi;
         private HyFrmPrinterSetting m_FrmPrinterSetting;
+        private Ralrabex.ThirdParty.RuntimeScripting.HyRuntimeScriptConsoleWindow m_FrmConsole;
 
         public RalraBexMainWindow()
         {
@@ -42,12 +44,13 @@ namespace Ralrabex
             m_DockPanel = new DockPanel();
             m_DockPanel.Dock = DockStyle.Fill;
             Controls.Add(m_DockPanel);
+            // the model view registers before the tool strip: it selects, the strip then counts the selection
+            m_FrmModelView = new HyFrmModelView();
+            m_FrmModelList = new HyFrmModelList();
             m_ToolStrip = new HyToolStrip();
             m_ToolStrip.Dock = DockStyle.Top;
             Controls.Add(m_ToolStrip);
 
-            m_FrmModelView = new HyFrmModelView();
-            m_FrmModelList = new HyFrmModelList();
             m_FrmLayerControl = new HyFrmLayerControl();
             m_FrmModelView.setFormModelList(m_FrmModelList);
             m_FrmModelView.Show(m_DockPanel, DockState.Document);
@@ -206,16 +209,37 @@ namespace Ralrabex
                     ShowDocked(m_FrmLayerControl, ArgIsTrue(arrArgs), DockState.DockLeft);
                     break;
 
+                case HyCommandType.CMD_VIEW_SLICE_DLP:
+                    // The DLP slice view cancels its own closing and asks to be hidden with false.
+                    if (m_FrmSliceViewDlp == null || m_FrmSliceViewDlp.IsDisposed)
+                        m_FrmSliceViewDlp = new HyFrmSliceViewDlp();
+                    ShowDocked(m_FrmSliceViewDlp, ArgIsTrue(arrArgs), DockState.DockRight);
+                    break;
+
                 case HyCommandType.CMD_MANUAL_SUPPORT_EDITOR_UPDATE:
                     if (m_FrmSupportEditor == null || m_FrmSupportEditor.IsDisposed)
                         m_FrmSupportEditor = new HyFrmSupportEditor();
                     ShowDocked(m_FrmSupportEditor, ArgIsTrue(arrArgs), DockState.DockRight);
                     break;
 
+                case HyCommandType.CMD_TEMPERATURE_GRAPHIC_UPDATE:
                 case HyCommandType.CMD_PRINT_STATUS_UPDATE:
                     if (m_FrmPrintMonitor == null || m_FrmPrintMonitor.IsDisposed)
                         m_FrmPrintMonitor = new HyFrmPrintMonitor();
                     ShowDocked(m_FrmPrintMonitor, ArgIsTrue(arrArgs), DockState.DockBottom);
+                    break;
+
+                case HyCommandType.CMD_SHORT_CONSOLE:
+                    // The console cancels its own closing: its shortcut shows and hides it.
+                    if (m_FrmConsole == null)
+                        m_FrmConsole = new Ralrabex.ThirdParty.RuntimeScripting.HyRuntimeScriptConsoleWindow();
+                    ShowTool(m_FrmConsole, !m_FrmConsole.Visible, this);
+                    break;
+
+                case HyCommandType.CMD_VIEW_PERSPECTIVE:
+                case HyCommandType.CMD_VIEW_ORTHO:
+                    // the P and O keys send these without the menu: tick it as the menu does (the view reads the tick)
+                    HyToolBarManager.GetInstance().UpdateTextMenuCheckStatus((eCommand == HyCommandType.CMD_VIEW_ORTHO ? HyTextMenuView.ORTHO_VIEW : HyTextMenuView.PERSPECTIVE_VIEW).ToString());
                     break;
 
                 case HyCommandType.CMD_QUBICREATOR_QUIT:

@@ -3,7 +3,9 @@
  * does the library's job by running Debian's CuraEngine: CubiEngine64(argc, argv, notify) gets
  * "SliceByRalrabex connect HOST:PORT ...", runs "CuraEngine connect HOST:PORT ..." (empty
  * arguments left out), hands each line the engine prints to notify, and returns the engine's
- * exit status once it ends. The CURAENGINE environment variable names another engine binary.
+ * exit status once it ends. The library's own options that CuraEngine's connect mode does not
+ * take are not handed on: -c, and -j with its definition file (in connect mode every setting
+ * comes in the Slice message); "-m N" is handed on as CuraEngine's "-mN". The CURAENGINE environment variable names another engine binary.
  * Built by 003_Ralrabex/src/ThirdParty/Slicer/Slicer.targets; Ralrabex.dll.config maps the
  * library's entry name to CubiEngine64.
  */
@@ -21,9 +23,18 @@ int CubiEngine64(int argc, char **argv, notify_fn notify)
     char **args = calloc(argc + 1, sizeof(char *));
     int n = 0, fds[2], status = -1;
     args[n++] = "CuraEngine";
-    for (int i = 1; i < argc; i++)
-        if (argv[i] && argv[i][0])
+    char threads[16] = "";
+    for (int i = 1; i < argc; i++) {
+        if (!argv[i] || !argv[i][0] || strcmp(argv[i], "-c") == 0)
+            continue;
+        if (strcmp(argv[i], "-j") == 0)
+            i++;
+        else if (strcmp(argv[i], "-m") == 0 && i + 1 < argc && argv[i + 1]) {
+            snprintf(threads, sizeof threads, "-m%s", argv[++i]);
+            args[n++] = threads;
+        } else
             args[n++] = argv[i];
+    }
 
     if (pipe(fds) != 0) {
         free(args);

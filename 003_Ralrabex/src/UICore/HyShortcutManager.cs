@@ -158,6 +158,9 @@ namespace Ralrabex.UICore
                             case Keys.Z:
                                 HyHistoryManager.GetInstance().DoUndo();
                                 break;
+                            case Keys.Oemtilde:
+                                HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_SHORT_CONSOLE);
+                                break;
                             default:
                                 bExecuted = false;
                                 break;
