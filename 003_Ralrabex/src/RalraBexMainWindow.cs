@@ -24,7 +24,7 @@ namespace Ralrabex
         private readonly DockPanel m_DockPanel;
         private readonly HyFrmModelView m_FrmModelView;
         private readonly HyFrmModelList m_FrmModelList;
-        private readonly HyFrmLayerControl m_FrmLayerControl;
+        private HyFrmLayerControl m_FrmLayerControl;
         private HyFrmSupportEditor m_FrmSupportEditor;
         private HyFrmPrintMonitor m_FrmPrintMonitor;
         private HyFrmSliceViewDlp m_FrmSliceViewDlp;
@@ -147,7 +147,8 @@ namespace Ralrabex
                     break;
 
                 case HyCommandType.CMD_MODELLIST_OPEN:
-                    ShowDocked(m_FrmModelList, true, DockState.DockRight);
+                    // The menu item and the list's own close button both send it: it shows and hides the list.
+                    ShowDocked(m_FrmModelList, !m_FrmModelList.Visible, DockState.DockRight);
                     break;
 
                 case HyCommandType.CMD_FORM_SETTING_LOAD:
@@ -206,6 +207,8 @@ namespace Ralrabex
                     break;
 
                 case HyCommandType.CMD_VIEW_LAYER_CONTROL:
+                    if (m_FrmLayerControl.IsDisposed)
+                        m_FrmLayerControl = new HyFrmLayerControl();
                     ShowDocked(m_FrmLayerControl, ArgIsTrue(arrArgs), DockState.DockLeft);
                     break;
 

@@ -461,6 +461,10 @@ namespace Ralrabex.UIs
                     HyStatusManager.GetInstance().DoLoadModelAsync(m_Ctrl3D, (string[])arrArgs);
                     break;
 
+                case HyCommandType.CMD_IMAGE_CONVERT:
+                    new HyFrmImageConvert().Show(this);
+                    break;
+
                 case HyCommandType.CMD_IMAGE_LOAD:
                     HyStatusManager.GetInstance().DoLoadModelAsync(m_Ctrl3D, new String[] { arrArgs[0].ToString() });
                     break;

@@ -308,8 +308,15 @@ namespace Velvovik.WinFormsUI.Docking
             m_Released = true;
             m_Pane.FloatWindow = null;
             Controls.Remove(m_Pane);
-            Close();
-            Dispose();
+            // Released from inside this window's own close button (its content closed): the window
+            // goes once that click is handled.
+            if (IsHandleCreated)
+            {
+                Hide();
+                BeginInvoke(new Action(() => { Close(); Dispose(); }));
+            }
+            else
+                Dispose();
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

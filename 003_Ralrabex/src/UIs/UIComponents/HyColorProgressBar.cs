@@ -58,7 +58,11 @@ namespace Ralrabex.UIs.UIComponents
                 if (clamped != m_nValue)
                 {
                     m_nValue = clamped;
-                    Invalidate();
+                    // Progress arrives from worker threads; the repaint is queued on the control's own.
+                    if (InvokeRequired)
+                        BeginInvoke(new Action(Invalidate));
+                    else
+                        Invalidate();
                 }
             }
         }

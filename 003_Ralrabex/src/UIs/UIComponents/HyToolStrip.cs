@@ -46,6 +46,8 @@ namespace Ralrabex.UIs.UIComponents
       HyToolBarContent tooBarContent = new HyToolBarContent(HyToolBarManager.GetInstance(), Width, Height);
       HyTextMenuContent textMenuContent = new HyTextMenuContent(this);
       HyStatusStrip statusStrip = new HyStatusStrip();
+      statusStrip.Dock = DockStyle.Bottom;
+      Controls.Add(statusStrip);
 
       // create toobar implement instance
       m_TooBarImplement = tooBarContent.GetTooBarImplement();
@@ -1152,6 +1154,14 @@ namespace Ralrabex.UIs.UIComponents
             // mode items alone. Any other target re-enables modeling, edge and point, which undoes
             // the disabling done on entering the overlay draw mode.
             string sType = (string)arrArgs[2];
+
+            // The options and the G-code of the slice just made can be viewed from the Edit menu.
+            foreach (HyTextMenuEdit eViewItem in new[] { HyTextMenuEdit.EDIT_PRINT_OPTION_VIEW, HyTextMenuEdit.EDIT_GCODE_VIEWE })
+            {
+              ToolStripMenuItem optionViewItem = HyToolBarManager.GetInstance().FindTextMenuItem(eViewItem.ToString()) as ToolStripMenuItem;
+              if (optionViewItem != null)
+                optionViewItem.Enabled = true;
+            }
 
             if ((sType != HySliceManager.SLICE_WORK_TARGET_PREVIEW) && (sType != HySliceManager.SLICE_WORK_TARGET_USB) && (sType != HySliceManager.SLICE_WORK_TARGET_NONE))
             {

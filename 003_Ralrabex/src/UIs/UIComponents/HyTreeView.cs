@@ -220,9 +220,10 @@ namespace Ralrabex.UIs.UIComponents
             {
                 return;
             }
-            // Drawing goes through a separate Graphics from the handle rather than e.Graphics, and
-            // e.DrawDefault is never set.
-            DrawSelectedNode(e.Node as HyTreeNode, true, true);
+            // e.DrawDefault is never set. The row is drawn into e.Graphics: where the control is
+            // double buffered (Mono), drawing through the handle is painted over by the buffer.
+            DrawTreeNodeImage(e.Graphics, e.Node as HyTreeNode);
+            DrawTreeNodeText(e.Graphics, e.Node as HyTreeNode);
         }
 
         private void HyTreeView_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
