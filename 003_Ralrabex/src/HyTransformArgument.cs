@@ -81,7 +81,7 @@ namespace Ralrabex
 
         /// <summary>
         /// Sets the recorded state when Applay is set, then updates each model's matrix and, when
-        /// the rotation or scale changed (bRSChanged), its bounding box.
+        /// the rotation or scale changed (bRSChanged), its bounding box; the 3D view is drawn again.
         /// </summary>
         public void PerformTransform(bool bRSChanged)
         {
@@ -99,6 +99,14 @@ namespace Ralrabex
                 if (bRSChanged || Applay)
                 {
                     model.UpdateBoundingBox();
+                }
+                // the view (states, manipulator) follows the models where they now are
+                Ralrabex.Engine3D.Hy3DControl control = model.Context as Ralrabex.Engine3D.Hy3DControl;
+                if (control != null)
+                {
+                    control.SetDirtyBoundaryState();
+                    control.UpdateManipulator();
+                    control.Invalidate(true);
                 }
             }
         }

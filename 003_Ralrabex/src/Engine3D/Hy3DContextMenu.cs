@@ -31,11 +31,9 @@ namespace Ralrabex.Engine3D
             Hy3DView view = mControl.Get3DView();
             if (model != null && !model.Selected)
             {
-                List<Hy3DPrintModel> before = view.GetSelectedModels();
-                view.SetSelectModelAll(false);
-                view.SetSelectModel(model);
+                // as a left click selects: the model view replaces the selection with this model
                 HyCommandManager.GetInstance().NotifyCommand(mControl, HyCommandType.CMD_MODEL_SELECT,
-                    new object[] { view, before, new List<Hy3DPrintModel>() { model }, true });
+                    new object[] { view, view.GetSelectedModels(), new List<Hy3DPrintModel>() { model }, false });
             }
 
             bool anySelected = view.GetSelectedModels().Count > 0;

@@ -37,6 +37,7 @@ namespace Ralrabex.Engine3D
         private bool m_bGlVersionChecked = false;
 
         private bool m_isClear;
+        private bool m_Resized;
 
         private const bool USE_DRAW_PICK_MAP = false;
         private bool mReadyPickingFrameBuffer = false;
@@ -679,6 +680,7 @@ namespace Ralrabex.Engine3D
             }
             DeliverEventToAll3DModel(oEvent);
 
+            m_Resized = true;
             Invalidate(true);
         }
 
@@ -1332,6 +1334,7 @@ namespace Ralrabex.Engine3D
                 this.Projection = Matrix4.CreateOrthographic(midHeight * aspectRatio, midHeight, nearDist,
                 farDist);
             }
+            m_Panel.SetText(null != itemOrtho && itemOrtho.Checked ? "Orthographic" : "Perspective");
             GL.LoadMatrix(ref this.Projection);
 
             RHVector3 camPos = camera.CameraPosition;
@@ -1732,6 +1735,12 @@ namespace Ralrabex.Engine3D
                 m_ModelNamePanel.Update();
 
                 gl.SwapBuffers();
+                // Mesa takes a window's new size at the swap: the first frame after a resize is drawn at the old size
+                if (m_Resized)
+                {
+                    m_Resized = false;
+                    gl.Invalidate();
+                }
                 Monitor.Exit(mObj);
                 fpsTimer.Stop();
                 // The rate this single frame would allow; a 50 ms frame gives 20.
@@ -3599,6 +3608,7 @@ namespace Ralrabex.Engine3D
             this.gl.MouseEnter += new System.EventHandler(this.OnMouseEnter);
             this.gl.MouseMove += new System.Windows.Forms.MouseEventHandler(this.OnMouseMove);
             this.gl.MouseUp += new System.Windows.Forms.MouseEventHandler(this.OnMouseUp);
+            this.gl.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnKeyDown);
             this.gl.Resize += new System.EventHandler(this.OnResize);
             // 
             // Hy3DControl

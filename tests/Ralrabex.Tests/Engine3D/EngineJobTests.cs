@@ -112,6 +112,26 @@ namespace Ralrabex.Tests.Engine3D
         }
 
         [Fact]
+        public void MergedVerticesLeaveHiddenChildrenOutAndGrowTheArray()
+        {
+            SimpleMesh mesh = new SimpleMesh();
+            mesh.vertices.AddRange(Box(0, 0, 0, 10, 10, 10));
+            Hy3DPrintModel model = new Hy3DPrintModel(null, "m", 0);
+            model.SetModel(mesh, "m.stl", new RHVector3(), -1);
+            Hy3DPrintModel spacer = new Hy3DPrintModel(null, "RAFT_SPACER", 0);
+            spacer.Mesh.SetVertices(new float[] { 0, 0, 0, 0, 0, -2 });
+            model.AddChild(spacer);
+            Assert.Equal(36 * 3 + 6, model.GetVerticesCount());
+
+            // a pedestal hides itself and the raft spacers while it takes the model's shape
+            spacer.Visible = false;
+            float[] v = new float[0];
+            Assert.Equal(36 * 3, model.GetTransformedVertices(ref v, 0, new RHVector3(), Matrix4.Identity));
+            Assert.Equal(model.GetVerticesCount(), v.Length);
+            Assert.Equal(new[] { 10f, 10f, 0f }, new[] { v[3], v[4], v[5] });   // in world space again
+        }
+
+        [Fact]
         public void GCodeAnalyzerFollowsLayersAndExtrusion()
         {
             GCodeAnalyzer a = new GCodeAnalyzer();

@@ -61,6 +61,20 @@ namespace Ralrabex.Tests.Engine3D
             Assert.False(HyMath.TriangleCollision(new RHVector3(3, 3, 5), new RHVector3(3, 3, 10), tri, cross));
         }
 
+        [Theory]
+        [InlineData(1, 0, 0, 0, 0, -1)]    // a side face onto the bed
+        [InlineData(0, 0, 1, 0, 0, -1)]    // the top face onto the bed: opposite normals
+        [InlineData(0, 1, 0, 0, 1, 0)]     // already there
+        public void RotationMatrixTurnsTheFaceNormalOntoTheTarget(float ax, float ay, float az, float bx, float by, float bz)
+        {
+            // orient on surface turns the model by this matrix, applied after its own RS matrix
+            Matrix4 rot = HyMath.GetRotationMatrix(new RHVector3(ax, ay, az), new RHVector3(bx, by, bz));
+            RHVector3 r = HyMath.TransformVector(rot, new RHVector3(ax, ay, az));
+            Assert.Equal(bx, r.X, 4);
+            Assert.Equal(by, r.Y, 4);
+            Assert.Equal(bz, r.Z, 4);
+        }
+
         [Fact]
         public void TransformVectorAppliesRotationScaleThenTranslation()
         {

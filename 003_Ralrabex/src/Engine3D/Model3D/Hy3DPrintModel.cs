@@ -141,6 +141,7 @@ namespace Ralrabex.Engine3D.Model3D
             Position = new RHVector3(c);
             RSMatrix = Matrix4.Identity;
             UpdateBoundary();
+            UpdateModelColor();
         }
 
         /// <summary>
@@ -203,15 +204,15 @@ namespace Ralrabex.Engine3D.Model3D
         {
             int count = Mesh.GetVertices() != null ? Mesh.GetVertices().Length : 0;
             foreach (Hy3DNode child in GetChildList())
-                if (child is Hy3DPrintModel)
+                if (child is Hy3DPrintModel && ((Hy3DPrintModel)child).Visible)
                     count += ((Hy3DPrintModel)child).GetVerticesCount();
             return count;
         }
 
         /// <summary>
         /// Writes the world vertices (transformed by this model's transform, then parent, then
-        /// moved by offset) of this model and its print-model children into vertices from index
-        /// offsetIndex on; returns the number of floats written.
+        /// moved by offset) of this model and its visible print-model children into vertices from
+        /// index offsetIndex on, growing the array when it is too short; returns the number of floats written.
         /// </summary>
         public int GetTransformedVertices(ref float[] vertices, int offsetIndex, RHVector3 offset, Matrix4 parent)
         {
@@ -220,6 +221,8 @@ namespace Ralrabex.Engine3D.Model3D
             float[] v = Mesh.GetVertices();
             if (v != null)
             {
+                if (vertices.Length < offsetIndex + v.Length)
+                    Array.Resize(ref vertices, offsetIndex + v.Length);
                 for (int i = 0; i + 2 < v.Length; i += 3)
                 {
                     Vector3 p = Vector3.TransformPosition(new Vector3(v[i], v[i + 1], v[i + 2]), mat);
@@ -229,7 +232,7 @@ namespace Ralrabex.Engine3D.Model3D
                 }
             }
             foreach (Hy3DNode child in GetChildList())
-                if (child is Hy3DPrintModel)
+                if (child is Hy3DPrintModel && ((Hy3DPrintModel)child).Visible)
                     written += ((Hy3DPrintModel)child).GetTransformedVertices(ref vertices, offsetIndex + written, offset, mat);
             return written;
         }

@@ -109,7 +109,24 @@ namespace Ralrabex.Engine3D.Model3D
             mMerged.Pickable = true;
             mMerged.UpdateBoundary();
             AddChild(mMerged);
+            mControl.EventMouseDown -= OnMouseDown;
+            mControl.EventMouseDown += OnMouseDown;
             mControl.Invalidate();
+        }
+
+        /// <summary>In create mode a left click on the model puts a support under the point clicked (the press is used up).</summary>
+        private bool OnMouseDown(object sender, Hy3DEventArg e)
+        {
+            HySupportManager manager = HySupportManager.GetInstance();
+            if (e.button != System.Windows.Forms.MouseButtons.Left || mMerged == null || !manager.IsCreateMode || e.arg != mMerged)
+                return false;
+            PickingInfo pick = mControl.FastPickingModelCollision(e, mMerged);
+            if (pick == null || pick.Model != mMerged || pick.HitFace < 0)
+                return false;
+            // the pick is in eye space, the merged model's vertices on the bed's coordinates
+            RHVector3 top = HyMath.TransformVector(Matrix4.Invert(mControl.ModelView), pick.PickPoint);
+            MakeSupportDown(top, pick.HitFace, mMerged.Mesh.GetVertices(), manager.SupportType, true);
+            return true;
         }
 
         /// <summary>The print model a support stands under: its recorded owner, else the one whose box holds its top.</summary>
@@ -130,6 +147,7 @@ namespace Ralrabex.Engine3D.Model3D
 
         public void End()
         {
+            mControl.EventMouseDown -= OnMouseDown;
             Cancel();
             if (mMerged != null)
             {
@@ -293,7 +311,7 @@ namespace Ralrabex.Engine3D.Model3D
                             continue;
                         used.Add(key);
                         RHVector3 topPoint = new RHVector3(gx * spacing, gy * spacing, z);
-                        Hy3DSupport support = MakeSupportDown(topPoint, (int)mOverhangFaces[k], v, type);
+                        Hy3DSupport support = MakeSupportDown(topPoint, (int)mOverhangFaces[k], v, type, false);
                         if (support != null)
                             mAutoSupports.Add(support);
                     }
@@ -318,8 +336,8 @@ namespace Ralrabex.Engine3D.Model3D
             return true;
         }
 
-        /// <summary>A support from topPoint straight down to the highest face below it, or to the bed.</summary>
-        private Hy3DSupport MakeSupportDown(RHVector3 topPoint, int topFace, float[] v, HySupportType type)
+        /// <summary>A support from topPoint straight down to the highest face below it, or to the bed (by hand: through the manager's checks).</summary>
+        private Hy3DSupport MakeSupportDown(RHVector3 topPoint, int topFace, float[] v, HySupportType type, bool byHand)
         {
             float bestZ = float.MinValue;
             int bestFace = -1;
@@ -344,7 +362,7 @@ namespace Ralrabex.Engine3D.Model3D
                     new RHVector3(topPoint.X, topPoint.Y, bestZ), HySupportManager.SUPPORT_ANGLE_LIMIT)
                 : new HySupportFaceData(mMerged, 0, HySupportFaceData.HySupportDataType.SUPPORT_DATA_BED,
                     new RHVector3(topPoint.X, topPoint.Y, 0), HySupportManager.SUPPORT_ANGLE_LIMIT);
-            return CreateSupport(mControl, null, top, bottom, type);
+            return byHand ? HySupportManager.GetInstance().CreateSupport(mControl, null, top, bottom, type) : CreateSupport(mControl, null, top, bottom, type);
         }
 
         /// <summary>The automatic supports become ordinary ones, edited like supports made by hand.</summary>

@@ -329,6 +329,8 @@ namespace Ralrabex.Engine3D.ModelTemplate3D
             {
                 MakeRaft();
                 ShapeDirty = false;
+                // the raft took its new place after this frame's transform: draw once more
+                (Context as Hy3DControl).Invalidate();
             }
 
             base.Paint(pickingMode);

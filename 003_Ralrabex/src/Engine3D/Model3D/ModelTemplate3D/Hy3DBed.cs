@@ -34,6 +34,8 @@ namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
             mFrame = new Hy3DBox(context, ID_FRAME_BOX);
             mFrame.Mesh.UseBlending = true;
             mFrame.SetColor(0.6f, 0.6f, 0.65f, 0.15f);
+            // seen from inside: the far walls and the floor are drawn (and picked), the near ones let the models through
+            mFrame.Mesh.Flip = true;
             mFrame.SetPickingId((uint)OBJID.PlatformBox);
             mFrame.Pickable = false;
 
