@@ -42,7 +42,15 @@ namespace Ralrabex.UIs.UIComponents
             m_SliceInfo = new HySliceInformationProperty();
             m_PedestalProperty = new HyPedestalProperty();
             m_RaftProperty = new HyRaftProperty();
-            m_PedestalProperty.PropertyValueChanged += (s, e) => PropertyValueChanged?.Invoke(s, e);
+            m_PedestalProperty.PropertyValueChanged += (s, e) =>
+            {
+                // the pedestal's check box adds or removes the selected model's pedestal, its list sets the type
+                if (e.ChangedType == ChangedProperty.CheckedChanged)
+                    HyStageManager.GetInstance().ExecuteCheckAction((bool)e.Value);
+                else if (e.ChangedType == ChangedProperty.Type)
+                    HyStageManager.GetInstance().UpdateType((HyStageType)e.Value);
+                PropertyValueChanged?.Invoke(s, e);
+            };
             m_RaftProperty.PropertyValueChanged += (s, e) => PropertyValueChanged?.Invoke(s, e);
 
             Controls.Add(m_Content);
