@@ -16,8 +16,9 @@ namespace Ralrabex.Tests.ThirdParty
         }
 
         /// <summary>
-        /// A command line typed into the script console is echoed above the input line, which is
-        /// left empty for the next one; Escape drops a line unconfirmed.
+        /// A command line typed into the script console is echoed above the input line with the
+        /// command the engine ran for it, and the input is left empty for the next one; Escape
+        /// drops a line unconfirmed.
         /// </summary>
         [Fact]
         public void TypedCommandIsEchoedAndTheInputCleared()
@@ -33,7 +34,7 @@ namespace Ralrabex.Tests.ThirdParty
                 foreach (Keys eKey in new[] { Keys.D, Keys.U, Keys.M, Keys.P, Keys.Escape, Keys.Return })
                     Press(oInput, eKey);
 
-                Assert.Equal("get layer" + Environment.NewLine + Environment.NewLine, oOutput.Text);
+                Assert.Matches(@"^get layer\r?\n\[\d+\] get\r?\n\r?\n$", oOutput.Text);
                 Assert.Equal(string.Empty, oInput.Text);
             }
         }

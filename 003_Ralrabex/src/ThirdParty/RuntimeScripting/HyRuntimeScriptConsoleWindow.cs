@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Ralrabex.UICore;
+using Ralrabex.ThirdParty.Util;
 
 using Ralrabex.UIs.UIComponents;
 
@@ -84,14 +85,19 @@ namespace Ralrabex.ThirdParty.RuntimeScripting
         }
 
         /// <summary>
-        /// Clears the input, then appends the confirmed text and scrolls to the end. Nothing is
-        /// executed.
+        /// Clears the input, then appends the confirmed text, hands its commands to the engine
+        /// (which echoes each) and scrolls to the end.
         /// </summary>
         private void m_InputTextBox_TextConfirmed(object sender, HyTransparentTextBoxTextConfirmedEArgs e)
         {
             (sender as HyTransparentTextBox).Text = string.Empty;
             string strText = e.Text;
             m_ConsoleTextBox.Text += strText + Environment.NewLine;
+            foreach (HyRuntimeScriptCommand command in new HyRuntimeScriptParser().ParseText(strText))
+            {
+                m_RuntimeEngine.AssignUniqueCommandId(command);
+                m_RuntimeEngine.ExecuteCommand(command);
+            }
             m_ConsoleTextBox.VerticalScroll.Value = m_ConsoleTextBox.VerticalScroll.Maximum;
         }
 
@@ -101,6 +107,7 @@ namespace Ralrabex.ThirdParty.RuntimeScripting
             this.KeyDown += new KeyEventHandler(HyRuntimeScriptConsoleWindow_KeyDown);
             this.FormClosing += new FormClosingEventHandler(HyRuntimeScriptConsoleWindow_FormClosing);
             this.Load += new EventHandler(HyRuntimeScriptConsoleWindow_Load);
+            m_RuntimeEngine.ExecuteEchoCommand += (sender, e) => m_ConsoleTextBox.Text += string.Format("[{0}] {1}", e.Command.Id, StringEnum.GetStringValue(e.Command.CommandType)) + Environment.NewLine;
         }
 
         void HyRuntimeScriptConsoleWindow_Load(object sender, EventArgs e)

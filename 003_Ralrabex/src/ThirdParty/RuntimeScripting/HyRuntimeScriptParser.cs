@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Ralrabex.ThirdParty.Util;
 
 namespace Ralrabex.ThirdParty.RuntimeScripting
 {
@@ -10,8 +11,8 @@ namespace Ralrabex.ThirdParty.RuntimeScripting
         }
 
         /// <summary>
-        /// Splits only on CRLF and skips blank lines. It currently returns an empty list, and a
-        /// null strText throws.
+        /// Splits only on CRLF and skips blank lines; each line's first word names its command (an
+        /// unknown word gives the empty command). A null strText throws.
         /// </summary>
         public List< HyRuntimeScriptCommand > ParseText( string strText )
         {
@@ -22,7 +23,11 @@ namespace Ralrabex.ThirdParty.RuntimeScripting
             string strCommand = string.Empty;
             foreach ( string strCurrent in listString )
             {
-                strCommand = strCommand.Trim();
+                strCommand = strCurrent.Trim();
+
+                HyRuntimeScriptCommand command = new HyRuntimeScriptCommand();
+                command.CommandType = (HyRuntimeCommandType)StringEnum.GetEnumByStringValue<HyRuntimeCommandType>(strCommand.Split(' ')[0].ToLower());
+                listCommand.Add(command);
             }
 
             return listCommand;
