@@ -301,7 +301,8 @@ namespace Ralrabex.ThirdParty.Communication
             }
             catch (SocketException e)
             {
-                if(e.ErrorCode == 10060)
+                // A timeout, or a receive aborted by this side's own close (a disconnect), is no lost link.
+                if(e.ErrorCode == 10060 || e.SocketErrorCode == SocketError.Interrupted || e.SocketErrorCode == SocketError.OperationAborted)
                 {
                     return;
                 }
