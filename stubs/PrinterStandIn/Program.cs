@@ -409,6 +409,8 @@ namespace PrinterStandIn
 
             int colon = tcp.LastIndexOf(':');
             TcpListener listener = new TcpListener(IPAddress.Parse(tcp.Substring(0, colon)), int.Parse(tcp.Substring(colon + 1)));
+            // a stand-in started again soon after one that closed its links can take the port at once
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             Console.Error.WriteLine("printer stand-in listening on " + listener.LocalEndpoint);
             while (true)

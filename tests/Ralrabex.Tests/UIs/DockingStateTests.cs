@@ -36,6 +36,9 @@ namespace Ralrabex.Tests.UIs
                 monitor.Show(panel, DockState.DockTop);
                 Assert.Equal(DockState.DockTop, monitor.DockState);
                 Assert.Same(host, monitor.ParentForm);
+                // the forms go with the host: they take no more commands
+                monitor.UnRegisterEditor();
+                editor.UnRegisterEditor();
             }
         }
 

@@ -34,6 +34,8 @@ namespace Ralrabex.Tests.UIs
                 Invoke(monitor, "OnSampleTick", null, EventArgs.Empty);
                 Assert.Single(samples);
                 monitor.Hide();
+                // as the program never does, the form goes: it takes no more commands
+                monitor.UnRegisterEditor();
             }
         }
 

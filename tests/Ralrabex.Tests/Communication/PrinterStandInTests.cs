@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Ralrabex.ThirdParty.Communication;
+using Ralrabex.UICore;
+using Xunit;
+
+namespace Ralrabex.Tests.Communication
+{
+    /// <summary>
+    /// The printer jobs over WiFi against the printer stand-in (stubs/PrinterStandIn), started for each
+    /// test on 127.0.0.1 (the program connects to port 5000 of the address the user types): connect
+    /// and read the device, print (send, monitor, pause, resume, stop) and update the firmware, each
+    /// through the commands that the program's forms send.
+    /// </summary>
+    public class PrinterStandInTests : IDisposable
+    {
+        private const string ADDRESS = "127.0.0.1";
+        private const int TIMEOUT = 15000;
+
+        private readonly string m_OutDir = Path.Combine(Path.GetTempPath(), "printer-standin-test-" + Guid.NewGuid().ToString("N"));
+        private readonly RecordingEditor m_Editor = new RecordingEditor();
+        private Process m_StandIn;
+
+        class RecordingEditor : IHyFormEditor
+        {
+            private readonly List<Tuple<HyCommandType, object[]>> m_Received = new List<Tuple<HyCommandType, object[]>>();
+            public void UpdateStatus(object sender, HyCommandType eCommand, object[] arrArgs) { lock (m_Received) m_Received.Add(Tuple.Create(eCommand, arrArgs)); }
+            public object[][] All(HyCommandType eCommand)
+            {
+                lock (m_Received) return m_Received.Where(r => r.Item1 == eCommand).Select(r => r.Item2).ToArray();
+            }
+            public object[] Last(HyCommandType eCommand)
+            {
+                return All(eCommand).LastOrDefault();
+            }
+            public void UpdateLanguage(HyLanguageType eLanguage) { }
+            public void RefreshStatus() { }
+            public void RegisterEditor() { }
+            public void UnRegisterEditor() { }
+            public void UpdateTheme(Velvovik.WinFormsUI.Profile.HyMiretoConstant.HyThemeType rTheme) { }
+            public void UpdateLayout(float fScaleFactor, int CurrentDPI) { }
+        }
+
+        public PrinterStandInTests()
+        {
+            Directory.CreateDirectory(m_OutDir);
+            // What the program's start makes: the status strip that shows the upload, and the
+            // print control that takes the printer connection.
+            new Ralrabex.UIs.UIComponents.HyStatusStrip();
+            HyPrintControlManager.GetInstance();
+            HyFormEditorManager.GetInstance().RegisterEditor("printer-test-editor", m_Editor);
+        }
+
+        public void Dispose()
+        {
+            // Disconnects as the WiFi form does, then ends the stand-in.
+            HyPrint_WiFi oPrinter = HyWiFiConnectionManager.GetInstance().GetLinkedPrinter();
+            HyWiFiConnectionManager.GetInstance().DisconnectLinkedPrinter();
+            if (oPrinter != null)
+                HyWiFiConnectionManager.GetInstance().DisconnectLinkedPrinter(oPrinter, true);
+            HyFormEditorManager.GetInstance().UnregisterEditor("printer-test-editor");
+            StopStandIn();
+            Directory.Delete(m_OutDir, true);
+            HyCommandManager.GetInstance().ReleaseInstance();
+        }
+
+        private static void WaitFor(Func<bool> condition, string strWhat)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (watch.ElapsedMilliseconds > TIMEOUT)
+                    Assert.Fail("timed out waiting for " + strWhat);
+                Thread.Sleep(20);
+            }
+        }
+
+        private void StopStandIn()
+        {
+            if (m_StandIn != null && !m_StandIn.HasExited)
+            {
+                m_StandIn.Kill();
+                m_StandIn.WaitForExit(5000);
+            }
+        }
+
+        private void StartStandIn(params string[] arrOptions)
+        {
+            StopStandIn();
+            string strExe = Path.Combine(Path.GetDirectoryName(typeof(PrinterStandInTests).Assembly.Location), "PrinterStandIn.exe");
+            ProcessStartInfo info = new ProcessStartInfo("mono", string.Format("\"{0}\" --tcp {1}:5000 --out \"{2}\" {3}", strExe, ADDRESS, m_OutDir, string.Join(" ", arrOptions)));
+            info.UseShellExecute = false;
+            info.RedirectStandardError = true;
+            ManualResetEvent listening = new ManualResetEvent(false);
+            m_StandIn = Process.Start(info);
+            m_StandIn.ErrorDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) listening.Set(); };
+            m_StandIn.BeginErrorReadLine();
+            WaitFor(() => listening.WaitOne(0) || m_StandIn.HasExited, "the stand-in to listen");
+            Assert.False(m_StandIn.HasExited, "the stand-in could not listen on " + ADDRESS + ":5000 (is another one running there?)");
+        }
+
+        /// <summary>
+        /// Connects as the WiFi form's manual connect does and waits for the link.
+        /// </summary>
+        private HyWiFiConnectionManager.HyConnectionResult TryConnect()
+        {
+            HyWiFiConnectionManager.GetInstance();
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_WIFI_DEVICE_TRY_CONNECT, ADDRESS);
+            Func<HyWiFiConnectionManager.HyConnectionResult> result = () => (HyWiFiConnectionManager.HyConnectionResult)m_Editor.Last(HyCommandType.CMD_WIFI_DEVICE_CONNECT_RESULT)[0];
+            WaitFor(() => result() != HyWiFiConnectionManager.HyConnectionResult.TryConnecting && result() != HyWiFiConnectionManager.HyConnectionResult.Conencted, "the connect result");
+            return result();
+        }
+
+        private HyPrint_WiFi Connect()
+        {
+            // No message loop runs here: the printer's background work (started from this thread)
+            // reports on the thread pool, not through a context that a control made on this
+            // thread left behind.
+            SynchronizationContext.SetSynchronizationContext(null);
+            Assert.Equal(HyWiFiConnectionManager.HyConnectionResult.Linked, TryConnect());
+            // the link's first exchange (the device's name) ends before a user can start anything on it
+            WaitFor(() => m_Editor.Last(HyCommandType.CMD_COMM_DEVICE_NAME_UPDATE) != null, "the device name");
+            return (HyPrint_WiFi)HyPrintControlManager.GetInstance().GetCurrentPrint();
+        }
+
+        private HyPrintMonitorMessage LastPrinterMessage()
+        {
+            object[] arrArgs = m_Editor.Last(HyCommandType.CMD_COMM_MONITORING_LAST_PRINT_MESSAGE);
+            return arrArgs == null ? HyPrintMonitorMessage.PRINT_STATUS_UNKNOWN : (HyPrintMonitorMessage)arrArgs[0];
+        }
+
+        // Job 5: the manual WiFi connect reaches the device, links it as the program's printer and
+        // reads its nickname, name and firmware version.
+        [Fact]
+        public void WiFiConnectLinksThePrinterAndReadsItsNameAndVersion()
+        {
+            StartStandIn("--name", "Bench-3DP", "--nick", "Desk", "--version", "3.1.4");
+
+            HyPrint_WiFi oPrinter = Connect();
+
+            Assert.Equal(HyPrintConnectType.PRINT_CONNECT_WIFI, HyPrintControlManager.GetInstance().PrintConnectType);
+            Assert.Same(HyWiFiConnectionManager.GetInstance().GetLinkedPrinter(), oPrinter);
+            Assert.Equal(ADDRESS, oPrinter.RemoteAddress);
+            Assert.Equal("Desk", oPrinter.NickName);
+            WaitFor(() => m_Editor.Last(HyCommandType.CMD_COMM_DEVICE_NAME_UPDATE) != null, "the device name");
+            Assert.Equal(new object[] { true, "Bench-3DP" }, m_Editor.Last(HyCommandType.CMD_COMM_DEVICE_NAME_UPDATE));
+            Assert.Equal("3.1.4", HyOptionManager.GetInstance().Current.Device.FirmWareVersion);
+        }
+
+        // Job 3: the print file reaches the printer whole, the monitor shows the printer's state,
+        // temperatures and progress, and pause, resume and stop change the state it reports.
+        [Fact]
+        public void PrintIsSentMonitoredPausedResumedAndStopped()
+        {
+            StartStandIn("--speed", "20");
+            HyPrint_WiFi oPrinter = Connect();
+
+            StringBuilder gcode = new StringBuilder("M104 S30\nM140 S30\n;TIME:600\nG1 Z0.3 F600\n");
+            for (int i = 0; i < 400; i++)
+                gcode.AppendFormat("G1 X{0} Y{1} E{2}\n", i % 50, i / 50, i);
+            byte[] arrFile = Encoding.ASCII.GetBytes(gcode.ToString());
+            const uint CRC = 0x5A5A1234;
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_COMM_PRINTING_START_FDM_BINARY, new MemoryStream(arrFile), CRC, (uint)arrFile.Length);
+
+            WaitFor(() => m_Editor.Last(HyCommandType.CMD_COMM_PRINTING_STARTED) != null || m_Editor.Last(HyCommandType.CMD_COMM_PRINTING_START_FAIL) != null, "the upload");
+            Assert.NotNull(m_Editor.Last(HyCommandType.CMD_COMM_PRINTING_STARTED));
+            Assert.Equal(arrFile, File.ReadAllBytes(Path.Combine(m_OutDir, "printer-standin-job.bin")));
+
+            WaitFor(() => LastPrinterMessage() == HyPrintMonitorMessage.PRINT_STATUS_PRINTING && oPrinter.MonitorData.GCodeIndex_Receive > 0, "the printer to print");
+            HyPrintMetaData oMonitor = (HyPrintMetaData)m_Editor.Last(HyCommandType.CMD_COMM_MONITORING)[0];
+            Assert.Equal(HyPrintStatus.PRINTING, HyPrintControlManager.GetInstance().GetPrinterStatus());
+            Assert.Equal(30f, oMonitor.TempExtSet);
+            Assert.Equal(30f, oMonitor.TempBedSet);
+            Assert.InRange(oMonitor.TempExt, 28f, 31f);
+            Assert.Equal(TimeSpan.FromSeconds(600), oMonitor.EstimatedTime);
+            Assert.Equal(arrFile.Count(b => b == '\n') + 1, oMonitor.GCodeTotalCnt);
+            Assert.Equal(CRC, oMonitor.CurrentCRC);
+
+            HyPrintControlManager.GetInstance().PrintPause();
+            WaitFor(() => LastPrinterMessage() == HyPrintMonitorMessage.PRINT_STATUS_PAUSE_END, "the printer to pause");
+            Assert.Equal(HyPrintStatus.PAUSED, HyPrintControlManager.GetInstance().GetPrinterStatus());
+            int nPausedAt = oPrinter.MonitorData.GCodeIndex_Receive;
+
+            HyPrintControlManager.GetInstance().PrintResume(false);
+            WaitFor(() => LastPrinterMessage() == HyPrintMonitorMessage.PRINT_STATUS_PRINTING && oPrinter.MonitorData.GCodeIndex_Receive > nPausedAt, "the printer to go on");
+            Assert.Equal(HyPrintStatus.PRINTING, HyPrintControlManager.GetInstance().GetPrinterStatus());
+
+            HyPrintControlManager.GetInstance().PrintStop(true);
+            WaitFor(() => LastPrinterMessage() == HyPrintMonitorMessage.PRINT_STATUS_STOP_END, "the printer to stop");
+            Assert.Equal(HyPrintStatus.IDLE, HyPrintControlManager.GetInstance().GetPrinterStatus());
+            Assert.True(HyPrintControlManager.GetInstance().IsReadyToStartPrint());
+        }
+
+        // Job 4: the firmware update form's request sends the file whole and the version read back
+        // afterwards is the new one.
+        [Fact]
+        public void FirmwareUpdateSendsTheFileAndTheNewVersionIsReadBack()
+        {
+            StartStandIn("--version", "1.0.0");
+            Connect();
+            WaitFor(() => HyOptionManager.GetInstance().Current.Device.FirmWareVersion == "1.0.0", "the old version");
+
+            byte[] arrFirmware = new byte[10000];
+            new Random(4).NextBytes(arrFirmware);
+            string strFile = Path.Combine(m_OutDir, "firmware_2.5.7.bin");
+            File.WriteAllBytes(strFile, arrFirmware);
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_FW_UPDATE_REQUEST, strFile);
+
+            // The worker's progress reports reach the editors on pool threads, in any order.
+            Func<HyFWUpdateMetaData[]> reports = () => m_Editor.All(HyCommandType.CMD_FW_UPDATE_STATUS).Select(a => (HyFWUpdateMetaData)a[0]).ToArray();
+            WaitFor(() => reports().Any(r => r.Error || r.CurrentStep == 100), "the update to end");
+            Assert.DoesNotContain(reports(), r => r.Error);
+            Assert.Equal(arrFirmware, File.ReadAllBytes(Path.Combine(m_OutDir, "printer-standin-firmware.bin")));
+            WaitFor(() => HyOptionManager.GetInstance().Current.Device.FirmWareVersion == "2.5.7", "the new version");
+        }
+    }
+}
