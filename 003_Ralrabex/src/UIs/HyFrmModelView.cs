@@ -1505,6 +1505,11 @@ namespace Ralrabex.UIs
                                 // Models in the list are added to the view as they are; the
                                 // callers shown here hand over copies. The list is emptied
                                 // afterwards, so the sender's list object ends empty.
+                                // A copy's name takes the next free "(n)", as separate and merge name theirs
+                                // (the model list knows models by name).
+                                string strBaseName = testModel.Name;
+                                for (int n = 2; m_Ctrl3D.Get3DView().GetPrintModels(false).Exists(m => m.Name == testModel.Name); n++)
+                                    testModel.Name = strBaseName + "(" + n + ")";
                                 m_Ctrl3D.Get3DView().AddModel(testModel);                               
                                 copiedModel.Add(testModel);
                                 testModel.UpdateModelColor();
