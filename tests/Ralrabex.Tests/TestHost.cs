@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using Ralrabex.UICore;
 
@@ -27,5 +29,28 @@ namespace Ralrabex.Tests
             HyGeneralOption.INSTALL_PATH_EXTRUDER = Path.Combine(strProfile, "Extruder");
             HyGeneralOption.INSTALL_PATH_ATTRIBUTE = Path.Combine(strProfile, "Attribute");
         }
+    }
+
+    /// <summary>
+    /// An editor registered beside the program's forms: it records the commands handed to it.
+    /// </summary>
+    class RecordingEditor : IHyFormEditor
+    {
+        public readonly List<Tuple<HyCommandType, object[]>> Received = new List<Tuple<HyCommandType, object[]>>();
+        public void UpdateStatus(object sender, HyCommandType eCommand, object[] arrArgs) { lock (Received) Received.Add(Tuple.Create(eCommand, arrArgs)); }
+        public object[][] All(HyCommandType eCommand)
+        {
+            lock (Received) return Received.Where(r => r.Item1 == eCommand).Select(r => r.Item2).ToArray();
+        }
+        public object[] Last(HyCommandType eCommand)
+        {
+            return All(eCommand).LastOrDefault();
+        }
+        public void UpdateLanguage(HyLanguageType eLanguage) { }
+        public void RefreshStatus() { }
+        public void RegisterEditor() { }
+        public void UnRegisterEditor() { }
+        public void UpdateTheme(Velvovik.WinFormsUI.Profile.HyMiretoConstant.HyThemeType rTheme) { }
+        public void UpdateLayout(float fScaleFactor, int CurrentDPI) { }
     }
 }

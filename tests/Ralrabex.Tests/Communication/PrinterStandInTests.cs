@@ -26,26 +26,6 @@ namespace Ralrabex.Tests.Communication
         private readonly RecordingEditor m_Editor = new RecordingEditor();
         private Process m_StandIn;
 
-        class RecordingEditor : IHyFormEditor
-        {
-            private readonly List<Tuple<HyCommandType, object[]>> m_Received = new List<Tuple<HyCommandType, object[]>>();
-            public void UpdateStatus(object sender, HyCommandType eCommand, object[] arrArgs) { lock (m_Received) m_Received.Add(Tuple.Create(eCommand, arrArgs)); }
-            public object[][] All(HyCommandType eCommand)
-            {
-                lock (m_Received) return m_Received.Where(r => r.Item1 == eCommand).Select(r => r.Item2).ToArray();
-            }
-            public object[] Last(HyCommandType eCommand)
-            {
-                return All(eCommand).LastOrDefault();
-            }
-            public void UpdateLanguage(HyLanguageType eLanguage) { }
-            public void RefreshStatus() { }
-            public void RegisterEditor() { }
-            public void UnRegisterEditor() { }
-            public void UpdateTheme(Velvovik.WinFormsUI.Profile.HyMiretoConstant.HyThemeType rTheme) { }
-            public void UpdateLayout(float fScaleFactor, int CurrentDPI) { }
-        }
-
         public PrinterStandInTests()
         {
             Directory.CreateDirectory(m_OutDir);
@@ -53,6 +33,11 @@ namespace Ralrabex.Tests.Communication
             // print control that takes the printer connection.
             new Ralrabex.UIs.UIComponents.HyStatusStrip();
             HyPrintControlManager.GetInstance();
+            // Forms that other tests made (on their threads, with no message loop) would take the
+            // printer's replies too and could hold the editors' lock: of the forms, only this test's editor stays.
+            System.Collections.IDictionary oEditors = (System.Collections.IDictionary)typeof(HyFormEditorManager).GetField("m_DicEditors", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(HyFormEditorManager.GetInstance());
+            foreach (object oName in oEditors.Keys.Cast<object>().Where(k => oEditors[k] is System.Windows.Forms.Control).ToList())
+                oEditors.Remove(oName);
             HyFormEditorManager.GetInstance().RegisterEditor("printer-test-editor", m_Editor);
         }
 

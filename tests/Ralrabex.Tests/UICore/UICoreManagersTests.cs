@@ -22,18 +22,6 @@ namespace Ralrabex.Tests.UICore
             HyCommandManager.GetInstance().ReleaseInstance();
         }
 
-        class RecordingEditor : IHyFormEditor
-        {
-            public readonly List<Tuple<HyCommandType, object[]>> Received = new List<Tuple<HyCommandType, object[]>>();
-            public void UpdateStatus(object sender, HyCommandType eCommand, object[] arrArgs) { Received.Add(Tuple.Create(eCommand, arrArgs)); }
-            public void UpdateLanguage(HyLanguageType eLanguage) { }
-            public void RefreshStatus() { }
-            public void RegisterEditor() { }
-            public void UnRegisterEditor() { }
-            public void UpdateTheme(Velvovik.WinFormsUI.Profile.HyMiretoConstant.HyThemeType rTheme) { }
-            public void UpdateLayout(float fScaleFactor, int CurrentDPI) { }
-        }
-
         [Fact]
         public void LanguageGivesTheTextOfTheCurrentLanguageAndFallsBack()
         {
