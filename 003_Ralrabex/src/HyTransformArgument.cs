@@ -100,14 +100,14 @@ namespace Ralrabex
                 {
                     model.UpdateBoundingBox();
                 }
-                // the view (states, manipulator) follows the models where they now are
-                Ralrabex.Engine3D.Hy3DControl control = model.Context as Ralrabex.Engine3D.Hy3DControl;
-                if (control != null)
-                {
-                    control.SetDirtyBoundaryState();
-                    control.UpdateManipulator();
-                    control.Invalidate(true);
-                }
+            }
+            // the view (states, manipulator) follows the models where they now are, once for all of them
+            Ralrabex.Engine3D.Hy3DControl control = m_Models.Count > 0 ? m_Models[0].Context as Ralrabex.Engine3D.Hy3DControl : null;
+            if (control != null)
+            {
+                control.SetDirtyBoundaryState();
+                control.UpdateManipulator();
+                control.Invalidate(true);
             }
         }
     }

@@ -1158,9 +1158,9 @@ namespace Ralrabex.UIs.UIComponents
             // The options and the G-code of the slice just made can be viewed from the Edit menu.
             foreach (HyTextMenuEdit eViewItem in new[] { HyTextMenuEdit.EDIT_PRINT_OPTION_VIEW, HyTextMenuEdit.EDIT_GCODE_VIEWE })
             {
-              ToolStripMenuItem optionViewItem = HyToolBarManager.GetInstance().FindTextMenuItem(eViewItem.ToString()) as ToolStripMenuItem;
-              if (optionViewItem != null)
-                optionViewItem.Enabled = true;
+              ToolStripMenuItem viewMenuItem = HyToolBarManager.GetInstance().FindTextMenuItem(eViewItem.ToString()) as ToolStripMenuItem;
+              if (viewMenuItem != null)
+                viewMenuItem.Enabled = true;
             }
 
             if ((sType != HySliceManager.SLICE_WORK_TARGET_PREVIEW) && (sType != HySliceManager.SLICE_WORK_TARGET_USB) && (sType != HySliceManager.SLICE_WORK_TARGET_NONE))
