@@ -3300,20 +3300,7 @@ namespace Ralrabex.Engine3D
                         Hy3DPrintModel oChild = model.GetChildByIndex(i) as Hy3DPrintModel;
                         oChild.Parent = null;
 
-                        List<Hy3DPrintModel> oModels = Get3DView().GetPrintModels(false);
-                        int count = oModels.Count;
-                        int number = 1;
-                        string suffix = "";
-                        for (int j = 0; j < count; j++)
-                        {
-                            if (oModels[j].Name.Equals(oChild.Name + suffix))
-                            {
-                                j = -1;
-                                number++;
-                                suffix = "(" + number + ")";
-                            }
-                        }
-                        oChild.Name = oChild.Name + suffix;
+                        oChild.Name = oView.GetFreeModelName(oChild.Name);
                         oView.AddModel(oChild);
                     }
                     oView.RemovePrintModel(model);
@@ -3364,23 +3351,8 @@ namespace Ralrabex.Engine3D
                         centers.Add(new RHVector3(center.X, center.Y, center.Z));
                     }
 
-                    List<Hy3DPrintModel> oModels = Get3DView().GetPrintModels(false);
-                    int number = 1;
-                    string suffix = "";
-                    int count = oModels.Count;
-                    // Setting j to -1 restarts the scan after every clash. With "[Merged]A" and
-                    // "[Merged]A(2)" present, the new name is "[Merged]A(3)".
-                    for (int j = 0; j < count; j++)
-                    {
-                        if (oModels[j].Name.Equals("[Merged]" + models[0].Name + suffix))
-                        {
-                            j = -1;
-                            number++;
-                            suffix = "(" + number + ")";
-                        }
-                    }
-
-                    Hy3DPrintModel oMerged = new Hy3DPrintModel(this, "[Merged]" + models[0].Name + suffix);
+                    // With "[Merged]A" and "[Merged]A(2)" present, the new name is "[Merged]A(3)".
+                    Hy3DPrintModel oMerged = new Hy3DPrintModel(this, oView.GetFreeModelName("[Merged]" + models[0].Name));
                     for (int i = 0; i < models.Count; i++)
                     {
                         oMerged.OriginCenter = oMerged.OriginCenter.Add(centers[i]);
@@ -3450,20 +3422,6 @@ namespace Ralrabex.Engine3D
             if (models.Count > 1)
             {
                 Hy3DView oView = Get3DView();
-                List<Hy3DPrintModel> oModels = Get3DView().GetPrintModels(false);
-                int number = 1;
-                string suffix = "";
-                int count = oModels.Count;
-                for (int j = 0; j < count; j++)
-                {
-                    if (oModels[j].Name.Equals("[Grouped]" + models[0].Name + suffix))
-                    {
-                        j = -1;
-                        number++;
-                        suffix = "(" + number + ")";
-                    }
-                }
-
                 RHVector3 groupCenter = new RHVector3();
                 foreach (Hy3DPrintModel oModel in models)
                 {
@@ -3476,7 +3434,7 @@ namespace Ralrabex.Engine3D
                 // at -10 and +10.
                 groupCenter = groupCenter.Div((float)models.Count);
 
-                Hy3DPrintModel oGroup = new Hy3DPrintModel(this, "[Grouped]" + models[0].Name + suffix);
+                Hy3DPrintModel oGroup = new Hy3DPrintModel(this, oView.GetFreeModelName("[Grouped]" + models[0].Name));
                 oGroup.Position = groupCenter;
                 foreach (Hy3DPrintModel oModel in models)
                 {
@@ -3516,20 +3474,7 @@ namespace Ralrabex.Engine3D
 
                     // Name clashes are handled as in MergePrintModel: with "A" and "A(2)" present,
                     // the child becomes "A(3)".
-                    List<Hy3DPrintModel> oModels = Get3DView().GetPrintModels(false);
-                    int count = oModels.Count;
-                    int number = 1;
-                    string suffix = "";
-                    for (int j = 0; j < count; j++)
-                    {
-                        if (oModels[j].Name.Equals(oChild.Name + suffix))
-                        {
-                            j = -1;
-                            number++;
-                            suffix = "(" + number + ")";
-                        }
-                    }
-                    oChild.Name = oChild.Name + suffix;
+                    oChild.Name = oView.GetFreeModelName(oChild.Name);
                     oView.AddModel(oChild);
                 }
                 oView.RemovePrintModel(model);

@@ -527,6 +527,8 @@ namespace Ralrabex.UIs
 
                         if (pModel != null)
                         {
+                            // A name already taken gets the next free "(n)", as pasted copies do.
+                            pModel.Name = m_Ctrl3D.Get3DView().GetFreeModelName(pModel.Name);
                             m_Ctrl3D.Get3DView().AddModel(pModel);
                             m_Ctrl3D.CaptureModel(pModel, null, new System.Drawing.Rectangle(), false);
                             m_Ctrl3D.MoveModelCenter(pModel);
@@ -657,6 +659,8 @@ namespace Ralrabex.UIs
                         }
                         
                         m_Ctrl3D.UpdateModelColor();
+                        // The manipulator follows the new selection (a pick in the view or a row of the list).
+                        manipulator.SetModels(pView.GetSelectedModels());
                         m_Ctrl3D.Invalidate();
 
                         break;
@@ -1507,9 +1511,7 @@ namespace Ralrabex.UIs
                                 // afterwards, so the sender's list object ends empty.
                                 // A copy's name takes the next free "(n)", as separate and merge name theirs
                                 // (the model list knows models by name).
-                                string strBaseName = testModel.Name;
-                                for (int n = 2; m_Ctrl3D.Get3DView().GetPrintModels(false).Exists(m => m.Name == testModel.Name); n++)
-                                    testModel.Name = strBaseName + "(" + n + ")";
+                                testModel.Name = m_Ctrl3D.Get3DView().GetFreeModelName(testModel.Name);
                                 m_Ctrl3D.Get3DView().AddModel(testModel);                               
                                 copiedModel.Add(testModel);
                                 testModel.UpdateModelColor();

@@ -926,6 +926,20 @@ namespace Ralrabex.Engine3D.Model3D
             return getModels;
         }
 
+        /// <summary>
+        /// The name a model joining the print models takes: strName, or when a print model has it,
+        /// strName + "(n)" with the first free n from 2. With "A" and "A(2)" present, "A" gives "A(3)".
+        /// </summary>
+        public string GetFreeModelName(string strName)
+        {
+            string strFree = strName;
+            for (int n = 2; m_ArrPrintModel.Exists(m => m.Name == strFree); n++)
+            {
+                strFree = strName + "(" + n + ")";
+            }
+            return strFree;
+        }
+
         //오브젝트 들 에서 탑 오브젝트를 찾는다.
         public void FindHighestModel()
         {

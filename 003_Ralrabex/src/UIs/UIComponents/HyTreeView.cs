@@ -222,6 +222,8 @@ namespace Ralrabex.UIs.UIComponents
             }
             // e.DrawDefault is never set. The row is drawn into e.Graphics: where the control is
             // double buffered (Mono), drawing through the handle is painted over by the buffer.
+            // Its background comes first: Mono fills the node's bounds white before DrawNode.
+            DrawTreeNodeBackGround(e.Graphics, e.Node as HyTreeNode);
             DrawTreeNodeImage(e.Graphics, e.Node as HyTreeNode);
             DrawTreeNodeText(e.Graphics, e.Node as HyTreeNode);
         }
