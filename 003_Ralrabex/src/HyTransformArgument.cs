@@ -80,8 +80,10 @@ namespace Ralrabex
         }
 
         /// <summary>
-        /// Sets the recorded state when Applay is set, then updates each model's matrix and, when
-        /// the rotation or scale changed (bRSChanged), its bounding box; the 3D view is drawn again.
+        /// Sets the recorded state when Applay is set, then updates each model's matrix and
+        /// finishes its transform (its bounding box follows, and the model list's panels hear
+        /// "FinishTransform"); the 3D view is drawn again. bRSChanged (rotation or scale changed)
+        /// asks for nothing more: a move's box is already updated where the move is applied.
         /// </summary>
         public void PerformTransform(bool bRSChanged)
         {
@@ -96,10 +98,7 @@ namespace Ralrabex
                     }
                 }
                 model.UpdateMatrix();
-                if (bRSChanged || Applay)
-                {
-                    model.UpdateBoundingBox();
-                }
+                model.FinishTransform();
             }
             // the view (states, manipulator) follows the models where they now are, once for all of them
             Ralrabex.Engine3D.Hy3DControl control = m_Models.Count > 0 ? m_Models[0].Context as Ralrabex.Engine3D.Hy3DControl : null;

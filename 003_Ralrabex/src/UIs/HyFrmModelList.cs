@@ -1548,12 +1548,12 @@ namespace Ralrabex.UIs
                     control.Invalidate(false);
                     break;
 
-                // When a transform ends, the size is refreshed first and then the scale value is
-                // adjusted for the same model.
+                // When a transform ends, the size and the position (a landed model's Z) are
+                // refreshed first and then the scale value is adjusted for the same model.
                 case "FinishTransform":
                     if (sender is Hy3DPrintModel)
                     {
-                        ShowProperties(sender as Hy3DPrintModel, HyModelUpdateFlag.UPDATE_FLAG_SIZE);
+                        ShowProperties(sender as Hy3DPrintModel, HyModelUpdateFlag.UPDATE_FLAG_SIZE | HyModelUpdateFlag.UPDATE_FLAG_POSITION);
                         m_TransformProperty.AdjustScaleValue(sender as Hy3DPrintModel);
                     }
                     break;

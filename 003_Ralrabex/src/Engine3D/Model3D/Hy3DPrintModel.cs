@@ -346,12 +346,16 @@ namespace Ralrabex.Engine3D.Model3D
             return mBBox.IsEmpty ? new RHVector3(Position) : mBBox.Center;
         }
 
-        /// <summary>Ends a move/rotate/scale: the box, the matrix and the state follow the new place.</summary>
+        /// <summary>
+        /// Ends a move/rotate/scale: the box, the matrix and the state follow the new place, and
+        /// the listeners (the model list's panels) hear "FinishTransform".
+        /// </summary>
         public void FinishTransform()
         {
             UpdateBoundary();
             if (Context is Hy3DControl)
                 ((Hy3DControl)Context).SetDirtyBoundaryState();
+            DeliverPropertyChangedEvent("FinishTransform", typeof(Hy3DPrintModel), this, false);
         }
 
         public void SaveMotion()
