@@ -73,6 +73,33 @@ namespace Ralrabex.UICore
         }
 
         /// <summary>
+        /// The pedestal that the pedestal panel edits: the current stage, or else the pedestal of
+        /// the first selected model (selecting a model clears the current stage).
+        /// </summary>
+        public Hy3DPedestal EditStage
+        {
+            get
+            {
+                if (m_CurrentStage != null || m_Ctrl == null)
+                {
+                    return m_CurrentStage;
+                }
+                foreach (Hy3DPrintModel oPrintModel in m_Ctrl.Get3DView().GetSelectedModels())
+                {
+                    foreach (Hy3DModel oChild in oPrintModel.GetChildList())
+                    {
+                        if (oChild is Hy3DPedestal)
+                        {
+                            return (Hy3DPedestal)oChild;
+                        }
+                    }
+                    break;
+                }
+                return null;
+            }
+        }
+
+        /// <summary>
         /// oControl is not used. The pedestal is created with a fixed depth of 3.0 and becomes
         /// current without going through CurrentStage, so it keeps the normal colour and no
         /// "select" event is raised.
@@ -211,9 +238,10 @@ namespace Ralrabex.UICore
         internal void UpdateType(HyStageType eType)
         {
             m_CurrentType = eType;
-            if (m_CurrentStage != null)
+            Hy3DPedestal oStage = EditStage;
+            if (oStage != null)
             {
-                m_CurrentStage.StateType = eType;
+                oStage.StateType = eType;
             }
         }
 
@@ -229,15 +257,16 @@ namespace Ralrabex.UICore
 
         /// <summary>
         /// X maps to raft width, Y to raft height and Z to raft thickness. Nothing happens when no
-        /// stage is selected.
+        /// stage is selected and no selected model has one.
         /// </summary>
         internal void UpdateSize(RHVector3 oSize)
         {
-            if (m_CurrentStage != null)
+            Hy3DPedestal oStage = EditStage;
+            if (oStage != null)
             {
-                m_CurrentStage.RaftWidth = oSize.X;
-                m_CurrentStage.RaftHeight = oSize.Y;
-                m_CurrentStage.RaftThickness = oSize.Z;
+                oStage.RaftWidth = oSize.X;
+                oStage.RaftHeight = oSize.Y;
+                oStage.RaftThickness = oSize.Z;
             }
         }
 
@@ -246,8 +275,8 @@ namespace Ralrabex.UICore
 
         /// <summary>
         /// true adds a stage under the first selected model, or shows an error for 2000 ms if
-        /// nothing is selected. false deletes the current stage by marking it selected and sending
-        /// the generic model delete.
+        /// nothing is selected. false deletes the current stage (or else the selected model's) by
+        /// making it current and selected and sending the generic model delete.
         /// </summary>
         internal void ExecuteCheckAction(bool bState)
         {
@@ -275,8 +304,9 @@ namespace Ralrabex.UICore
 
                 HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_STAGE_ADD, oModel, m_CurrentType);
             }
-            else if (m_CurrentStage != null)
+            else if (EditStage != null)
             {
+                m_CurrentStage = EditStage;
                 m_CurrentStage.Selected = true;
                 HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_MODEL_DELETE);
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Ralrabex.Engine3D;
 using Ralrabex.Engine3D.Model3D;
 using Ralrabex.Engine3D.Model3D.ModelTemplate3D;
 using Ralrabex.Engine3D.ModelTemplate3D;
@@ -24,6 +25,8 @@ namespace Ralrabex.UIs.UIComponents
         private readonly HyRaftProperty m_RaftProperty;
         private HyPreviewPropertyViewOption m_eViewMode = HyPreviewPropertyViewOption.None;
         private Hy3DPrintModel m_CurrentModel;
+        // true while the pedestal and raft fields are filled from the models (no change to hand on)
+        private bool m_bFillingValues;
 
         public HyPreviewProperty()
         {
@@ -44,14 +47,30 @@ namespace Ralrabex.UIs.UIComponents
             m_RaftProperty = new HyRaftProperty();
             m_PedestalProperty.PropertyValueChanged += (s, e) =>
             {
-                // the pedestal's check box adds or removes the selected model's pedestal, its list sets the type
+                // the pedestal's check box adds or removes the selected model's pedestal; its list and
+                // fields change the pedestal being edited (the selected one, or the selected model's)
+                Hy3DPedestal pedestal = HyStageManager.GetInstance().EditStage;
                 if (e.ChangedType == ChangedProperty.CheckedChanged)
                     HyStageManager.GetInstance().ExecuteCheckAction((bool)e.Value);
-                else if (e.ChangedType == ChangedProperty.Type)
+                else if (e.ChangedType == ChangedProperty.Type && pedestal == null)
                     HyStageManager.GetInstance().UpdateType((HyStageType)e.Value);
+                else if (e.ChangedType == ChangedProperty.Type && (HyStageType)e.Value != pedestal.StateType)
+                    HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_STAGE_TYPE_CHANGED, pedestal, pedestal.StateType, e.Value);
+                else if (e.ChangedType == ChangedProperty.NumericValue && pedestal != null && !m_bFillingValues)
+                    PedestalValueChanged(pedestal, e.SubControl, (float)(decimal)e.Value);
                 PropertyValueChanged?.Invoke(s, e);
             };
-            m_RaftProperty.PropertyValueChanged += (s, e) => PropertyValueChanged?.Invoke(s, e);
+            m_RaftProperty.PropertyValueChanged += (s, e) =>
+            {
+                // the raft panel's list and fields change the view's raft
+                Hy3DControl control = HyModeManager.GetInstance().GetContext() as Hy3DControl;
+                Hy3DRaft raft = control != null ? control.GetRaft() : null;
+                if (raft != null && e.ChangedType == ChangedProperty.Type && (HyRaftType)e.Value != raft.RaftType)
+                    HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_RAFT_TYPE_CHANGED, e.Value);
+                else if (raft != null && e.ChangedType == ChangedProperty.NumericValue && !m_bFillingValues)
+                    RaftValueChanged(raft, e.SubControl, (float)(decimal)e.Value);
+                PropertyValueChanged?.Invoke(s, e);
+            };
 
             Controls.Add(m_Content);
             m_Content.BringToFront();
@@ -94,8 +113,9 @@ namespace Ralrabex.UIs.UIComponents
             }
             if (m_eViewMode.HasFlag(HyPreviewPropertyViewOption.Pedestal) || m_eViewMode.HasFlag(HyPreviewPropertyViewOption.PedestalSelected))
             {
-                m_PedestalProperty.IsExtended = m_eViewMode.HasFlag(HyPreviewPropertyViewOption.PedestalExtended);
+                // the select mode first: setting IsExtended lays the panel out with it
                 m_PedestalProperty.SetSelectMode(m_eViewMode.HasFlag(HyPreviewPropertyViewOption.PedestalSelected));
+                m_PedestalProperty.IsExtended = m_eViewMode.HasFlag(HyPreviewPropertyViewOption.PedestalExtended);
                 m_Content.Controls.Add(m_PedestalProperty);
             }
             if (m_eViewMode.HasFlag(HyPreviewPropertyViewOption.RaftSelected)) m_Content.Controls.Add(m_RaftProperty);
@@ -168,28 +188,80 @@ namespace Ralrabex.UIs.UIComponents
         public void UpdatePedestalPosition(Hy3DPedestal pedestal)
         {
             if (pedestal == null) return;
+            m_bFillingValues = true;
             m_PedestalProperty.udPedestal_Position_X.Value = (decimal)pedestal.Position.X;
             m_PedestalProperty.udPedestal_Position_Y.Value = (decimal)pedestal.Position.Y;
             m_PedestalProperty.udPedestal_Position_Z.Value = (decimal)pedestal.Position.Z;
+            m_bFillingValues = false;
         }
 
         public void UpdatePedestalSize(Hy3DPedestal pedestal)
         {
             if (pedestal == null) return;
+            m_bFillingValues = true;
             m_PedestalProperty.nudStageWidth.Value = (decimal)pedestal.RaftWidth;
             m_PedestalProperty.nudStageHeight.Value = (decimal)pedestal.RaftHeight;
             m_PedestalProperty.nudStageThickness.Value = (decimal)pedestal.RaftThickness;
+            m_bFillingValues = false;
         }
 
         public void UpdateRaftProperty(Hy3DRaft raft)
         {
             if (raft == null) return;
+            m_bFillingValues = true;
             m_RaftProperty.nudRaftPosX.Value = (decimal)raft.Position.X;
             m_RaftProperty.nudRaftPosY.Value = (decimal)raft.Position.Y;
             m_RaftProperty.nudRaftSizeWidth.Value = (decimal)raft.RaftWidth;
             m_RaftProperty.nudRaftSizeHeight.Value = (decimal)raft.RaftHeight;
             m_RaftProperty.nudRaftSizeThickness.Value = (decimal)raft.RaftThickness;
             m_RaftProperty.nudRaftOutlineOffset.Value = (decimal)raft.RaftPolygonOffset;
+            m_bFillingValues = false;
+        }
+
+        /// <summary>
+        /// A pedestal field's value goes to the pedestal by the stage commands (the pedestal, the
+        /// old and the new vector): width, height and thickness are the size's X, Y and Z, the
+        /// position is the pedestal's place on its raft. The outline offset is set as it is.
+        /// </summary>
+        private void PedestalValueChanged(Hy3DPedestal pedestal, Control field, float fValue)
+        {
+            RHVector3 size = new RHVector3(pedestal.RaftWidth, pedestal.RaftHeight, pedestal.RaftThickness);
+            RHVector3 position = new RHVector3(pedestal.RaftLocalPosition);
+            RHVector3 newSize = new RHVector3(size);
+            RHVector3 newPosition = new RHVector3(position);
+            HyCommandType eCommand;
+            if (field == m_PedestalProperty.nudStageWidth) { newSize.X = fValue; eCommand = HyCommandType.CMD_STAGE_SIZE_X_CHANGED; }
+            else if (field == m_PedestalProperty.nudStageHeight) { newSize.Y = fValue; eCommand = HyCommandType.CMD_STAGE_SIZE_Y_CHANGED; }
+            else if (field == m_PedestalProperty.nudStageThickness) { newSize.Z = fValue; eCommand = HyCommandType.CMD_STAGE_SIZE_Z_CHANGED; }
+            else if (field == m_PedestalProperty.udPedestal_Position_X) { newPosition.X = fValue; eCommand = HyCommandType.CMD_STAGE_POSITION_X_CHANGED; }
+            else if (field == m_PedestalProperty.udPedestal_Position_Y) { newPosition.Y = fValue; eCommand = HyCommandType.CMD_STAGE_POSITION_Y_CHANGED; }
+            else if (field == m_PedestalProperty.udPedestal_Position_Z) { newPosition.Z = fValue; eCommand = HyCommandType.CMD_STAGE_POSITION_Z_CHANGED; }
+            else
+            {
+                pedestal.RaftPolygonOffset = fValue;
+                return;
+            }
+            bool bSize = eCommand == HyCommandType.CMD_STAGE_SIZE_X_CHANGED || eCommand == HyCommandType.CMD_STAGE_SIZE_Y_CHANGED || eCommand == HyCommandType.CMD_STAGE_SIZE_Z_CHANGED;
+            HyCommandManager.GetInstance().NotifyCommand(this, eCommand, pedestal, bSize ? size : position, bSize ? newSize : newPosition);
+        }
+
+        /// <summary>
+        /// A raft field's value goes to the raft by the raft commands (the raft, the old and the new
+        /// vector): position X and Y, and width, height and thickness as the size's X, Y and Z. The
+        /// outline offset is set as it is.
+        /// </summary>
+        private void RaftValueChanged(Hy3DRaft raft, Control field, float fValue)
+        {
+            RHVector3 size = new RHVector3(raft.RaftWidth, raft.RaftHeight, raft.RaftThickness);
+            RHVector3 position = new RHVector3(raft.Position);
+            RHVector3 newSize = new RHVector3(size);
+            RHVector3 newPosition = new RHVector3(position);
+            if (field == m_RaftProperty.nudRaftPosX) { newPosition.X = fValue; HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_RAFT_POSITION_X_CHANGED, raft, position, newPosition); }
+            else if (field == m_RaftProperty.nudRaftPosY) { newPosition.Y = fValue; HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_RAFT_POSITION_Y_CHANGED, raft, position, newPosition); }
+            else if (field == m_RaftProperty.nudRaftSizeWidth) { newSize.X = fValue; HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_RAFT_SIZE_X_CHANGED, raft, size, newSize); }
+            else if (field == m_RaftProperty.nudRaftSizeHeight) { newSize.Y = fValue; HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_RAFT_SIZE_Y_CHANGED, raft, size, newSize); }
+            else if (field == m_RaftProperty.nudRaftSizeThickness) { newSize.Z = fValue; HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_RAFT_SIZE_Z_CHANGED, raft, size, newSize); }
+            else raft.RaftPolygonOffset = fValue;
         }
 
         public void UpdateLanguage(HyLanguageType eLanguage)

@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Ralrabex.Engine3D.Model3D;
+using Ralrabex.UIs.UIComponents;
+using Xunit;
+using ViewOption = Ralrabex.UIs.UIComponents.HyBaseProperty.HyPreviewPropertyViewOption;
+
+namespace Ralrabex.Tests.UIs
+{
+    /// <summary>
+    /// Rules behind the model list's panels. (The 3D control can't be made in the test host: it
+    /// loads its images from icons/ beside the process's program, which here is the test host.)
+    /// </summary>
+    public class ModelPanelsTests
+    {
+        static Hy3DPrintModel Box(string name, float x, float y, float z)
+        {
+            SimpleMesh mesh = new SimpleMesh();
+            float[][] p = {
+                new[] { 0f, 0f, 0f }, new[] { x, 0f, 0f }, new[] { x, y, 0f }, new[] { 0f, y, 0f },
+                new[] { 0f, 0f, z }, new[] { x, 0f, z }, new[] { x, y, z }, new[] { 0f, y, z } };
+            int[] t = { 0, 2, 1, 0, 3, 2, 4, 5, 6, 4, 6, 7, 0, 1, 5, 0, 5, 4, 1, 2, 6, 1, 6, 5, 2, 3, 7, 2, 7, 6, 3, 0, 4, 3, 4, 7 };
+            foreach (int i in t) mesh.vertices.AddRange(p[i]);
+            Hy3DPrintModel model = new Hy3DPrintModel(null, name, 0);
+            model.SetModel(mesh, name + ".stl", new RHVector3(), -1);
+            return model;
+        }
+
+        [Fact]
+        public void AnAppliedTransformTellsTheModelListTheNewSize()
+        {
+            // The model list refreshes its size and position fields on "FinishTransform".
+            Hy3DPrintModel model = Box("m", 10, 20, 30);
+            var heard = new List<RHVector3>();
+            model.PropertyChangeEvent += (s, name, type, value, changed) =>
+            {
+                if (name == "FinishTransform") heard.Add(new RHVector3(((Hy3DPrintModel)s).BBox.Size));
+            };
+            // a rotation as the transform fields and the manipulator apply it
+            HyTransformArgument transform = new HyTransformArgument();
+            transform.UpdateTransform(model, true);
+            model.MultRSMatrix(OpenTK.Matrix4.CreateRotationX((float)Math.PI / 2));
+            transform.UpdateTransform(model, false);
+            transform.PerformTransform(true);
+
+            Assert.Single(heard);
+            Assert.Equal(30, heard[0].Y, 3);   // the height turned onto Y
+            Assert.Equal(20, heard[0].Z, 3);
+        }
+
+        [Fact]
+        public void AModelJoiningTheViewUnderATakenNameGetsTheNextFreeNumber()
+        {
+            // The model explorer knows models by name: a file opened twice is listed as two rows.
+            Hy3DView view = new Hy3DView(null);
+            for (int i = 0; i < 3; i++)
+            {
+                Hy3DPrintModel model = Box("cube", 20, 20, 20);
+                model.Name = view.GetFreeModelName(model.Name);
+                view.AddModel(model);
+            }
+            Assert.Equal(new[] { "cube", "cube(2)", "cube(3)" }, view.GetPrintModels().Select(m => m.Name));
+        }
+
+        [Fact]
+        public void APedestalPanelLaidOutForTheSelectedPedestalComesBackWithItsCheckBoxForAModel()
+        {
+            using (var preview = new HyPreviewProperty())
+            {
+                // the pedestal itself selected: its fields only
+                preview.SetPropertyViewMode(ViewOption.ImagePreview | ViewOption.ModelInformation | ViewOption.PedestalSelected);
+                Assert.Empty(preview.Controls.Find("chkStagePropertyInsertState", true));
+                // then a model with a pedestal: the Pedestal check box over the type and fields
+                preview.SetPropertyViewMode(ViewOption.ImagePreview | ViewOption.ModelInformation | ViewOption.Pedestal | ViewOption.PedestalExtended);
+                Assert.Single(preview.Controls.Find("chkStagePropertyInsertState", true));
+                Assert.Single(preview.Controls.Find("cbStageType", true));
+            }
+        }
+    }
+}
