@@ -697,7 +697,7 @@ namespace Ralrabex.Engine3D.Model3D
 
         /// <summary>
         /// The picking pass skips textures, so the picking colours are not altered. A texture is
-        /// disabled only when this call enabled it.
+        /// disabled and unbound only when this call enabled it.
         /// </summary>
         public virtual void Paint(bool pickingMode)
         {
@@ -717,7 +717,9 @@ namespace Ralrabex.Engine3D.Model3D
 
             if (bTextureBinded)
             {
-                Texture.Disable();
+                // unbound as well: every mesh's draw enables Texture2D, and a texture left bound
+                // would tint (and alpha-test away) every untextured mesh drawn after it
+                Hy3DTexture._UnBindTexture();
             }
         }
 
