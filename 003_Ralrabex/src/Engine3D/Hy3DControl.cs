@@ -712,6 +712,8 @@ namespace Ralrabex.Engine3D
 
         private void OnMouseDown(object sender, MouseEventArgs e)
         {
+            // a click gives the view the keyboard (Mono's Windows Forms does not focus the control clicked)
+            gl.Focus();
             m_3DCam.PreparePanZoomRot();
             lastX = xDown = mPrevPoint.X = e.X;
             lastY = yDown = mPrevPoint.Y = e.Y;

@@ -228,6 +228,8 @@ namespace Ralrabex.UIs.UIComponents
 
         private void HyTreeView_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
+            // a click gives the list the keyboard (Mono's Windows Forms does not focus the control clicked)
+            Focus();
 
             HyTreeNode oNode = e.Node as HyTreeNode;
 
