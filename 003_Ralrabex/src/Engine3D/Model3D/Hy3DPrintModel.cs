@@ -58,6 +58,7 @@ namespace Ralrabex.Engine3D.Model3D
         private RHVector3 mSavedPosition, mSavedRotation, mSavedScale;
         private Matrix4 mSavedRS;
         private Matrix4 mTransformMatrix = Matrix4.Identity;
+        private Hy3DText mMeasureText;
 
         public RHVector3 OriginCenter = new RHVector3();
         public RHVector3 PreMergePosition = new RHVector3();
@@ -568,6 +569,26 @@ namespace Ralrabex.Engine3D.Model3D
             base.Paint(pickingMode);
             if (clip)
                 GL.Disable(EnableCap.ClipPlane0);
+        }
+
+        /// <summary>
+        /// Draws the model and, while VisibleMeasureText is set (Edit > Display size), its size
+        /// (width x depth x height in mm) over the top of its box.
+        /// </summary>
+        public override void Draw(bool pickingMode = false)
+        {
+            base.Draw(pickingMode);
+            if (pickingMode || !VisibleMeasureText || mBBox.IsEmpty)
+                return;
+            if (mMeasureText == null)
+            {
+                mMeasureText = new Hy3DText(Context, Name + "_measure_text");
+                mMeasureText.FontSize = 12;
+                mMeasureText.UseDrawOnGLSurface = true;
+            }
+            mMeasureText.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.00} x {1:0.00} x {2:0.00} mm", Width, Depth, Height);
+            mMeasureText.Position.Set((float)(mBBox.xMin + mBBox.xMax) / 2f, (float)(mBBox.yMin + mBBox.yMax) / 2f, (float)mBBox.zMax);
+            mMeasureText.Draw(false);
         }
 
         /// <summary>Draws the model for a capture, without selection marks.</summary>

@@ -453,9 +453,8 @@ namespace Ralrabex.UIs.UIComponents
             bool bRealSizeMax = (bool)arrArgs[0];
 
             ToolStripMenuItem menuItem = HyToolBarManager.GetInstance().FindTextMenuItem(HyTextMenuEdit.EDIT_DISPLAY_SIZE.ToString()) as ToolStripMenuItem;
-            // The check is inverted relative to the flag: the item is checked while bRealSizeMax
-            // is false and unchecked while it is true.
-            if (bRealSizeMax == false)
+            // The check follows the flag: the item is checked while the size is shown.
+            if (bRealSizeMax == true)
             {
               menuItem.Checked = true;
             }
