@@ -546,7 +546,7 @@ namespace Ralrabex.Engine3D.Model3D
                 byte[] buffer = new Byte[100];
 
                 // The first 100 bytes decide the format. A shorter file throws
-                // EndOfStreamException here, which the catch below reports.
+                // EndOfStreamException here, which the catch below reports (and fails the load).
                 ReadArray(stream, buffer);
                 if (IsSTLAscii(buffer))
                 {
@@ -606,6 +606,8 @@ namespace Ralrabex.Engine3D.Model3D
             {
                 HyTrace.WriteLineError(e);
                 ShowMessageBoxParent("Failed to load STL", e.Message, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                // a read that failed is no model, whatever triangles were read before it
+                return false;
             }
 
             if (mesh.vertices.Count == 0)

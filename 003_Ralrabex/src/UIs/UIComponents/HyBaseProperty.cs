@@ -71,6 +71,8 @@ namespace Ralrabex.UIs.UIComponents
         /// <summary>Shows the value in the up-down, rounded to its decimals and kept within its range.</summary>
         protected void UpdateNumbericComponent(NumericUpDown oComponent, double dValue)
         {
+            // clamped before the cast: a value beyond decimal's range (a huge model) would throw
+            dValue = Math.Max((double)oComponent.Minimum, Math.Min((double)oComponent.Maximum, dValue));
             decimal value = Math.Round((decimal)dValue, oComponent.DecimalPlaces);
             if (value < oComponent.Minimum) value = oComponent.Minimum;
             if (value > oComponent.Maximum) value = oComponent.Maximum;
