@@ -81,10 +81,13 @@ namespace Ralrabex.Tests.Slicer
 
         private static void WriteFrame(Stream s, uint header, string typeName, IMessage message)
         {
+            // one write: a host that drops a bad header must not close the socket under the rest of the frame
             byte[] data = message.ToByteArray();
+            MemoryStream frame = new MemoryStream();
             foreach (uint n in new[] { header, (uint)data.Length, Fnv(typeName) })
-                s.Write(Word(n), 0, 4);
-            s.Write(data, 0, data.Length);
+                frame.Write(Word(n), 0, 4);
+            frame.Write(data, 0, data.Length);
+            s.Write(frame.ToArray(), 0, (int)frame.Length);
         }
 
         [Fact]
