@@ -164,6 +164,7 @@ namespace Ralrabex
                         HyDeviceName eDevice = StringEnum.GetEnumByStringValue((string)arrArgs[0]);
                         HyPrintSetting ps = HyOptionManager.GetInstance().PrintSetting;
                         ps.SelectedDevice = eDevice;
+                        HyOptionManager.GetInstance().ReloadOption(false);
                         HyOptionManager.GetInstance().Current.Device.Load(ps.DeviceList[eDevice]);
                         HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_DEVICE_CHANGED, eDevice, arrArgs[1]);
                     }

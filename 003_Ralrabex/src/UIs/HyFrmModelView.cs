@@ -2113,6 +2113,8 @@ namespace Ralrabex.UIs
                     break;
                 case HyCommandType.CMD_DEVICE_CHANGED:
                     {
+                        m_Ctrl3D.BedModel.UpdateBed();
+                        m_Ctrl3D.UpdateModelName();
                         HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_MESSAGE_INFORMATION, 
                             "Current print device type changed.", DisplayLocation.LEFT, 2000);
                         HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_MODELLIST_UPDATE);

@@ -284,12 +284,13 @@ namespace Ralrabex.ThirdParty.Util
         }
 
         /// <summary>
-        /// Ascending by SortNum alone. Members without a parsable SortNum compare as 0 and sort
-        /// first.
+        /// Ascending by SortNum. Members without a parsable SortNum compare as 0 and sort
+        /// first; equal SortNums keep the order of the keys.
         /// </summary>
         public int Compare(HyDeviceName dev_1, HyDeviceName dev_2)
         {
-            return StringEnum.GetSortNumber(dev_1).CompareTo(StringEnum.GetSortNumber(dev_2));
+            int nResult = StringEnum.GetSortNumber(dev_1).CompareTo(StringEnum.GetSortNumber(dev_2));
+            return nResult != 0 ? nResult : Keys.IndexOf(dev_1).CompareTo(Keys.IndexOf(dev_2));
         }
     }
 }
