@@ -228,13 +228,13 @@ namespace Ralrabex.UIs
                     }
 
                     // Completion is recognised only as step 100 of 100. The form is reset and
-                    // hidden before the final message is shown.
+                    // closed (which unregisters it) before the final message is shown.
                     if (firmwareMetaData.TotalStep == 100 && firmwareMetaData.CurrentStep == 100)
                     {
                         m_lblStatus.Text = "Ready...";
                         m_prgStatus.Value = 0;
                         // The interface members below have no work to do in this dialog.
-                        this.Hide();
+                        this.Close();
                         WinUtil.ShowMessageBoxOwner(this, firmwareMetaData.Message);
                     }
                     break;
