@@ -190,7 +190,7 @@ namespace Ralrabex.Tests.Communication
             Connect();
             WaitFor(() => HyOptionManager.GetInstance().Current.Device.FirmWareVersion == "1.0.0", "the old version");
 
-            byte[] arrFirmware = new byte[10000];
+            byte[] arrFirmware = new byte[3000000];
             new Random(4).NextBytes(arrFirmware);
             string strFile = Path.Combine(m_OutDir, "firmware_2.5.7.bin");
             File.WriteAllBytes(strFile, arrFirmware);
@@ -200,8 +200,9 @@ namespace Ralrabex.Tests.Communication
             Func<HyFWUpdateMetaData[]> reports = () => m_Editor.All(HyCommandType.CMD_FW_UPDATE_STATUS).Select(a => (HyFWUpdateMetaData)a[0]).ToArray();
             WaitFor(() => reports().Any(r => r.Error || r.CurrentStep == 100), "the update to end");
             Assert.DoesNotContain(reports(), r => r.Error);
-            Assert.Equal(arrFirmware, File.ReadAllBytes(Path.Combine(m_OutDir, "printer-standin-firmware.bin")));
+            // the printer keeps the file before it answers the update's end, and the version is read after that
             WaitFor(() => HyOptionManager.GetInstance().Current.Device.FirmWareVersion == "2.5.7", "the new version");
+            Assert.Equal(arrFirmware, File.ReadAllBytes(Path.Combine(m_OutDir, "printer-standin-firmware.bin")));
         }
     }
 }

@@ -136,6 +136,7 @@ namespace Ralrabex.ThirdParty.Communication
         private ThereadSyncObj m_AlreadyReconnectTrying = new ThereadSyncObj();
         private readonly object m_CloseSync = new object();
         private bool m_bIsReceiving = false;
+        private readonly object m_ReceiveLock = new object();
         private byte[] m_btaRecvBuffer;
 
         #endregion
@@ -201,6 +202,10 @@ namespace Ralrabex.ThirdParty.Communication
 
         private void BeginReceive()
         {
+            // The send and receive callbacks both start the next receive, on different threads:
+            // the flag is taken under a lock before the socket call, so one receive runs at a time
+            // (two at once read into different buffers and a reply was lost).
+            lock (m_ReceiveLock)
             try
             {
                 if (m_bIsReceiving == false)
@@ -208,16 +213,18 @@ namespace Ralrabex.ThirdParty.Communication
                     // Create the state object.
                     m_btaRecvBuffer = new byte[MAX_RECEIVE_BUFF_SIZE];
 
-                    m_Socket.BeginReceive(m_btaRecvBuffer, 0, m_btaRecvBuffer.Length, 0, AsyncReceiveCallback, this);
                     m_bIsReceiving = true;
+                    m_Socket.BeginReceive(m_btaRecvBuffer, 0, m_btaRecvBuffer.Length, 0, AsyncReceiveCallback, this);
                 }
             }
             catch (SocketException e)
             {
+                m_bIsReceiving = false;
                 HyTrace.WriteLineError("HyPrint_New_WiFi" + "::BeginReceive socket exception reason %s", e.SocketErrorCode.ToString());
             }
             catch (Exception e)
             {
+                m_bIsReceiving = false;
                 HyTrace.WriteLineError("HyPrint_New_WiFi" + "::BeginReceive socket General exception reason %s", e.Message);
             }
         }
