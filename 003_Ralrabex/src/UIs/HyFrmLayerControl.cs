@@ -33,6 +33,7 @@ namespace Ralrabex.UIs
         private readonly Button m_BtnRemove;
         private readonly ListBox m_ControlList;
         private bool m_bGCodeMode;
+        private Hy3DSliceVisual m_SliceVisual;
         private bool m_bUpdating;
 
         public HyFrmLayerControl()
@@ -185,9 +186,11 @@ namespace Ralrabex.UIs
             return true;
         }
 
-        /// <summary>Height of the layer's top: by the layer thickness in layer control mode, by the sliced layer in the G-code view.</summary>
-        private static float HeightOf(int nLayer)
+        /// <summary>Height of the layer's top: by the layer thickness in layer control mode, by the G-code's first layer and layer height in the G-code view.</summary>
+        private float HeightOf(int nLayer)
         {
+            if (m_bGCodeMode && m_SliceVisual != null && m_SliceVisual.ParsedSliceInfo != null)
+                return m_SliceVisual.ParsedSliceInfo.InitialLayerThickness + m_SliceVisual.ParsedSliceInfo.LayerThickness * nLayer;
             return HyLayerControlManager.LayerToHeight(nLayer);
         }
 
@@ -254,9 +257,14 @@ namespace Ralrabex.UIs
             m_ControlList.EndUpdate();
         }
 
-        /// <summary>Layer control mode: the layers reach the top of the highest model on the bed.</summary>
+        /// <summary>Layer control mode: the layers reach the top of the highest model on the bed; over an opened G-code file, the file's layers.</summary>
         private void PrepareLayerControl(Hy3DControl oControl)
         {
+            if (oControl != null && oControl.Get3DView().GetSliceModel().SourceIsFile)
+            {
+                PrepareGCodeMode(oControl.Get3DView().GetSliceModel());
+                return;
+            }
             m_bGCodeMode = false;
             Text = HyLanguageManager.GetInstance().GetText("HyFrmLayerControlTitle");
             double top = 0;
@@ -276,6 +284,7 @@ namespace Ralrabex.UIs
         private void PrepareGCodeMode(Hy3DSliceVisual oVisual)
         {
             m_bGCodeMode = true;
+            m_SliceVisual = oVisual;
             Text = HyLanguageManager.GetInstance().GetText("HyFrmLayerControl_GcodeModeTitle");
             m_LayerBar.Minimum = 0;
             MaxLayer = oVisual != null ? Math.Max(0, oVisual.MaxLayer) : 0;
@@ -301,6 +310,12 @@ namespace Ralrabex.UIs
                         Hy3DControl oControl = HyModeManager.GetInstance().GetContext() as Hy3DControl;
                         PrepareGCodeMode(oControl != null ? oControl.Get3DView().GetSliceModel() : null);
                     }
+                    break;
+
+                case HyCommandType.CMD_MODEL_SLICE_END:
+                    // a slice or an opened G-code file is parsed: its layers
+                    if (arrArgs != null && arrArgs.Length > 0 && arrArgs[0] is Hy3DSliceVisual)
+                        PrepareGCodeMode((Hy3DSliceVisual)arrArgs[0]);
                     break;
 
                 case HyCommandType.CMD_UPDATE_LAYER_CONTROL:
