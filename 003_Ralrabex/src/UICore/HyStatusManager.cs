@@ -704,17 +704,17 @@ namespace Ralrabex.UICore
 			float fFilamentRadius = (float)isInValid[0];
 			float layerHeight = (float)isInValid[1];
 			// Converts millimetres to metres and halves the diameter to a radius in metres; the
-			// volume term is multiplied by layerHeight and 1e6 before being printed as grams.
+			// grams shown are the job's weight (isInValid[4]).
 			double fFilamentMeter = nMeterialCost / 1000.0f;
 			double j = fFilamentRadius / 1000.0f / 2;
 			double fCentiCubic = (HyMath.PI * j * j) * fFilamentMeter * layerHeight * 1.0e+6;
 
 
+			float weight = (float)isInValid[4];
+
 			// The text format "x m / y g" is parsed back below when the history record is written,
 			// so changing it changes what is stored there.
-			strFilamentCost = String.Format(str1, fFilamentMeter,(float) fCentiCubic);
-
-			float weight = (float)isInValid[4];
+			strFilamentCost = String.Format(str1, fFilamentMeter, weight);
 
 			oGCodeVisual.EstimateTime = (int)ts3.TotalSeconds;
 			oGCodeVisual.MeterialCost = nMeterialCost;

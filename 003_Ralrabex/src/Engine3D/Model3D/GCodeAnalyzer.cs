@@ -169,9 +169,10 @@ namespace Ralrabex.Engine3D.Model3D
             else
                 type = mType == SegmentType.UNKNOWN ? SegmentType.INFILL : mType;
 
+            // a retraction takes its filament back, so the prime after it is not counted twice
+            FilamentUsed += dE;
             if (type != SegmentType.TRAVEL && type != SegmentType.RETRACTION)
             {
-                FilamentUsed += dE;
                 if (!mLayerComments && to.Z > mLastLayerZ + 0.0001f)
                 {
                     if (mLastLayerZ > 0)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Ralrabex.ThirdParty.GCode;
 using Ralrabex.ThirdParty.Util;
 using Ralrabex.UICore;
@@ -132,7 +133,9 @@ namespace Ralrabex.Engine3D.Model3D
             const float PLA_DENSITY = 1.24f; // g/cm3
             double r = diameter / 20.0; // cm
             float weight = (float)(Math.PI * r * r * (analyzer.FilamentUsed / 10.0) * PLA_DENSITY);
-            return new object[] { diameter, layerHeight, (int)analyzer.FilamentUsed, (int)analyzer.PrintTime, weight };
+            // the build time is the slicer's estimate where the G-code carries one (";TIME:seconds")
+            Match time = Regex.Match(gcode ?? "", @"^;TIME:(\d+)", RegexOptions.Multiline);
+            return new object[] { diameter, layerHeight, (int)analyzer.FilamentUsed, time.Success ? int.Parse(time.Groups[1].Value) : (int)analyzer.PrintTime, weight };
         }
     }
 }
