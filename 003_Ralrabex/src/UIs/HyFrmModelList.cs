@@ -864,7 +864,8 @@ namespace Ralrabex.UIs
                             break;
                         }
                         
-                        SetModelListState(HyModleState.MODEL_STATE_PRINT);
+                        // back in the modelling view: the model panels as the view switch shows them (none with nothing selected)
+                        SetModelListState(GetSelectedModels().Count < 1 ? HyModleState.MODEL_STATE_EMPTY : HyModleState.MODEL_STATE_PRINT);
                         m_TransformProperty.SetPropertyEnabled(true);
                     }
                     break;
@@ -876,7 +877,8 @@ namespace Ralrabex.UIs
                             break;
                         }
                         
-                        SetModelListState(HyModleState.MODEL_STATE_PRINT);
+                        // back in the modelling view: the model panels as the view switch shows them (none with nothing selected)
+                        SetModelListState(GetSelectedModels().Count < 1 ? HyModleState.MODEL_STATE_EMPTY : HyModleState.MODEL_STATE_PRINT);
                         m_TransformProperty.SetPropertyEnabled(true);
                     }
                     break;
