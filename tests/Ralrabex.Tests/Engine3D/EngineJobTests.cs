@@ -141,7 +141,7 @@ namespace Ralrabex.Tests.Engine3D
             a.Analyze(new[] { "G90", "M83", ";LAYER:0", ";TYPE:WALL-OUTER", "G1 Z0.2 F600", "G1 X10 E1 F1200",
                               "G1 E-0.5", ";LAYER:1", "G0 Z0.4", "G91", "G1 X5 E0.5" });
             Assert.Equal(2, a.LayerCount);
-            Assert.Equal(1.5f, a.FilamentUsed, 4);   // relative E: 1 + 0.5; the retraction is not filament used
+            Assert.Equal(1f, a.FilamentUsed, 4);   // relative E: 1 - 0.5 + 0.5; the retracted filament is pushed out again, not used twice
             Assert.Equal(new[] { SegmentType.TRAVEL, SegmentType.OUTERWALL, SegmentType.RETRACTION, SegmentType.TRAVEL, SegmentType.OUTERWALL }, types.ToArray());
             Assert.Equal(15f, a.Position.X, 4);
         }

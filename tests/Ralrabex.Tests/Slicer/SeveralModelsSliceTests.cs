@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
+using Ralrabex.Engine3D;
+using Ralrabex.Engine3D.Model3D;
+using Ralrabex.ThirdParty.Json;
+using Ralrabex.UICore;
+using Xunit;
+
+namespace Ralrabex.Tests.Slicer
+{
+    public class SeveralModelsSliceTests
+    {
+        // a box model standing on the bed over (x0,y0)-(x1,y1)
+        static Hy3DPrintModel Box(string name, float x0, float y0, float x1, float y1, float h)
+        {
+            float[][] p = {
+                new[] { x0, y0, 0 }, new[] { x1, y0, 0 }, new[] { x1, y1, 0 }, new[] { x0, y1, 0 },
+                new[] { x0, y0, h }, new[] { x1, y0, h }, new[] { x1, y1, h }, new[] { x0, y1, h } };
+            int[] t = { 0, 2, 1, 0, 3, 2, 4, 5, 6, 4, 6, 7, 0, 1, 5, 0, 5, 4, 1, 2, 6, 1, 6, 5, 2, 3, 7, 2, 7, 6, 3, 0, 4, 3, 4, 7 };
+            SimpleMesh mesh = new SimpleMesh();
+            foreach (int i in t) mesh.vertices.AddRange(p[i]);
+            Hy3DPrintModel model = new Hy3DPrintModel(null, name, 0);
+            model.SetModel(mesh, name + ".stl", new RHVector3(), -1);
+            return model;
+        }
+
+        // whether the G-code extrudes inside (x0,y0)-(x1,y1)
+        static bool ExtrudesInside(string gcode, float x0, float y0, float x1, float y1)
+        {
+            foreach (string line in gcode.Split('\n'))
+            {
+                if (!line.StartsWith("G1 ") || !line.Contains(" E")) continue;
+                float? x = null, y = null;
+                foreach (string w in line.Split(' '))
+                {
+                    float v;
+                    if (w.Length > 1 && float.TryParse(w.Substring(1), NumberStyles.Float, CultureInfo.InvariantCulture, out v))
+                    {
+                        if (w[0] == 'X') x = v;
+                        if (w[0] == 'Y') y = v;
+                    }
+                }
+                if (x > x0 && x < x1 && y > y0 && y < y1) return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Three models on the bed (two apart, the third overlapping the second) go to the engine
+        /// as the program sends them, with the shipped base settings, and each is printed.
+        /// </summary>
+        [Fact]
+        public void SeveralModelsOnTheBedSliceIntoOneGCodeThatPrintsEach()
+        {
+            Assert.NotNull(HyOptionManager.GetInstance().Current);
+            // the main window hands the engine's progress to its status strip
+            HyStatusManager.GetInstance().RegisterStatusComponent(new Ralrabex.UIs.UIComponents.HyStatusStrip());
+            // the 3D view's GL control can't be built beside the test host (it reads the
+            // program's icons from its own folder): the slice needs only its view of the models
+            Hy3DControl control = (Hy3DControl)FormatterServices.GetUninitializedObject(typeof(Hy3DControl));
+            GC.SuppressFinalize(control);
+            typeof(Hy3DControl).GetField("m_Hy3DView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new Hy3DView(control));
+            // the print settings as a first start makes them from the shipped definitions (a profile
+            // cached in the user's folder by an earlier build keeps that build's list of settings)
+            HyJsonSettingManager settings = HyJsonSettingManager.GetInstance();
+            string strCached = settings.StrPathDeviceSetting;
+            Assert.True(settings.LoadDeviceSetting(Path.Combine(HyGeneralOption.INSTALL_PATH_DEVICE, settings.AllSetting.Id + ".def.json")));
+            try
+            {
+                control.Get3DView().AddModel(Box("cube", 60, 60, 80, 80, 20));
+                control.Get3DView().AddModel(Box("box", 85, 60, 95, 90, 15));
+                control.Get3DView().AddModel(Box("small", 90, 85, 100, 95, 10));
+
+                HySliceResult result = HySliceManager.GetInstance().DoSlice_Sync(null, control, HySliceManager.SLICE_WORK_TARGET_PREVIEW,
+                    HyOptionManager.GetInstance().PrintSetting.SelectedDevice);
+
+                Assert.Equal(HySliceResult.SLICE_SUCCESS, result);
+                string gcode = HySliceManager.GetInstance().GetAllGCodeData();
+                RHVector3 o = control.PrintOffset;
+                Assert.True(ExtrudesInside(gcode, 61 + o.X, 61 + o.Y, 79 + o.X, 79 + o.Y), "the cube is printed");
+                Assert.True(ExtrudesInside(gcode, 86 + o.X, 61 + o.Y, 94 + o.X, 84 + o.Y), "the box is printed");
+                Assert.True(ExtrudesInside(gcode, 96 + o.X, 91 + o.Y, 99 + o.X, 94 + o.Y), "the small box is printed");
+            }
+            finally
+            {
+                HySliceManager.GetInstance().ClearAllGCodeData();
+                settings.LoadDeviceSetting(strCached);
+            }
+        }
+    }
+}
