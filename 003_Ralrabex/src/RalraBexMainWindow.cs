@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Ralrabex.ThirdParty.Util;
 using Ralrabex.UICore;
@@ -113,6 +114,14 @@ namespace Ralrabex
             }));
         }
 
+        /// <summary>
+        /// Shows a message once the command in hand is done, as ShowDialogLater does a dialog.
+        /// </summary>
+        private void ShowMessageLater(string strTitle, string strMessage)
+        {
+            BeginInvoke(new Action(() => MessageBox.Show(this, strMessage, strTitle)));
+        }
+
         private HyFrmFWInstall CreateFWInstall()
         {
             using (OpenFileDialog ofd = new OpenFileDialog())
@@ -191,7 +200,19 @@ namespace Ralrabex
                     break;
 
                 case HyCommandType.CMD_FORM_CHECK_PROGRAM_UPDATE:
-                    ShowDialogLater(() => new HyFrmUpdateNotification());
+                    // The version information lives in the maker's cloud store (S3, KMS), which can't be read
+                    // here: the check has none, says so and opens no update notification.
+                    ShowMessageLater(HyLanguageManager.GetInstance().GetText("HELP_CHECK_UPDATE"), HyLanguageManager.GetInstance().GetText("VERSION_INFO_LOAD_FAILED"));
+                    break;
+
+                case HyCommandType.CMD_FORM_APPINFO:
+                    ShowMessageLater(HyLanguageManager.GetInstance().GetText("HELP_SW_INFO"),
+                        string.Join(Environment.NewLine, Ralrabex.ThirdParty.Platform.WinUtil.GetVersionInfo("").Select(p => p.Key + ": " + p.Value)));
+                    break;
+
+                case HyCommandType.CMD_FORM_QUICKGUIDE:
+                    ShowMessageLater(HyLanguageManager.GetInstance().GetText("lblQuick_Title"),
+                        string.Join(Environment.NewLine, HyShortcutManager.Shortcuts.Select(p => p.Key + "  " + p.Value)));
                     break;
 
                 case HyCommandType.CMD_VIEW_PRINT_HISTORY:
@@ -253,6 +274,9 @@ namespace Ralrabex
 
         public void UpdateLanguage(HyLanguageType eLanguage)
         {
+            // The menus and tool buttons take the language's texts when the strip is built. The editor
+            // manager walks its editors while this runs and the strip is one of them: renew it after that.
+            BeginInvoke(new Action(RenewToolStrip));
         }
 
         public void RefreshStatus()

@@ -1,5 +1,6 @@
 #region
 
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Ralrabex.Engine3D;
@@ -21,6 +22,41 @@ namespace Ralrabex.UICore
             KeyPress,
             KeyUp
         }
+
+        /// <summary>
+        /// The keys that ExecuteKeyCode takes and what each does, as Help > Quick guide lists them;
+        /// kept in step with its switch.
+        /// </summary>
+        public static readonly Dictionary<string, string> Shortcuts = new Dictionary<string, string>
+        {
+            { "Ctrl+O", "Open a model" },
+            { "Ctrl+S", "Save the model" },
+            { "Ctrl+A", "Select all" },
+            { "Ctrl+C", "Copy" },
+            { "Ctrl+V", "Paste" },
+            { "Ctrl+Z", "Undo" },
+            { "Ctrl+Y", "Redo" },
+            { "Ctrl+G", "Group / ungroup the selected models" },
+            { "Ctrl+R", "Auto position" },
+            { "Ctrl+L", "Layer control" },
+            { "Ctrl+M", "Manual support editor on / off" },
+            { "Ctrl+U", "Slice options" },
+            { "Ctrl+P", "Print" },
+            { "Ctrl+I", "Convert an image" },
+            { "Ctrl+`", "Script console on / off" },
+            { "Delete, Backspace", "Delete" },
+            { "Esc", "Cancel" },
+            { "D", "Separate the selected model" },
+            { "M", "Merge the selected models" },
+            { "S", "Orient on surface" },
+            { "P", "Perspective view" },
+            { "O", "Orthographic view" },
+            { "Arrow keys, NumPad 4 6 8 2", "Turn the camera" },
+            { "+, -", "Zoom in, out" },
+            { "Shift+W, S, A, D, X, Q", "Top, front, left, right, bottom, rear view" },
+            { "Shift+E", "Center view" },
+            { "Shift+F", "Fit to view" }
+        };
 
         private static HyShortcutManager m_Instance;
 

@@ -735,7 +735,8 @@ namespace Ralrabex.UIs
             HyGeneralOptionManager.GetInstance().GeneralOption.SoftwareOption.CurrentLanguage = item.LanguageType.ToString();
 
             UpdateLanguageInGCodeVisualMenu();
-            UpdateLanguage(HyLanguageManager.GetInstance().CurrentLanguage);
+            // every registered editor (this form among them, the main window and its tool strip) takes the language
+            HyFormEditorManager.GetInstance().UpdateLanguage(HyLanguageManager.GetInstance().CurrentLanguage);
             InvalidateAllGroupBoxTitle();
 
         }

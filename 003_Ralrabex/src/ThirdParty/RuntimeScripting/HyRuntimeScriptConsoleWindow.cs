@@ -56,6 +56,8 @@ namespace Ralrabex.ThirdParty.RuntimeScripting
             this.TransparencyKey = System.Drawing.Color.Black;
             this.BackColor = System.Drawing.Color.Black;
             this.StartPosition = FormStartPosition.CenterScreen;
+            // The input box holds the focus: the window sees the keys first, for its KeyDown.
+            this.KeyPreview = true;
 
             m_InputTextBox = new HyTransparentTextBox();
             m_InputTextBox.Margin = new Padding(0);
@@ -125,7 +127,8 @@ namespace Ralrabex.ThirdParty.RuntimeScripting
         void HyRuntimeScriptConsoleWindow_KeyDown(object sender, KeyEventArgs e)
         {
             bool isHandleEvent = false;
-            if (isHandleEvent == false)
+            // Only Ctrl shortcuts (Ctrl+` hides the console): the typed keys are the input box's.
+            if (isHandleEvent == false && e.Modifiers == Keys.Control)
             {
                 // Keys go to the global shortcut manager, and Handled reflects whether it consumed
                 // them.

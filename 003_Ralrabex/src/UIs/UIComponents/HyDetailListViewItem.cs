@@ -52,6 +52,7 @@ namespace Ralrabex.UIs.UIComponents
         public bool IS_EDITING_CONTROL{ get { return m_ControlVisible; } }
         
         bool m_IsEditFavorite;
+        public bool IsEditFavorite { get { return m_IsEditFavorite; } }
         
         Control m_Control;
         Control.ControlCollection m_ControlCollection;

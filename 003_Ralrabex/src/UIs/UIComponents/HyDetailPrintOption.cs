@@ -114,7 +114,7 @@ namespace Ralrabex.UIs.UIComponents
             if (item.ControlType == DetailControlType.CONTROL_TYPE_CHECKBOX)
             {
                 bool on;
-                if (setting.Type != "bool")
+                if (item.IsEditFavorite)
                 {
                     on = Convert.ToBoolean(HyJsonSettingManager.GetInstance().FindFavoriteAttributeSetting(item.Setting.Id) ?? false);
                 }
