@@ -103,7 +103,8 @@ namespace Ralrabex.UIs.UIComponents
 
     /// <summary>
     /// Group of basic print options: a title bar with the group's picture (ImageList index 0,
-    /// index 2 while selected) and a "more" button, above BodyPanel which holds the toggle buttons. When one of its
+    /// index 2 while selected) and a "more" button; BodyPanel, as large as the group and transparent (the title bar shows
+    /// through it), holds the toggle buttons. When one of its
     /// buttons is picked the group becomes Selected and raises SelectedGroupBox with its Title.
     /// </summary>
     public class HyBasicOptionGroupBox : UserControl
@@ -130,8 +131,9 @@ namespace Ralrabex.UIs.UIComponents
             m_MoreButton.Cursor = Cursors.Hand;
             m_MoreButton.BackColor = Color.Transparent;
             m_MoreButton.Click += (s, e) => ClickMoreBtn?.Invoke(this, EventArgs.Empty);
-            Controls.Add(m_BodyPanel);
+            // the "more" button stays above the body, which covers the title bar
             Controls.Add(m_MoreButton);
+            Controls.Add(m_BodyPanel);
             LayoutChildren();
         }
 
@@ -164,7 +166,9 @@ namespace Ralrabex.UIs.UIComponents
         private void LayoutChildren()
         {
             m_MoreButton.SetBounds(Math.Max(0, Width - TITLE_HEIGHT), 0, TITLE_HEIGHT, TITLE_HEIGHT);
-            m_BodyPanel.SetBounds(0, TITLE_HEIGHT, Width, Math.Max(0, Height - TITLE_HEIGHT));
+            // The designers place the body's controls from the top of the group, below the title bar that
+            // shows through the transparent body.
+            m_BodyPanel.SetBounds(0, 0, Width, Height);
         }
 
         protected override void OnResize(EventArgs e)

@@ -778,7 +778,7 @@ namespace Ralrabex.UIs.UIComponents
             this.groupboxAdhesion.Location = new System.Drawing.Point(3, 3);
             this.groupboxAdhesion.Name = "groupboxAdhesion";
             this.groupboxAdhesion.Selected = false;
-            this.groupboxAdhesion.Size = new System.Drawing.Size(329, 148);
+            this.groupboxAdhesion.Size = new System.Drawing.Size(329, 164);
             this.groupboxAdhesion.TabIndex = 6;
             this.groupboxAdhesion.Title = "바닥 보조물";
             // 

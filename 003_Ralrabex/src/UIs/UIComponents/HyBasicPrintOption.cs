@@ -310,6 +310,8 @@ namespace Ralrabex.UIs.UIComponents
             groupboxAdhesion.Title = HyLanguageManager.GetInstance().GetText("lblBasicSettingAdhesion");
 
             hyLabel1.Text = HyLanguageManager.GetInstance().GetText("lblExpert_SupportType");
+            // the list stays right of its label, however wide the label's font draws it
+            cbboxAdhesion.Left = Math.Max(cbboxAdhesion.Left, hyLabel1.Right + 6);
             
             string currentValue = Convert.ToString(HyJsonSettingManager.GetInstance().FindSettingValue("adhesion_type", SelectedExtruderNr));
             Dictionary<string, object> mOptions = HyJsonSettingManager.GetInstance().getSettingOptions("adhesion_type");
@@ -427,6 +429,7 @@ namespace Ralrabex.UIs.UIComponents
             chbSupportOnOff.Checked = supportEnableValue;
 
             hyLabel3.Text = HyLanguageManager.GetInstance().GetText("lblBasicSettingSupportAngle");
+            cbboxSupportAngle.Left = Math.Max(cbboxSupportAngle.Left, hyLabel3.Right + 6);
             hyLabel2.Text = HyLanguageManager.GetInstance().GetText("lblBasicSettingSupportExpansion");
 
             // Convert.ToUInt16 throws for a negative angle or one above 65535. The stored value
