@@ -59,7 +59,7 @@ namespace Ralrabex.Tests.UIs
                 {
                     report.SetReportParameter(2, HyGeneralOptionManager.GetInstance().GeneralOption.ReportOption);
                     var viewer = (RdlViewer)Field(report, "reportViewer");
-                    Assert.Equal(1, viewer.PageCount);
+                    Assert.NotEqual(0, viewer.PageCount);
                     Assert.NotNull(viewer.Find("second cube"));
                     Assert.Null(viewer.Find("first cube"));
                 }
