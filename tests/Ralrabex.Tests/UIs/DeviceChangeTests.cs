@@ -24,6 +24,9 @@ namespace Ralrabex.Tests.UIs
         public void ASwitchedModelReachesTheSlicersMachineSettings()
         {
             string strProfile = Path.Combine(HyGeneralOption.INSTALL_PATH_DEVICE, "3DP-A30C.def.json");
+            // the managers that the start makes before the main window stay registered after the test
+            Ralrabex.ThirdParty.Communication.HyPrintControlManager.GetInstance();
+            Ralrabex.ThirdParty.Communication.HyWiFiConnectionManager.GetInstance();
             IDictionary oEditors = (IDictionary)typeof(HyFormEditorManager).GetField("m_DicEditors", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(HyFormEditorManager.GetInstance());
             object[] arrBefore = oEditors.Keys.Cast<object>().ToArray();
             bool bWiFi = HyGeneralOptionManager.GetInstance().GeneralOption.SoftwareOption.UseWiFiConnection;
@@ -52,7 +55,6 @@ namespace Ralrabex.Tests.UIs
                 File.Delete(strProfile);
                 File.Delete(Path.Combine(HyGeneralOption.DEFAULT_PATH_DEVICE, "3DP-A30C.json"));
                 HyOptionManager.GetInstance().PrintSetting.UpdateDeviceListAndSettings();
-                HyCommandManager.GetInstance().ReleaseInstance();
             }
         }
     }

@@ -53,6 +53,7 @@ namespace Ralrabex.Tests.UIs
                 layers.ExecuteKeyCode(Keys.None, Keys.Home);
                 Assert.Equal(layers.MinLayer, layers.CurrentLayer);
                 Assert.False(layers.ExecuteKeyCode(Keys.None, Keys.A));
+                layers.UnRegisterEditor();
             }
         }
     }
