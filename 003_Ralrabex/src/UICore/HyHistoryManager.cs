@@ -651,6 +651,8 @@ namespace Ralrabex.UICore
                                 oTargetView.RemovePrintModel(oTarget);
                             }
                         }
+                        // As after the delete itself, the model list and panels drop what was removed.
+                        HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_MODEL_DELETE_COMPLETE, oTargetView, arrTargetDelete);
                     }
                     break;
 
