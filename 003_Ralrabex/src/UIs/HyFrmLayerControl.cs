@@ -108,6 +108,13 @@ namespace Ralrabex.UIs
             // Registered at once: the slice view looks the panel up by name for its keys.
             RegisterEditor();
             FormClosed += (s, e) => UnRegisterEditor();
+            // As the program's other panels do, the X is the toolbar's toggle off: the form is kept
+            // and layer control ends (the view leaves layer-control mode).
+            FormClosing += (s, e) =>
+            {
+                e.Cancel = true;
+                HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_VIEW_LAYER_CONTROL, false);
+            };
             UpdateTheme(HyMiretoConstant.Property.ThemeType);
         }
 
