@@ -66,6 +66,19 @@ namespace Ralrabex.UIs.UIComponents
             this.VisibleChanged += HyPedestalProperty_VisibleChanged;
         }
 
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+            base.ScaleControl(factor, specified);
+            // The panel is designed at 144 DPI. Windows scales its tables' fixed rows and columns
+            // with it; Mono scales only the sizes, which left the lower rows outside the panel.
+            if (Type.GetType("Mono.Runtime") != null)
+                foreach (TableLayoutPanel tbl in new[] { tblPedestal, tblPedestalExtended, tblPedestalExtended_Size, tblPedestalExtended_Position, tblPedestalExtended_Offset })
+                {
+                    foreach (RowStyle row in tbl.RowStyles) if (row.SizeType == SizeType.Absolute) row.Height *= factor.Height;
+                    foreach (ColumnStyle col in tbl.ColumnStyles) if (col.SizeType == SizeType.Absolute) col.Width *= factor.Width;
+                }
+        }
+
         private void HyPedestalProperty_VisibleChanged(object sender, EventArgs e)
         {
             if (this.Visible)
