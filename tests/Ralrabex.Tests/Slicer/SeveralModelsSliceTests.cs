@@ -51,7 +51,8 @@ namespace Ralrabex.Tests.Slicer
 
         /// <summary>
         /// Three models on the bed (two apart, the third overlapping the second) go to the engine
-        /// as the program sends them, with the shipped base settings, and each is printed.
+        /// as the program sends them, with the shipped base settings and the slice options form's raft
+        /// and supports, and each is printed on the raft.
         /// </summary>
         [Fact]
         public void SeveralModelsOnTheBedSliceIntoOneGCodeThatPrintsEach()
@@ -69,6 +70,8 @@ namespace Ralrabex.Tests.Slicer
             HyJsonSettingManager settings = HyJsonSettingManager.GetInstance();
             string strCached = settings.StrPathDeviceSetting;
             Assert.True(settings.LoadDeviceSetting(Path.Combine(HyGeneralOption.INSTALL_PATH_DEVICE, settings.AllSetting.Id + ".def.json")));
+            settings.UpdateBasicOptionSettingUserValue("0", "adhesion_type", "raft");
+            settings.UpdateBasicOptionSettingUserValue("0", "support_enable", true);
             try
             {
                 control.Get3DView().AddModel(Box("cube", 60, 60, 80, 80, 20));
@@ -84,6 +87,7 @@ namespace Ralrabex.Tests.Slicer
                 Assert.True(ExtrudesInside(gcode, 61 + o.X, 61 + o.Y, 79 + o.X, 79 + o.Y), "the cube is printed");
                 Assert.True(ExtrudesInside(gcode, 86 + o.X, 61 + o.Y, 94 + o.X, 84 + o.Y), "the box is printed");
                 Assert.True(ExtrudesInside(gcode, 96 + o.X, 91 + o.Y, 99 + o.X, 94 + o.Y), "the small box is printed");
+                Assert.Contains(";LAYER:-", gcode); // the raft's layers go below the model's first
             }
             finally
             {
