@@ -168,8 +168,8 @@ namespace Ralrabex.UICore
                 }
             }
             /// <summary>
-            /// Also mirrors the value into the static HyValue.USE_WIFI_CONNECTION. Load does not do
-            /// this when the key is present, so that flag keeps its own value after a load.
+            /// Also mirrors the value into the static HyValue.USE_WIFI_CONNECTION (Load mirrors the
+            /// stored value too: the connection button reads that flag).
             /// </summary>
             public bool UseWiFiConnection
             {
@@ -457,6 +457,7 @@ namespace Ralrabex.UICore
                     bool.TryParse(strValue, out m_UseWiFiConnection);
                 else
                     UseWiFiConnection = m_UseWiFiConnection;
+                HyValue.USE_WIFI_CONNECTION = m_UseWiFiConnection;
 
                 strValue = WinApi.GetIni(sPathIni, "Software", "DrawSelectedModelOutLine");
                 if (strValue != "")
