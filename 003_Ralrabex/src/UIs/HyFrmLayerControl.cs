@@ -100,6 +100,9 @@ namespace Ralrabex.UIs
             right.RowStyles.Add(new RowStyle(SizeType.AutoSize));
             right.RowStyles.Add(new RowStyle(SizeType.Percent, 100f));
 
+            // a click on the panel gives the slider the keyboard (Mono's Windows Forms does not focus the control clicked)
+            right.MouseDown += (s, e) => m_LayerBar.Focus();
+            m_LayerText.MouseDown += (s, e) => m_LayerBar.Focus();
             Controls.Add(right);
             Controls.Add(m_LayerBar);
             UpdateValueRange();
