@@ -1,7 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
+using Ralrabex.Engine3D;
 using Ralrabex.Engine3D.Model3D;
+using Ralrabex.Engine3D.Model3D.ModelTemplate3D;
+using Ralrabex.UICore;
+using Ralrabex.UIs;
 using Ralrabex.UIs.UIComponents;
 using Xunit;
 using ViewOption = Ralrabex.UIs.UIComponents.HyBaseProperty.HyPreviewPropertyViewOption;
@@ -14,7 +21,7 @@ namespace Ralrabex.Tests.UIs
     /// </summary>
     public class ModelPanelsTests
     {
-        static Hy3DPrintModel Box(string name, float x, float y, float z)
+        static Hy3DPrintModel Box(string name, float x, float y, float z, object context = null)
         {
             SimpleMesh mesh = new SimpleMesh();
             float[][] p = {
@@ -22,7 +29,7 @@ namespace Ralrabex.Tests.UIs
                 new[] { 0f, 0f, z }, new[] { x, 0f, z }, new[] { x, y, z }, new[] { 0f, y, z } };
             int[] t = { 0, 2, 1, 0, 3, 2, 4, 5, 6, 4, 6, 7, 0, 1, 5, 0, 5, 4, 1, 2, 6, 1, 6, 5, 2, 3, 7, 2, 7, 6, 3, 0, 4, 3, 4, 7 };
             foreach (int i in t) mesh.vertices.AddRange(p[i]);
-            Hy3DPrintModel model = new Hy3DPrintModel(null, name, 0);
+            Hy3DPrintModel model = new Hy3DPrintModel(context, name, 0);
             model.SetModel(mesh, name + ".stl", new RHVector3(), -1);
             return model;
         }
@@ -75,6 +82,50 @@ namespace Ralrabex.Tests.UIs
                 preview.SetPropertyViewMode(ViewOption.ImagePreview | ViewOption.ModelInformation | ViewOption.Pedestal | ViewOption.PedestalExtended);
                 Assert.Single(preview.Controls.Find("chkStagePropertyInsertState", true));
                 Assert.Single(preview.Controls.Find("cbStageType", true));
+            }
+        }
+
+        [Fact]
+        public void ThePedestalPanelChangesTheSelectedModelsPedestal()
+        {
+            // the 3D view's control with only its view of the models, as the model view and the
+            // stage manager hold it
+            Hy3DControl control = (Hy3DControl)FormatterServices.GetUninitializedObject(typeof(Hy3DControl));
+            GC.SuppressFinalize(control);
+            typeof(Hy3DControl).GetField("m_Hy3DView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new Hy3DView(control));
+            HyFrmModelView modelView = new HyFrmModelView();
+            typeof(HyFrmModelView).GetField("m_Ctrl3D", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(modelView, control);
+            HyStageManager stages = HyStageManager.GetInstance();
+            HyStageType eType = stages.CurrentType;
+            stages.SetContext(control);
+            try
+            {
+                using (var preview = new HyPreviewProperty())
+                {
+                    Hy3DPrintModel model = Box("m", 20, 20, 20, control);
+                    control.Get3DView().AddModel(model);
+                    control.Get3DView().SetSelectModel(model);
+                    // the Pedestal check box's command adds one; selecting the model clears the current stage
+                    HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_STAGE_ADD, model, HyStageType.HY_STAGE_TYPE_RECTANGLE);
+                    stages.DeselectStage(null);
+                    Hy3DPedestal pedestal = model.GetChildList().OfType<Hy3DPedestal>().Single();
+                    pedestal.MakeRaft();   // as the view's paint makes its shape
+
+                    preview.SetPropertyViewMode(ViewOption.ImagePreview | ViewOption.ModelInformation | ViewOption.Pedestal | ViewOption.PedestalExtended);
+                    ((ComboBox)preview.Controls.Find("cbStageType", true).Single()).SelectedIndex = (int)HyStageType.HY_STAGE_TYPE_CIRCLE;
+                    ((NumericUpDown)preview.Controls.Find("nudStageWidth", true).Single()).Value = 42;
+                    pedestal.MakeRaft();
+                    Assert.Equal(HyStageType.HY_STAGE_TYPE_CIRCLE, pedestal.StateType);
+                    Assert.Equal(42, pedestal.RaftWidth, 3);
+                }
+            }
+            finally
+            {
+                stages.DeselectStage(null);
+                stages.SetContext(null);
+                stages.CurrentType = eType;
+                modelView.UnRegisterEditor();
+                modelView.Dispose();
             }
         }
     }
