@@ -50,6 +50,7 @@ namespace Ralrabex.UIs.UIComponents
                 // the pedestal's check box adds or removes the selected model's pedestal; its list and
                 // fields change the pedestal being edited (the selected one, or the selected model's)
                 Hy3DPedestal pedestal = HyStageManager.GetInstance().EditStage;
+                if (m_bFillingValues) return;
                 if (e.ChangedType == ChangedProperty.CheckedChanged)
                     HyStageManager.GetInstance().ExecuteCheckAction((bool)e.Value);
                 else if (e.ChangedType == ChangedProperty.Type && pedestal == null)
@@ -65,6 +66,7 @@ namespace Ralrabex.UIs.UIComponents
                 // the raft panel's list and fields change the view's raft
                 Hy3DControl control = HyModeManager.GetInstance().GetContext() as Hy3DControl;
                 Hy3DRaft raft = control != null ? control.GetRaft() : null;
+                if (m_bFillingValues) return;
                 if (raft != null && e.ChangedType == ChangedProperty.Type && (HyRaftType)e.Value != raft.RaftType)
                     HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_RAFT_TYPE_CHANGED, e.Value);
                 else if (raft != null && e.ChangedType == ChangedProperty.NumericValue && !m_bFillingValues)
@@ -202,6 +204,7 @@ namespace Ralrabex.UIs.UIComponents
             m_PedestalProperty.nudStageWidth.Value = (decimal)pedestal.RaftWidth;
             m_PedestalProperty.nudStageHeight.Value = (decimal)pedestal.RaftHeight;
             m_PedestalProperty.nudStageThickness.Value = (decimal)pedestal.RaftThickness;
+            m_PedestalProperty.cbStageType.SelectedIndex = (int)pedestal.StateType;
             m_bFillingValues = false;
         }
 
@@ -215,6 +218,7 @@ namespace Ralrabex.UIs.UIComponents
             m_RaftProperty.nudRaftSizeHeight.Value = (decimal)raft.RaftHeight;
             m_RaftProperty.nudRaftSizeThickness.Value = (decimal)raft.RaftThickness;
             m_RaftProperty.nudRaftOutlineOffset.Value = (decimal)raft.RaftPolygonOffset;
+            m_RaftProperty.cbRaftType.SelectedIndex = (int)raft.RaftType;
             m_bFillingValues = false;
         }
 
