@@ -701,15 +701,8 @@ namespace Ralrabex.UICore
 			strExstimatedTime = WinUtil.ConvertTimeSpanToTimeString(ts3, true); 
 
 			int nMeterialCost = (int)isInValid[2];
-			float fFilamentRadius = (float)isInValid[0];
-			float layerHeight = (float)isInValid[1];
-			// Converts millimetres to metres and halves the diameter to a radius in metres; the
-			// grams shown are the job's weight (isInValid[4]).
+			// Converts millimetres to metres; the grams shown are the job's weight (isInValid[4]).
 			double fFilamentMeter = nMeterialCost / 1000.0f;
-			double j = fFilamentRadius / 1000.0f / 2;
-			double fCentiCubic = (HyMath.PI * j * j) * fFilamentMeter * layerHeight * 1.0e+6;
-
-
 			float weight = (float)isInValid[4];
 
 			// The text format "x m / y g" is parsed back below when the history record is written,

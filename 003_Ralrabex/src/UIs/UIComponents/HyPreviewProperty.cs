@@ -49,27 +49,27 @@ namespace Ralrabex.UIs.UIComponents
             {
                 // the pedestal's check box adds or removes the selected model's pedestal; its list and
                 // fields change the pedestal being edited (the selected one, or the selected model's)
-                Hy3DPedestal pedestal = HyStageManager.GetInstance().EditStage;
                 if (m_bFillingValues) return;
+                Hy3DPedestal pedestal = HyStageManager.GetInstance().EditStage;
                 if (e.ChangedType == ChangedProperty.CheckedChanged)
                     HyStageManager.GetInstance().ExecuteCheckAction((bool)e.Value);
                 else if (e.ChangedType == ChangedProperty.Type && pedestal == null)
                     HyStageManager.GetInstance().UpdateType((HyStageType)e.Value);
                 else if (e.ChangedType == ChangedProperty.Type && (HyStageType)e.Value != pedestal.StateType)
                     HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_STAGE_TYPE_CHANGED, pedestal, pedestal.StateType, e.Value);
-                else if (e.ChangedType == ChangedProperty.NumericValue && pedestal != null && !m_bFillingValues)
+                else if (e.ChangedType == ChangedProperty.NumericValue && pedestal != null)
                     PedestalValueChanged(pedestal, e.SubControl, (float)(decimal)e.Value);
                 PropertyValueChanged?.Invoke(s, e);
             };
             m_RaftProperty.PropertyValueChanged += (s, e) =>
             {
                 // the raft panel's list and fields change the view's raft
+                if (m_bFillingValues) return;
                 Hy3DControl control = HyModeManager.GetInstance().GetContext() as Hy3DControl;
                 Hy3DRaft raft = control != null ? control.GetRaft() : null;
-                if (m_bFillingValues) return;
                 if (raft != null && e.ChangedType == ChangedProperty.Type && (HyRaftType)e.Value != raft.RaftType)
                     HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_RAFT_TYPE_CHANGED, e.Value);
-                else if (raft != null && e.ChangedType == ChangedProperty.NumericValue && !m_bFillingValues)
+                else if (raft != null && e.ChangedType == ChangedProperty.NumericValue)
                     RaftValueChanged(raft, e.SubControl, (float)(decimal)e.Value);
                 PropertyValueChanged?.Invoke(s, e);
             };
