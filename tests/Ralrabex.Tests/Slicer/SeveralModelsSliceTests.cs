@@ -95,5 +95,50 @@ namespace Ralrabex.Tests.Slicer
                 settings.LoadDeviceSetting(strCached);
             }
         }
+
+        /// <summary>
+        /// A slice's end sends the slice information panels the print options it sliced with:
+        /// first the FDM layout, then the temperatures and the quality (layer, wall, infill).
+        /// </summary>
+        [Fact]
+        public void ASliceSendsTheSliceInformationOfItsPrintOptions()
+        {
+            Assert.NotNull(HyOptionManager.GetInstance().Current);
+            HyStatusManager.GetInstance().RegisterStatusComponent(new Ralrabex.UIs.UIComponents.HyStatusStrip());
+            Hy3DControl control = (Hy3DControl)FormatterServices.GetUninitializedObject(typeof(Hy3DControl));
+            GC.SuppressFinalize(control);
+            typeof(Hy3DControl).GetField("m_Hy3DView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new Hy3DView(control));
+            HyJsonSettingManager settings = HyJsonSettingManager.GetInstance();
+            string strCached = settings.StrPathDeviceSetting;
+            Assert.True(settings.LoadDeviceSetting(Path.Combine(HyGeneralOption.INSTALL_PATH_DEVICE, settings.AllSetting.Id + ".def.json")));
+            settings.UpdateBasicOptionSettingUserValue("0", "material_bed_temperature", 55);
+            settings.UpdateBasicOptionSettingUserValue("0", "layer_height", 0.15);
+            settings.UpdateBasicOptionSettingUserValue("0", "wall_thickness", 1.2);
+            settings.UpdateBasicOptionSettingUserValue("0", "infill_sparse_density", 35);
+            RecordingEditor oEditor = new RecordingEditor();
+            HyFormEditorManager.GetInstance().RegisterEditor("test-editor", oEditor);
+            try
+            {
+                control.Get3DView().AddModel(Box("cube", 60, 60, 80, 80, 20));
+
+                Assert.Equal(HySliceResult.SLICE_SUCCESS, HySliceManager.GetInstance().DoSlice_Sync(null, control,
+                    HySliceManager.SLICE_WORK_TARGET_PREVIEW, HyOptionManager.GetInstance().PrintSetting.SelectedDevice));
+
+                Assert.Equal(new object[][] {
+                    new object[] { SliceInfoType.SLICE_INFO_INITIALIZE, "FDM" },
+                    new object[] { SliceInfoType.SLICE_INFO_EXTRUDE_TEMP, "200" },
+                    new object[] { SliceInfoType.SLICE_INFO_BED_TEMP, "55" },
+                    new object[] { SliceInfoType.SLICE_INFO_LAYER_THICKNESS, "0.15" },
+                    new object[] { SliceInfoType.SLICE_INFO_OUT_WALL, "1.2" },
+                    new object[] { SliceInfoType.SLICE_INFO_INFILL, "35" } },
+                    oEditor.All(HyCommandType.CMD_UPDATE_SLICE_INFO));
+            }
+            finally
+            {
+                HyFormEditorManager.GetInstance().UnregisterEditor("test-editor");
+                HySliceManager.GetInstance().ClearAllGCodeData();
+                settings.LoadDeviceSetting(strCached);
+            }
+        }
     }
 }

@@ -197,6 +197,15 @@ namespace Ralrabex.UICore
                 return HySliceResult.SLICE_FAIL_SLICE_ENGINE;
 
             SliceRatio = 1.0f;
+
+            // The slice information shows the print options that this slice used.
+            HyMaterial_FFF material = (HyMaterial_FFF)HyOptionManager.GetInstance().Current.Material;
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_INITIALIZE, "FDM");
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_EXTRUDE_TEMP, material.ExtTemp.ToString());
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_BED_TEMP, material.BedTemp.ToString());
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_LAYER_THICKNESS, material.LayerThickness.ToString());
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_OUT_WALL, material.WallThickness.ToString());
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_INFILL, material.InfillRate.ToString());
             return HySliceResult.SLICE_SUCCESS;
         }
 

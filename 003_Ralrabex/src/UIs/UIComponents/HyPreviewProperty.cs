@@ -81,7 +81,8 @@ namespace Ralrabex.UIs.UIComponents
 
         public event EventHandler<PropertyValueChangedArgs> PropertyValueChanged;
 
-        public bool Dirty { get; set; }
+        /// <summary>Whether the slice information lays its labels out again on the next slice.</summary>
+        public bool Dirty { get { return m_SliceInfo.Dirty; } set { m_SliceInfo.Dirty = value; } }
         public double FilamentCost1 { get; set; }
         public double FilamentCost2 { get; set; }
         public string PrintTime { get; set; }
