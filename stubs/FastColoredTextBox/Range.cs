@@ -36,10 +36,11 @@ namespace FastColoredTextBoxNS
             this.end = end;
         }
 
+        /// <summary>Setting Start collapses the range to that place (End goes there too), as in the control.</summary>
         public Place Start
         {
             get { return start; }
-            set { start = value; tb.Invalidate(); }
+            set { end = start = value; tb.Invalidate(); }
         }
 
         public Place End

@@ -1,9 +1,14 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Ralrabex.Engine3D.Model3D;
 using Ralrabex.ThirdParty.GCode;
 using Ralrabex.UICore;
 using Ralrabex.UIs;
+using Ralrabex.UIs.UIComponents;
+using FastColoredTextBoxNS;
 using Xunit;
 
 namespace Ralrabex.Tests.UIs
@@ -51,6 +56,43 @@ namespace Ralrabex.Tests.UIs
                 layers.Dispose();
                 HySliceManager.GetInstance().GCodePath = "";
                 File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// The G-code viewer's layer box, on Enter, selects the layer's line: also a layer before
+        /// the one selected, as each search starts from the top.
+        /// </summary>
+        [Fact]
+        public void TheGCodeViewerJumpsBackToAnEarlierLayer()
+        {
+            string gcode = ";LAYER_COUNT:60\n";
+            for (int i = 0; i < 60; i++)
+                gcode += string.Format(System.Globalization.CultureInfo.InvariantCulture, ";LAYER:{0}\nG1 F1200 X90 Y90 Z{1}\n", i, 0.2 * (i + 1));
+            GCodeEditor oEditor = new GCodeEditor();
+            uint crc;
+            oEditor.setContent(null, gcode, out crc, false);
+            HyFrmGCodeViewer viewer = new HyFrmGCodeViewer(oEditor);
+            try
+            {
+                viewer.Show();
+                HyTextBox layer = (HyTextBox)viewer.Controls.Find("tbLayer", true).Single();
+                FastColoredTextBox text = (FastColoredTextBox)viewer.Controls.Find("richGCode", true).Single();
+                DateTime until = DateTime.Now.AddSeconds(30);
+                while (text.LinesCount < 121 && DateTime.Now < until)
+                    Application.DoEvents();
+
+                foreach (int target in new[] { 50, 20 })
+                {
+                    layer.Text = target.ToString();
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(layer, new object[] { new KeyEventArgs(Keys.Enter) });
+                    Assert.Equal(";LAYER:" + target, text.Selection.Text);
+                }
+            }
+            finally
+            {
+                viewer.UnRegisterEditor();
+                viewer.Dispose();
             }
         }
     }
