@@ -1485,10 +1485,14 @@ namespace Ralrabex.UIs
                         List<Hy3DPrintModel> allModels = m_Ctrl3D.Get3DView().GetPrintModels(false);
                         List<Hy3DPrintModel> pffModelList = new List<Hy3DPrintModel>();
 
+                        // Only the hidden models are shown and recorded, so undo hides just those again.
                         for (int i = 0; i < allModels.Count; i++)
                         {
-                            allModels[i].Visible = true;
-                            pffModelList.Add(allModels[i]);
+                            if (!allModels[i].Visible)
+                            {
+                                allModels[i].Visible = true;
+                                pffModelList.Add(allModels[i]);
+                            }
                         }
 
                         HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_MODEL_HIDE_CHANGED, m_Ctrl3D.Get3DView(), pffModelList, eCommand);

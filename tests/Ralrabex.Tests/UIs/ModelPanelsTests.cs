@@ -71,6 +71,36 @@ namespace Ralrabex.Tests.UIs
         }
 
         [Fact]
+        public void UndoOfShowAllHidesOnlyTheModelsItShowed()
+        {
+            Hy3DControl control = (Hy3DControl)FormatterServices.GetUninitializedObject(typeof(Hy3DControl));
+            GC.SuppressFinalize(control);
+            typeof(Hy3DControl).GetField("m_Hy3DView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new Hy3DView(control));
+            HyFrmModelView modelView = new HyFrmModelView();
+            typeof(HyFrmModelView).GetField("m_Ctrl3D", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(modelView, control);
+            object context = HyModeManager.GetInstance().GetContext();
+            HyModeManager.GetInstance().SetContext(control);   // the history's undo redraws it
+            try
+            {
+                Hy3DPrintModel[] models = { Box("a", 20, 20, 20, control), Box("b", 20, 20, 20, control), Box("c", 20, 20, 20, control) };
+                foreach (Hy3DPrintModel model in models) control.Get3DView().AddModel(model);
+                models[2].Visible = false;
+
+                HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_MODEL_SHOW_ALL);
+                Assert.All(models, m => Assert.True(m.Visible));
+                HyHistoryManager.GetInstance().DoUndo();
+
+                Assert.Equal(new[] { true, true, false }, models.Select(m => m.Visible));
+            }
+            finally
+            {
+                HyModeManager.GetInstance().SetContext(context);
+                modelView.UnRegisterEditor();
+                modelView.Dispose();
+            }
+        }
+
+        [Fact]
         public void APedestalPanelLaidOutForTheSelectedPedestalComesBackWithItsCheckBoxForAModel()
         {
             using (var preview = new HyPreviewProperty())
