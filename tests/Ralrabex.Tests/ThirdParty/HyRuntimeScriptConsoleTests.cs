@@ -38,5 +38,16 @@ namespace Ralrabex.Tests.ThirdParty
                 Assert.Equal(string.Empty, oInput.Text);
             }
         }
+
+        [Fact]
+        public void DigitKeysTypeTheirDigits()
+        {
+            using (HyTransparentTextBox oInput = new HyTransparentTextBox())
+            {
+                foreach (Keys eKey in new[] { Keys.D1, Keys.NumPad2 })
+                    Press(oInput, eKey);
+                Assert.Equal("12", oInput.Text);
+            }
+        }
     }
 }

@@ -106,6 +106,10 @@ namespace Ralrabex.UIs.UIComponents
 					break;
 
 				case KeyType.Numeric:
+					// A digit key appends its digit (the key's name is "D1" or "NumPad1").
+					Text = Text + (e.KeyCode >= Keys.NumPad0 ? e.KeyCode - Keys.NumPad0 : e.KeyCode - Keys.D0);
+					break;
+
 				case KeyType.Character:
 					{
 						// KeysConverter yields the key name, for example "A" for Keys.A, so
@@ -154,8 +158,7 @@ namespace Ralrabex.UIs.UIComponents
 				return KeyType.Escape;
 			}
 
-			// Top-row digits and keypad digits both count as numeric, and both are appended
-			// through KeysConverter.
+			// Top-row digits and keypad digits both count as numeric.
 			if (key >= Keys.D0 && key <= Keys.D9)
 			{
 				return KeyType.Numeric;
