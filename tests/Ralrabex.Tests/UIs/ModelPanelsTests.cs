@@ -142,6 +142,7 @@ namespace Ralrabex.Tests.UIs
                     pedestal.MakeRaft();   // as the view's paint makes its shape
 
                     preview.SetPropertyViewMode(ViewOption.ImagePreview | ViewOption.ModelInformation | ViewOption.Pedestal | ViewOption.PedestalExtended);
+                    Assert.True(((CheckBox)preview.Controls.Find("chkStagePropertyInsertState", true).Single()).Checked);   // the model has one
                     ((ComboBox)preview.Controls.Find("cbStageType", true).Single()).SelectedIndex = (int)HyStageType.HY_STAGE_TYPE_CIRCLE;
                     ((NumericUpDown)preview.Controls.Find("nudStageWidth", true).Single()).Value = 42;
                     pedestal.MakeRaft();

@@ -118,6 +118,8 @@ namespace Ralrabex.UIs.UIComponents
                 // the select mode first: setting IsExtended lays the panel out with it
                 m_PedestalProperty.SetSelectMode(m_eViewMode.HasFlag(HyPreviewPropertyViewOption.PedestalSelected));
                 m_PedestalProperty.IsExtended = m_eViewMode.HasFlag(HyPreviewPropertyViewOption.PedestalExtended);
+                // the check box shows whether the selected model has a pedestal (what ticking or unticking acts on)
+                m_PedestalProperty.chkStagePropertyInsertState.Checked = HyStageManager.GetInstance().EditStage != null;
                 m_Content.Controls.Add(m_PedestalProperty);
             }
             if (m_eViewMode.HasFlag(HyPreviewPropertyViewOption.RaftSelected)) m_Content.Controls.Add(m_RaftProperty);
