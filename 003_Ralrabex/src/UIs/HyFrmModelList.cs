@@ -825,6 +825,9 @@ namespace Ralrabex.UIs
                         else
                         {
                             SetModelListState(HyModleState.MODEL_STATE_PRINT);
+                            // The transform panel, unfolded again here (a G-code file left it folded, and a
+                            // folded panel takes no values), shows the selected model's values.
+                            RefreshModelList((HyModeManager.GetInstance().GetContext() as Hy3DControl).Get3DView(), null);
                             //만약 슬라이스 결과가 나왔다면, 슬라이스 결과를 나타내는 것으로 처리해줌
                             if (m_bSliceResultAvailable)
                             {
