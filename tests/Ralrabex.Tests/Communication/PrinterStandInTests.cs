@@ -181,6 +181,34 @@ namespace Ralrabex.Tests.Communication
             Assert.True(HyPrintControlManager.GetInstance().IsReadyToStartPrint());
         }
 
+        // Issue 19: after a print completes the WiFi link stays up past the receive timeout that
+        // was armed while the printer worked, and a second print is uploaded.
+        [Fact]
+        public void AfterAPrintCompletesTheLinkStaysAndASecondPrintIsUploaded()
+        {
+            StartStandIn("--speed", "30");
+            HyPrint_WiFi oPrinter = Connect();
+            // the link's receive timeout (10 s) shortened, still longer than the printer's one-second reports
+            const int RECEIVE_TIMEOUT = 2500;
+            typeof(HyPrint_WiFi).GetField("m_nReceiveTimeout", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(oPrinter, RECEIVE_TIMEOUT);
+
+            StringBuilder gcode = new StringBuilder("M104 S30\nM140 S30\nG1 Z0.3 F600\n");
+            for (int i = 0; i < 60; i++)
+                gcode.AppendFormat("G1 X{0} Y{0} E{0}\n", i);
+            byte[] arrFirst = Encoding.ASCII.GetBytes(gcode.ToString());
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_COMM_PRINTING_START_FDM_BINARY, new MemoryStream(arrFirst), 1u, (uint)arrFirst.Length);
+            WaitFor(() => LastPrinterMessage() == HyPrintMonitorMessage.PRINT_STATUS_COMPLETED, "the print to complete");
+            Thread.Sleep(RECEIVE_TIMEOUT + 1000);
+
+            Assert.True(oPrinter.IsConnected);
+            Assert.Same(oPrinter, HyPrintControlManager.GetInstance().GetCurrentPrint());
+            byte[] arrSecond = Encoding.ASCII.GetBytes("M104 S30\nM140 S30\nG1 Z0.2 F600\nG1 X20 Y20 E2\n");
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_COMM_PRINTING_START_FDM_BINARY, new MemoryStream(arrSecond), 2u, (uint)arrSecond.Length);
+            WaitFor(() => m_Editor.All(HyCommandType.CMD_COMM_PRINTING_STARTED).Length == 2 || m_Editor.Last(HyCommandType.CMD_COMM_PRINTING_START_FAIL) != null, "the second upload");
+            Assert.Equal(2, m_Editor.All(HyCommandType.CMD_COMM_PRINTING_STARTED).Length);
+            Assert.Equal(arrSecond, File.ReadAllBytes(Path.Combine(m_OutDir, "printer-standin-job.bin")));
+        }
+
         // Job 4: the firmware update form's request sends the file whole and the version read back
         // afterwards is the new one.
         [Fact]

@@ -469,6 +469,15 @@ namespace Ralrabex.ThirdParty.Communication
                     HyPrintMonitorMessage lastestmesssage = (HyPrintMonitorMessage)arrArgs[0];
                     m_LastestMonitorMessage = lastestmesssage;
                     break;
+
+                case HyCommandType.CMD_COMM_PRINTING_COMPLETED:
+                    // The WiFi link's receive timeout, armed while the printer worked, ends with
+                    // the print, so the idle link stays up.
+                    if (m_CurrentPrint is HyPrint_WiFi)
+                    {
+                        ((HyPrint_WiFi)m_CurrentPrint).StopReceiveTimer();
+                    }
+                    break;
             }
         }
 
