@@ -6,6 +6,7 @@
 //   LD_PRELOAD=.../libptyserial.so mono Ralrabex.exe   (the app setting PrinterSerialPort names /dev/ttyUSB0)
 // Options: --name DEVICE --host HOSTNAME --nick NICKNAME --version 1.0.0 --speed LINES_PER_SECOND
 //          --out DIR (where received print and firmware files are kept).
+// An uploaded print file that the program wrote (HyGenerateUtil's records) is printed by its G-code records.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -41,17 +42,20 @@ namespace PrinterStandIn
         public readonly MemoryStream Upload = new MemoryStream();
 
         /// <summary>
-        /// Takes a received print file: G-code text is run line by line; any other data counts
-        /// one unit per 64 bytes, with the temperatures it names or 200/60.
+        /// Takes a received print file: the program's print file is run by its G-code records and
+        /// G-code text line by line; any other data counts one unit per 64 bytes, with the
+        /// temperatures it names or 200/60.
         /// </summary>
         public void StartJob(byte[] data, uint crc)
         {
-            string text = Encoding.ASCII.GetString(data);
+            List<string> records = PrintFileLines(data);
+            string text = records != null ? string.Join("\n", records) : Encoding.ASCII.GetString(data);
             int printable = 0;
             foreach (char c in text) if (c == '\n' || c == '\r' || c == '\t' || (c >= ' ' && c < 127)) printable++;
             bool isText = data.Length > 0 && printable > data.Length * 0.95;
-            m_Lines = isText ? new List<string>(text.Split('\n')) : new List<string>(new string[(data.Length + 63) / 64]);
-            Match ext = Regex.Match(text, @"M10[49] S(\d+)"), bed = Regex.Match(text, @"M1[49]0 S(\d+)"), time = Regex.Match(text, @";TIME:(\d+)");
+            m_Lines = records ?? (isText ? new List<string>(text.Split('\n')) : new List<string>(new string[(data.Length + 63) / 64]));
+            // the print file holds the ";TIME:" line as M910 S
+            Match ext = Regex.Match(text, @"M10[49] S(\d+)"), bed = Regex.Match(text, @"M1[49]0 S(\d+)"), time = Regex.Match(text, @"(?:;TIME:|M910 S)(\d+)");
             TargetExt = ext.Success ? double.Parse(ext.Groups[1].Value) : 200;
             TargetBed = bed.Success ? double.Parse(bed.Groups[1].Value) : 60;
             m_Estimated = time.Success ? uint.Parse(time.Groups[1].Value) : (uint)(m_Lines.Count / LinesPerSecond);
@@ -61,6 +65,63 @@ namespace PrinterStandIn
             Z = 0;
             m_Started = DateTime.Now;
             Message = HEAT_ALL;
+        }
+
+        /// <summary>
+        /// The G-code lines of the program's print file, null for other data. The file is records
+        /// of a 2-byte tag, a 4-byte length and the data, from the start tag 0xE000; the header's
+        /// G-code location record (0x1016) holds where the G-code block starts, and the block
+        /// ends with 0x5F00. Each code record (0x5011) holds the code (G n is 100 + n, M n is
+        /// 1000 + n, any other a comment line), its parameter count and, for each parameter, its
+        /// type, a length and the value: X Y Z E F S (3 to 8) a float, T I (9, 10) an int, a
+        /// comment (1, with its ';') or string (2) the length's characters. The code record's own
+        /// length is not trusted: the parameters tell what it holds.
+        /// </summary>
+        static List<string> PrintFileLines(byte[] data)
+        {
+            if (data.Length < 6 || BitConverter.ToUInt16(data, 0) != 0xE000) return null;
+            BinaryReader r = new BinaryReader(new MemoryStream(data));
+            try
+            {
+                int location = -1;
+                while (location < 0)
+                {
+                    ushort tag = r.ReadUInt16();
+                    int length = r.ReadInt32();
+                    if (tag == 0x1016) location = r.ReadInt32();
+                    else r.BaseStream.Seek(length, SeekOrigin.Current);
+                }
+                r.BaseStream.Position = location;
+                List<string> lines = new List<string>();
+                while (true)
+                {
+                    ushort tag = r.ReadUInt16();
+                    int length = r.ReadInt32();
+                    if (tag == 0x5F00) return lines;
+                    if (tag != 0x5011)
+                    {
+                        // the count at the block's start, each code's previous and next positions
+                        r.BaseStream.Seek(length, SeekOrigin.Current);
+                        continue;
+                    }
+                    ushort code = r.ReadUInt16();
+                    StringBuilder line = new StringBuilder(code >= 1000 ? "M" + (code - 1000) : code >= 100 ? "G" + (code - 100) : "");
+                    int count = r.ReadByte();
+                    for (int i = 0; i < count; i++)
+                    {
+                        byte type = r.ReadByte(), size = r.ReadByte();
+                        if (type >= 3 && type <= 8) line.Append(" " + "XYZEFS"[type - 3] + r.ReadSingle().ToString(System.Globalization.CultureInfo.InvariantCulture));
+                        else if (type == 9 || type == 10) line.Append(" " + "TI"[type - 9] + r.ReadInt32());
+                        else if (type == 1 || type == 2) line.Append(" " + Encoding.ASCII.GetString(r.ReadBytes(size)));
+                    }
+                    lines.Add(line.ToString().Trim());
+                }
+            }
+            catch (IOException)
+            {
+                // cut short (EndOfStreamException) or a position outside the data
+                return null;
+            }
         }
 
         /// <summary>

@@ -5,7 +5,10 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using Ralrabex.Engine3D.Model3D;
 using Ralrabex.ThirdParty.Communication;
+using Ralrabex.ThirdParty.GCode;
+using Ralrabex.ThirdParty.Util;
 using Ralrabex.UICore;
 using Xunit;
 
@@ -207,6 +210,54 @@ namespace Ralrabex.Tests.Communication
             WaitFor(() => m_Editor.All(HyCommandType.CMD_COMM_PRINTING_STARTED).Length == 2 || m_Editor.Last(HyCommandType.CMD_COMM_PRINTING_START_FAIL) != null, "the second upload");
             Assert.Equal(2, m_Editor.All(HyCommandType.CMD_COMM_PRINTING_STARTED).Length);
             Assert.Equal(arrSecond, File.ReadAllBytes(Path.Combine(m_OutDir, "printer-standin-job.bin")));
+        }
+
+        // Issue 19: the print file that the program writes from the sliced G-code is printed by
+        // its G-code lines, and the monitor (whose Z the 3D view's clip follows) reads the Z rise
+        // through the file's layers.
+        [Fact]
+        public void APrintFileIsPrintedByItsLinesAndTheMonitorReadsItsZRise()
+        {
+            StartStandIn("--speed", "6");
+            HyPrint_WiFi oPrinter = Connect();
+
+            string strGCode = ";TIME:5\nM104 S30\nM140 S30\n";
+            for (int i = 0; i < 3; i++)
+                strGCode += string.Format(System.Globalization.CultureInfo.InvariantCulture,
+                    ";LAYER:{0}\nG1 F1200 X90 Y90 Z{1}\nG1 X110 Y90 E{2}\nG1 X110 Y110 E{3}\nG1 X90 Y110 E{4}\nG1 X90 Y90 E{5}\n", i, 0.3 + 0.2 * i, 4 * i + 1, 4 * i + 2, 4 * i + 3, 4 * i + 4);
+            string strFile = Path.Combine(m_OutDir, "cube.gcode");
+            File.WriteAllText(strFile, strGCode);
+            MemoryStream oPrintFile;
+            GCodeVisual oVisual = new GCodeVisual(null) { SourceIsFile = true };
+            GCodeEditor oGCodeEditor = new GCodeEditor();
+            try
+            {
+                // parsed and encoded as the status manager does before it hands the print on
+                HySliceManager.GetInstance().GCodePath = strFile;
+                Assert.Equal(HyGCodeParseResult.PARSE_SUCCESS, oVisual.ParseGCodeAsync(null));
+                uint nCRC;
+                oGCodeEditor.setContent(oVisual, strGCode, out nCRC, false);
+                Assert.True(HyGenerateUtil.EncodeFDMData(null, HyOptionManager.GetInstance(), oVisual, oGCodeEditor, out oPrintFile));
+            }
+            finally
+            {
+                HySliceManager.GetInstance().GCodePath = "";
+            }
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_COMM_PRINTING_START_FDM_BINARY, oPrintFile, oVisual.CrcGenerated, (uint)oPrintFile.Length);
+
+            List<float> arrZ = new List<float>();
+            WaitFor(() =>
+            {
+                float fZ = oPrinter.MonitorData.ZAxisValue;
+                if (fZ > 0 && (arrZ.Count == 0 || arrZ.Last() != fZ))
+                    arrZ.Add(fZ);
+                return LastPrinterMessage() == HyPrintMonitorMessage.PRINT_STATUS_COMPLETED;
+            }, "the print to complete");
+
+            Assert.Equal(oGCodeEditor.getContentTextArray().Count, oPrinter.MonitorData.GCodeTotalCnt);
+            Assert.True(arrZ.Count >= 2, "the Z read: " + string.Join(" ", arrZ));
+            Assert.Equal(arrZ.OrderBy(z => z).ToList(), arrZ);
+            Assert.Equal(0.7f, arrZ.Last(), 3);
         }
 
         // Job 4: the firmware update form's request sends the file whole and the version read back
