@@ -893,7 +893,9 @@ namespace Ralrabex.UIs
 
                         if (m_Editor3D != null)
                         {
-                            if (HyModeManager.GetInstance().DrawMode == Hy3DDrawMode.DRAW_MODE_SLICE || HyModeManager.GetInstance().DrawMode == Hy3DDrawMode.DRAW_MODE_SLICE_MODEL_OVERLAY)
+                            // Over an opened G-code file layer control runs over the file's layers too.
+                            if (HyModeManager.GetInstance().DrawMode == Hy3DDrawMode.DRAW_MODE_SLICE || HyModeManager.GetInstance().DrawMode == Hy3DDrawMode.DRAW_MODE_SLICE_MODEL_OVERLAY
+                                || (HyModeManager.GetInstance().DrawMode == Hy3DDrawMode.DRAW_MODE_LAYER_CONTROL && HyModeManager.GetInstance().GCodeSource == HyGCodeSourceType.GCODE_SOURCE_FILE))
                             {
                                 // A SaveTopLayer of 0 means nothing is saved, and the slider value
                                 // is used. Entering G-code view restores the previous top layer

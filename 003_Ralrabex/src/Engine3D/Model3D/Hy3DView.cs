@@ -1050,6 +1050,14 @@ namespace Ralrabex.Engine3D.Model3D
                         {
                             m.Draw(pickingMode);
                         }
+                        // over an opened G-code file the layer control runs over the file's layers
+                        if (GetSliceModel() != null && GetSliceModel().SourceIsFile)
+                        {
+                            foreach (Hy3DModel m in m_ArrSliceModel)
+                            {
+                                m.Draw(pickingMode);
+                            }
+                        }
 
                         if (ReadyOutlines)
                         {
