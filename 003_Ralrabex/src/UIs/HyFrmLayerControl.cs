@@ -196,11 +196,14 @@ namespace Ralrabex.UIs
             return true;
         }
 
-        /// <summary>Height of the layer's top: by the layer thickness in layer control mode, by the G-code's first layer and layer height in the G-code view.</summary>
+        /// <summary>Height of the layer's top: by the layer thickness in layer control mode, in the G-code view the layer's own Z (the first layer's is the G-code's first layer).</summary>
         private float HeightOf(int nLayer)
         {
             if (m_bGCodeMode && m_SliceVisual != null && m_SliceVisual.ParsedSliceInfo != null)
-                return m_SliceVisual.ParsedSliceInfo.InitialLayerThickness + m_SliceVisual.ParsedSliceInfo.LayerThickness * nLayer;
+            {
+                Hy3DSliceLayer oLayer = nLayer > 0 ? m_SliceVisual.GetLayer(nLayer) : null;
+                return oLayer != null ? oLayer.LayerZ : m_SliceVisual.ParsedSliceInfo.InitialLayerThickness;
+            }
             return HyLayerControlManager.LayerToHeight(nLayer);
         }
 

@@ -897,10 +897,10 @@ namespace Ralrabex.Engine3D.Model3D
             return mGcodeVisual;
         }
 
-        protected float LayerZ
+        public float LayerZ
         {
             get { return mLayerZ; }
-            set { mLayerZ = value; }
+            protected set { mLayerZ = value; }
         }
 
         public float LayerHeight
