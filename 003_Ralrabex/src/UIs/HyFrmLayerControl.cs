@@ -17,7 +17,8 @@ namespace Ralrabex.UIs
     /// CMD_LAYER_CONTROL_VLAUE_CHANGED (layer, last layer, height). Up and Down (with Shift, ten
     /// layers), Page Up, Page Down, Home and End step the slider. At the chosen layer a pause, a fan
     /// speed, or a bed or extruder temperature can be set or removed (HyLayerControlManager); the
-    /// list shows the layers that have one.
+    /// list shows the layers that have one. In layer control mode the toggle "Show upper part"
+    /// shows or hides the models above the chosen layer, so that with it off the models are cut there.
     /// </summary>
     public class HyFrmLayerControl : DockContent, IHyFormEditor
     {
@@ -31,6 +32,7 @@ namespace Ralrabex.UIs
         private readonly NumericUpDown m_ControlValue;
         private readonly Button m_BtnSet;
         private readonly Button m_BtnRemove;
+        private readonly CheckBox m_BtnUpperPart;
         private readonly ListBox m_ControlList;
         private bool m_bGCodeMode;
         private Hy3DSliceVisual m_SliceVisual;
@@ -74,6 +76,9 @@ namespace Ralrabex.UIs
             m_BtnRemove = new Button { Text = "-", Dock = DockStyle.Fill };
             m_BtnSet.Click += (s, e) => SetControlAtCurrentLayer();
             m_BtnRemove.Click += (s, e) => RemoveControlAtCurrentLayer();
+            m_BtnUpperPart = new CheckBox { Appearance = Appearance.Button, TextAlign = ContentAlignment.MiddleCenter, Dock = DockStyle.Fill,
+                Text = HyLanguageManager.GetInstance().GetText("LayerControl_VisibleClippingUpperPartButton"), Checked = Hy3DPrintModel.VisibleClippingUpperPart };
+            m_BtnUpperPart.CheckedChanged += (s, e) => SetVisibleUpperPart(m_BtnUpperPart.Checked);
             m_ControlList = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
             m_ControlList.SelectedIndexChanged += (s, e) =>
             {
@@ -91,8 +96,11 @@ namespace Ralrabex.UIs
             right.SetColumnSpan(m_ControlValue, 2);
             right.Controls.Add(m_BtnSet, 0, 4);
             right.Controls.Add(m_BtnRemove, 1, 4);
-            right.Controls.Add(m_ControlList, 0, 5);
+            right.Controls.Add(m_BtnUpperPart, 0, 5);
+            right.SetColumnSpan(m_BtnUpperPart, 2);
+            right.Controls.Add(m_ControlList, 0, 6);
             right.SetColumnSpan(m_ControlList, 2);
+            right.RowStyles.Add(new RowStyle(SizeType.AutoSize));
             right.RowStyles.Add(new RowStyle(SizeType.AutoSize));
             right.RowStyles.Add(new RowStyle(SizeType.AutoSize));
             right.RowStyles.Add(new RowStyle(SizeType.AutoSize));
@@ -212,6 +220,14 @@ namespace Ralrabex.UIs
             m_LayerText.Text = string.Format("{0} / {1}   {2:0.00} mm", m_LayerBar.Value, m_LayerBar.Maximum, HeightOf(m_LayerBar.Value));
         }
 
+        /// <summary>Shows or hides the models' part above the chosen layer (Hy3DPrintModel.VisibleClippingUpperPart).</summary>
+        private void SetVisibleUpperPart(bool bVisible)
+        {
+            Hy3DPrintModel.VisibleClippingUpperPart = bVisible;
+            Hy3DControl oControl = HyModeManager.GetInstance().GetContext() as Hy3DControl;
+            if (oControl != null) oControl.Invalidate();
+        }
+
         private HyLayerControlType SelectedType
         {
             get { return (HyLayerControlType)Math.Max(0, m_ControlType.SelectedIndex); }
@@ -273,6 +289,8 @@ namespace Ralrabex.UIs
         /// <summary>Layer control mode: the layers reach the top of the highest model on the bed; over an opened G-code file, the file's layers.</summary>
         private void PrepareLayerControl(Hy3DControl oControl)
         {
+            // the toggle follows the view: layer control mode starts with the upper part shown
+            m_BtnUpperPart.Checked = Hy3DPrintModel.VisibleClippingUpperPart;
             if (oControl != null && oControl.Get3DView().GetSliceModel().SourceIsFile)
             {
                 PrepareGCodeMode(oControl.Get3DView().GetSliceModel());
@@ -362,6 +380,7 @@ namespace Ralrabex.UIs
         public void UpdateLanguage(HyLanguageType eLanguage)
         {
             Text = HyLanguageManager.GetInstance().GetText(m_bGCodeMode ? "HyFrmLayerControl_GcodeModeTitle" : "HyFrmLayerControlTitle");
+            m_BtnUpperPart.Text = HyLanguageManager.GetInstance().GetText("LayerControl_VisibleClippingUpperPartButton");
         }
 
         public void RefreshStatus()

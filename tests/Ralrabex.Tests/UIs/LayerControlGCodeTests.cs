@@ -1,5 +1,10 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
+using Ralrabex.Engine3D;
 using Ralrabex.Engine3D.Model3D;
 using Ralrabex.ThirdParty.GCode;
 using Ralrabex.UICore;
@@ -51,6 +56,48 @@ namespace Ralrabex.Tests.UIs
                 layers.Dispose();
                 HySliceManager.GetInstance().GCodePath = "";
                 File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// Layer control over the models on the bed, with the panel and the model view joined as
+        /// the main window joins them: with "Show upper part" off, the models are cut at the height
+        /// of the slider's layer.
+        /// </summary>
+        [Fact]
+        public void WithTheUpperPartHiddenTheSliderCutsTheModelsAtItsLayer()
+        {
+            // the 3D view's control with only its view of the models, as the model view holds it
+            Hy3DControl control = (Hy3DControl)FormatterServices.GetUninitializedObject(typeof(Hy3DControl));
+            GC.SuppressFinalize(control);
+            typeof(Hy3DControl).GetField("m_Hy3DView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new Hy3DView(control));
+            HyFrmModelView modelView = new HyFrmModelView();
+            typeof(HyFrmModelView).GetField("m_Ctrl3D", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(modelView, control);
+            Hy3DDrawMode eMode = HyModeManager.GetInstance().DrawMode;
+            // layer control mode starts with the upper part shown
+            HyModeManager.GetInstance().DrawMode = Hy3DDrawMode.DRAW_MODE_LAYER_CONTROL;
+            Hy3DPrintModel.VisibleClippingUpperPart = true;
+            HyFrmLayerControl layers = new HyFrmLayerControl();
+            try
+            {
+                layers.MaxLayer = 75;
+                CheckBox upperPart = layers.Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<CheckBox>().Single();
+                Assert.True(upperPart.Checked);
+                upperPart.Checked = false;
+                layers.SetLayer(38, true);   // as the slider's move does
+
+                Assert.False(Hy3DPrintModel.VisibleClippingUpperPart);
+                Assert.Equal(HyLayerControlManager.LayerToHeight(38), Hy3DPrintModel.ClippingPosition, 3);
+            }
+            finally
+            {
+                HyModeManager.GetInstance().DrawMode = eMode;
+                Hy3DPrintModel.VisibleClippingUpperPart = true;
+                Hy3DPrintModel.ClippingPosition = 0;
+                layers.UnRegisterEditor();
+                layers.Dispose();
+                modelView.UnRegisterEditor();
+                modelView.Dispose();
             }
         }
     }
