@@ -1,0 +1,52 @@
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Ralrabex.ThirdParty.Json;
+using Ralrabex.UICore;
+using Ralrabex.UIs;
+using Xunit;
+
+namespace Ralrabex.Tests.UIs
+{
+    /// <summary>
+    /// The slice options form, as the main window opens it from its toolbar.
+    /// </summary>
+    public class SliceOptionsTests
+    {
+        [Fact]
+        public void DefaultResetsTheOptionsWithoutAnException()
+        {
+            // the managers that the start makes before the main window stay registered after the test
+            Ralrabex.ThirdParty.Communication.HyPrintControlManager.GetInstance();
+            Ralrabex.ThirdParty.Communication.HyWiFiConnectionManager.GetInstance();
+            IDictionary oEditors = (IDictionary)typeof(HyFormEditorManager).GetField("m_DicEditors", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(HyFormEditorManager.GetInstance());
+            object[] arrBefore = oEditors.Keys.Cast<object>().ToArray();
+            bool bWiFi = HyGeneralOptionManager.GetInstance().GeneralOption.SoftwareOption.UseWiFiConnection;
+            Assert.NotNull(HyOptionManager.GetInstance().Current);
+            HyJsonSettingManager settings = HyJsonSettingManager.GetInstance();
+            // the shipped definitions (a profile cached by an earlier build keeps that build's settings)
+            Assert.True(settings.LoadDeviceSetting(Path.Combine(HyGeneralOption.INSTALL_PATH_DEVICE, settings.AllSetting.Id + ".def.json")));
+            var main = new RalraBexMainWindow();
+            try
+            {
+                HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_POPUP_PRINTOPTIONS, true);
+                var options = (HyFrmPrinterSettingFdm)HyFormEditorManager.GetInstance().GetEditor("HyFrmPrinterSetting");
+                settings.UpdateBasicOptionSettingUserValue("0", "adhesion_type", "brim");
+
+                ((Button)typeof(HyFrmPrinterSettingFdm).GetField("m_BtnDefault", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(options)).PerformClick();
+
+                Assert.Equal("skirt", settings.FindSettingValue("adhesion_type"));
+            }
+            finally
+            {
+                HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_POPUP_PRINTOPTIONS, false);
+                HyGeneralOptionManager.GetInstance().GeneralOption.SoftwareOption.UseWiFiConnection = bWiFi;
+                main.Dispose();
+                foreach (object oName in oEditors.Keys.Cast<object>().Except(arrBefore).ToList())
+                    oEditors.Remove(oName);
+            }
+        }
+    }
+}
