@@ -309,6 +309,16 @@ namespace Ralrabex.UIs
             }
         }
 
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            // An AutoSize form that need not grow still lays out its docked panels on Windows; Mono's
+            // returns before it does, so the contents kept their size from before the form was sized
+            // (the options scrolled and OK and Default lay below the window).
+            if (AutoSize && Type.GetType("Mono.Runtime") != null)
+                LayoutEngine.Layout(this, levent);
+        }
+
         protected override void OnMove(EventArgs e)
         {
             base.OnMove(e);

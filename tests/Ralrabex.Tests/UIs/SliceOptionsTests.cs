@@ -48,5 +48,31 @@ namespace Ralrabex.Tests.UIs
                     oEditors.Remove(oName);
             }
         }
+
+        [Fact]
+        public void TheFormHoldsItsOptionsAndButtonsWithoutScrolling()
+        {
+            Ralrabex.ThirdParty.Communication.HyPrintControlManager.GetInstance();
+            Ralrabex.ThirdParty.Communication.HyWiFiConnectionManager.GetInstance();
+            IDictionary oEditors = (IDictionary)typeof(HyFormEditorManager).GetField("m_DicEditors", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(HyFormEditorManager.GetInstance());
+            object[] arrBefore = oEditors.Keys.Cast<object>().ToArray();
+            Assert.NotNull(HyOptionManager.GetInstance().Current);
+            var main = new RalraBexMainWindow();
+            try
+            {
+                HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_POPUP_PRINTOPTIONS, true);
+                var options = (HyFrmPrinterSettingFdm)HyFormEditorManager.GetInstance().GetEditor("HyFrmPrinterSetting");
+
+                Assert.False(options.VerticalScroll.Visible);
+                Assert.False(options.HorizontalScroll.Visible);
+            }
+            finally
+            {
+                HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_POPUP_PRINTOPTIONS, false);
+                main.Dispose();
+                foreach (object oName in oEditors.Keys.Cast<object>().Except(arrBefore).ToList())
+                    oEditors.Remove(oName);
+            }
+        }
     }
 }

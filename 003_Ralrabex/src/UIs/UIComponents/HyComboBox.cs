@@ -59,6 +59,17 @@ namespace Ralrabex.UIs.UIComponents
 
         private bool m_bSilent;
 
+        /// <summary>
+        /// As in Windows' combo box, a list drawn by the box itself (DrawMode.Normal) has rows of its font's height and a
+        /// set height applies to owner-drawn lists only. Mono applies it to every list and writes nothing in a row lower
+        /// than the font, so the designers' 12 left the rows blank.
+        /// </summary>
+        public new int ItemHeight
+        {
+            get { return base.ItemHeight; }
+            set { if (DrawMode != DrawMode.Normal) base.ItemHeight = value; }
+        }
+
         protected override void OnSelectedValueChanged(EventArgs e)
         {
             if (!m_bSilent) base.OnSelectedValueChanged(e);
