@@ -95,5 +95,40 @@ namespace Ralrabex.Tests.Slicer
                 settings.LoadDeviceSetting(strCached);
             }
         }
+
+        /// <summary>
+        /// A pause set at layer 40 of a 20 mm cube (no raft) reaches the sliced G-code right after
+        /// that layer's line, as the comment and command the program hands the engine.
+        /// </summary>
+        [Fact]
+        public void LayerControlPauseLandsInTheGCodeAtItsLayer()
+        {
+            Assert.NotNull(HyOptionManager.GetInstance().Current);
+            HyStatusManager.GetInstance().RegisterStatusComponent(new Ralrabex.UIs.UIComponents.HyStatusStrip());
+            Hy3DControl control = (Hy3DControl)FormatterServices.GetUninitializedObject(typeof(Hy3DControl));
+            GC.SuppressFinalize(control);
+            typeof(Hy3DControl).GetField("m_Hy3DView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new Hy3DView(control));
+            HyJsonSettingManager settings = HyJsonSettingManager.GetInstance();
+            string strCached = settings.StrPathDeviceSetting;
+            Assert.True(settings.LoadDeviceSetting(Path.Combine(HyGeneralOption.INSTALL_PATH_DEVICE, settings.AllSetting.Id + ".def.json")));
+            settings.UpdateBasicOptionSettingUserValue("0", "adhesion_type", "skirt");
+            HyLayerControlManager.GetInstance().SetData(40, HyLayerControlType.HY_LAYER_CONTROL_TYPE_PAUSE, 0);
+            try
+            {
+                control.Get3DView().AddModel(Box("cube", 60, 60, 80, 80, 20));
+
+                HySliceResult result = HySliceManager.GetInstance().DoSlice_Sync(null, control, HySliceManager.SLICE_WORK_TARGET_PREVIEW,
+                    HyOptionManager.GetInstance().PrintSetting.SelectedDevice);
+
+                Assert.Equal(HySliceResult.SLICE_SUCCESS, result);
+                Assert.Contains(";LAYER:40\n;LAYERCONTROL:40:0:PAUSE\nM905 S1\n", HySliceManager.GetInstance().GetAllGCodeData());
+            }
+            finally
+            {
+                HyLayerControlManager.GetInstance().Clear();
+                HySliceManager.GetInstance().ClearAllGCodeData();
+                settings.LoadDeviceSetting(strCached);
+            }
+        }
     }
 }
