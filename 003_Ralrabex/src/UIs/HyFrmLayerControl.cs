@@ -235,12 +235,21 @@ namespace Ralrabex.UIs
         {
             HyLayerControlManager.GetInstance().SetData(m_LayerBar.Value, SelectedType, (float)m_ControlValue.Value);
             RefreshControlList();
+            SetSlicedGCodeDirty();
         }
 
         private void RemoveControlAtCurrentLayer()
         {
             HyLayerControlManager.GetInstance().RemoveData(m_LayerBar.Value);
             RefreshControlList();
+            SetSlicedGCodeDirty();
+        }
+
+        /// <summary>The slicing engine puts the layer controls into the G-code: the models' G-code is sliced again.</summary>
+        private void SetSlicedGCodeDirty()
+        {
+            if (HyModeManager.GetInstance().GCodeSource != HyGCodeSourceType.GCODE_SOURCE_FILE)
+                HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_GCODE_SETDIRTY);
         }
 
         private class ControlItem
