@@ -18,7 +18,8 @@ namespace Ralrabex.Tests.UIs
     public class LayerControlGCodeTests
     {
         /// <summary>
-        /// An opened G-code file of five layers (0.3 mm, then 0.15 mm each) is parsed as the load
+        /// An opened G-code file of five layers (0.3 mm, then 0.15 mm each; the first two a raft's,
+        /// numbered -3 and -2 as the engine numbers them) is parsed as the load
         /// does and its end is announced as the status manager does: the layer control runs over
         /// the file's layers and reports the file's heights as it steps.
         /// </summary>
@@ -29,7 +30,7 @@ namespace Ralrabex.Tests.UIs
             string gcode = ";LAYER_COUNT:5\n";
             for (int i = 0; i < 5; i++)
                 gcode += string.Format(System.Globalization.CultureInfo.InvariantCulture,
-                    ";LAYER:{0}\nG1 F1200 X90 Y90 Z{1}\nG1 X110 Y90 E{2}\nG1 X110 Y110 E{3}\n", i, 0.3 + 0.15 * i, 2 * i + 1, 2 * i + 2);
+                    ";LAYER:{0}\nG1 F1200 X90 Y90 Z{1}\nG1 X110 Y90 E{2}\nG1 X110 Y110 E{3}\n", i < 2 ? i - 3 : i - 2, 0.3 + 0.15 * i, 2 * i + 1, 2 * i + 2);
             File.WriteAllText(file, gcode);
             RecordingEditor oEditor = new RecordingEditor();
             HyFrmLayerControl layers = new HyFrmLayerControl();

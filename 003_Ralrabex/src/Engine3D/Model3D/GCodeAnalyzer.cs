@@ -8,7 +8,7 @@ namespace Ralrabex.Engine3D.Model3D
     /// <summary>
     /// Follows a G-code program line by line the way a printer would: absolute or relative
     /// positions (G90/G91, M82/M83), G92 resets, the tool (T0/T1), the feed rate, and the layer
-    /// and path type comments that slicers write (";LAYER:n", ";TYPE:..."). Each move is handed
+    /// and path type comments that slicers write (";LAYER:n", counted in order, ";TYPE:..."). Each move is handed
     /// to the Move callback; the totals (filament, time, layers) are kept for the slice summary.
     /// </summary>
     public class GCodeAnalyzer
@@ -89,10 +89,11 @@ namespace Ralrabex.Engine3D.Model3D
                 if (comment.StartsWith("LAYER:"))
                 {
                     int n;
-                    if (int.TryParse(comment.Substring(6), NumberStyles.Integer, CultureInfo.InvariantCulture, out n) && n >= 0)
+                    // each layer comment starts the next layer, a raft's too (numbered below 0, with gaps)
+                    if (int.TryParse(comment.Substring(6), NumberStyles.Integer, CultureInfo.InvariantCulture, out n))
                     {
+                        Layer = mLayerComments ? Layer + 1 : 0;
                         mLayerComments = true;
-                        Layer = n;
                     }
                 }
                 else if (comment.StartsWith("TYPE:"))
