@@ -86,6 +86,30 @@ namespace Ralrabex.Tests.UIs
         }
 
         [Fact]
+        public void TheSliceInformationAfterASliceShowsEveryRowWhole()
+        {
+            using (var form = new Form())
+            using (var preview = new HyPreviewProperty())
+            {
+                preview.SetPropertyViewMode(ViewOption.ImagePreview | ViewOption.ModelInformation | ViewOption.GCodeInformation);
+                form.Controls.Add(preview);
+                form.Show();   // shown, the panel takes its body font
+                // what a slice's end sends: the FDM layout, then the print options
+                preview.UpdateSliceInfo(SliceInfoType.SLICE_INFO_INITIALIZE, "FDM", null);
+                preview.UpdateSliceInfo(SliceInfoType.SLICE_INFO_EXTRUDE_TEMP, "210", null);
+                preview.UpdateSliceInfo(SliceInfoType.SLICE_INFO_BED_TEMP, "60", null);
+                preview.UpdateSliceInfo(SliceInfoType.SLICE_INFO_OUT_WALL, "0.8", null);
+                preview.UpdateSliceInfo(SliceInfoType.SLICE_INFO_INFILL, "20", null);
+                Control info = preview.Controls.Find("hySliceInfoControl", true).Single();
+                foreach (Label label in info.Controls.Find("SliceInformationPanel", false).Single().Controls)
+                {
+                    Assert.True(label.Bottom <= info.Height, label.Name + " is below the panel");
+                    Assert.True(label.PreferredSize.Width <= label.Width, label.Name + " \"" + label.Text + "\" wraps");
+                }
+            }
+        }
+
+        [Fact]
         public void ThePedestalPanelChangesTheSelectedModelsPedestal()
         {
             // the 3D view's control with only its view of the models, as the model view and the

@@ -114,7 +114,8 @@ namespace Ralrabex.UIs.UIComponents
 
         /// <summary>
         /// The panel has 8 rows: seven of 28 px and one of 20 px, 216 px in all. Its columns are
-        /// 202 px fixed, leaving 176 px for the percent column at a width of 378.
+        /// 214 px fixed, leaving 164 px for the percent column at a width of 378; the captions'
+        /// first two columns (108 px) hold "Estimated time :" in the body font set when shown.
         /// </summary>
         private void InitializeComponent()
         {
@@ -141,7 +142,7 @@ namespace Ralrabex.UIs.UIComponents
             // 
             this.SliceInformationPanel.ColumnCount = 6;
             this.SliceInformationPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 64F));
-            this.SliceInformationPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 32F));
+            this.SliceInformationPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 44F));
             this.SliceInformationPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 45F));
             this.SliceInformationPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 50F));
             this.SliceInformationPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));

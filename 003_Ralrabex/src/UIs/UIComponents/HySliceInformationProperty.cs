@@ -59,6 +59,16 @@ namespace Ralrabex.UIs.UIComponents
             InitializeComponent();
         }
 
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+            base.ScaleControl(factor, specified);
+            // The panel is designed at 144 DPI to hold the info control's own 96 DPI layout (378 x 224,
+            // so 567 x 336 here), which neither Windows nor Mono scales again with the panel. Windows
+            // scales the padding around it; Mono keeps it, which narrowed the info control's rows.
+            if (Type.GetType("Mono.Runtime") != null)
+                m_Content.Padding = new Padding((int)Math.Round(m_Content.Padding.All * factor.Width));
+        }
+
         public void SetPropertyState(bool bState)
         {
             this.SetPropertyState(hySliceInfoControl, bState);
@@ -515,7 +525,7 @@ namespace Ralrabex.UIs.UIComponents
             this.hySliceInfoControl.Location = new Point(10, 10);
             this.hySliceInfoControl.Margin = new Padding(4);
             this.hySliceInfoControl.Name = "hySliceInfoControl";
-            this.hySliceInfoControl.Size = new Size(412, 131);
+            this.hySliceInfoControl.Size = new Size(567, 336);
             this.hySliceInfoControl.TabIndex = 67;
             // 
             // m_Content
@@ -525,7 +535,7 @@ namespace Ralrabex.UIs.UIComponents
             this.m_Content.Location = new Point(0, 26);
             this.m_Content.Name = "m_Content";
             this.m_Content.Padding = new Padding(10);
-            this.m_Content.Size = new Size(432, 151);
+            this.m_Content.Size = new Size(587, 356);
             this.m_Content.TabIndex = 68;
             // 
             // HySliceInformationProperty
@@ -534,7 +544,7 @@ namespace Ralrabex.UIs.UIComponents
             this.AutoScaleMode = AutoScaleMode.Dpi;
             this.Controls.Add(this.m_Content);
             this.Name = "HySliceInformationProperty";
-            this.Size = new Size(432, 177);
+            this.Size = new Size(587, 382);
             this.Load += new EventHandler(this.HySliceInformationProperty_Load);
             this.Controls.SetChildIndex(this.m_Content, 0);
             this.m_Content.ResumeLayout(false);
