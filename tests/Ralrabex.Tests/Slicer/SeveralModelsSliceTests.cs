@@ -111,6 +111,7 @@ namespace Ralrabex.Tests.Slicer
             HyJsonSettingManager settings = HyJsonSettingManager.GetInstance();
             string strCached = settings.StrPathDeviceSetting;
             Assert.True(settings.LoadDeviceSetting(Path.Combine(HyGeneralOption.INSTALL_PATH_DEVICE, settings.AllSetting.Id + ".def.json")));
+            settings.UpdateBasicOptionSettingUserValue("0", "material_print_temperature", 205);
             settings.UpdateBasicOptionSettingUserValue("0", "material_bed_temperature", 55);
             settings.UpdateBasicOptionSettingUserValue("0", "layer_height", 0.15);
             settings.UpdateBasicOptionSettingUserValue("0", "wall_thickness", 1.2);
@@ -126,7 +127,7 @@ namespace Ralrabex.Tests.Slicer
 
                 Assert.Equal(new object[][] {
                     new object[] { SliceInfoType.SLICE_INFO_INITIALIZE, "FDM" },
-                    new object[] { SliceInfoType.SLICE_INFO_EXTRUDE_TEMP, "200" },
+                    new object[] { SliceInfoType.SLICE_INFO_EXTRUDE_TEMP, "205" },
                     new object[] { SliceInfoType.SLICE_INFO_BED_TEMP, "55" },
                     new object[] { SliceInfoType.SLICE_INFO_LAYER_THICKNESS, "0.15" },
                     new object[] { SliceInfoType.SLICE_INFO_OUT_WALL, "1.2" },
