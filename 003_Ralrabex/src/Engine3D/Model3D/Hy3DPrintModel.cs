@@ -552,8 +552,9 @@ namespace Ralrabex.Engine3D.Model3D
 
         /// <summary>
         /// Draws the mesh with the view's shared settings: the shading mode, back faces, the
-        /// outline of a selected model and, in the clipped (layer) view, only the part below
-        /// ClippingPosition unless the upper part is to be seen too.
+        /// outline of a selected model and, in the clipped view (layer control, print progress),
+        /// the part below ClippingPosition as it is and, while the upper part is to be seen too,
+        /// the part above it translucent.
         /// </summary>
         public override void Paint(bool pickingMode)
         {
@@ -561,16 +562,27 @@ namespace Ralrabex.Engine3D.Model3D
             Mesh.VisibleBackFace = VisibleBackFace;
             Mesh.UseBorder = UseSelectedBorder && Selected && !pickingMode;
 
-            bool clip = ClippingView && !VisibleClippingUpperPart && !pickingMode;
+            bool clip = ClippingView && !pickingMode;
+            Matrix4 m = clip ? RetrieveAncestorMatrix() : Matrix4.Identity;
             if (clip)
             {
                 // keep world z <= ClippingPosition, written in this model's own space (the plane is
                 // taken through the modelview current now, which already holds the model's transform)
-                Matrix4 m = RetrieveAncestorMatrix();
                 GL.ClipPlane(ClipPlaneName.ClipPlane0, new double[] { -m.M13, -m.M23, -m.M33, ClippingPosition - m.M43 });
                 GL.Enable(EnableCap.ClipPlane0);
             }
             base.Paint(pickingMode);
+            if (clip && VisibleClippingUpperPart)
+            {
+                // the part above: the plane turned over, the mesh's colour made translucent (its
+                // inside, the back faces, left out: drawn opaque they would hide what lies behind)
+                GL.ClipPlane(ClipPlaneName.ClipPlane0, new double[] { m.M13, m.M23, m.M33, m.M43 - ClippingPosition });
+                Mesh.VisibleBackFace = false;
+                Hy3DColor color = Mesh.GetColor();
+                Mesh.SetColor(color.R, color.G, color.B, color.A * 0.3f);
+                base.Paint(pickingMode);
+                Mesh.SetColor(color);
+            }
             if (clip)
                 GL.Disable(EnableCap.ClipPlane0);
         }
