@@ -98,7 +98,8 @@ namespace Ralrabex.Tests.Slicer
 
         /// <summary>
         /// A slice's end sends the slice information panels the print options it sliced with:
-        /// first the FDM layout, then the temperatures and the quality (layer, wall, infill).
+        /// first the FDM layout, then the temperatures and the quality (layer, wall, infill), then
+        /// its G-code's time and filament (length, diameter, density), its support and its base.
         /// </summary>
         [Fact]
         public void ASliceSendsTheSliceInformationOfItsPrintOptions()
@@ -116,6 +117,8 @@ namespace Ralrabex.Tests.Slicer
             settings.UpdateBasicOptionSettingUserValue("0", "layer_height", 0.15);
             settings.UpdateBasicOptionSettingUserValue("0", "wall_thickness", 1.2);
             settings.UpdateBasicOptionSettingUserValue("0", "infill_sparse_density", 35);
+            settings.UpdateBasicOptionSettingUserValue("0", "support_enable", true);
+            settings.UpdateBasicOptionSettingUserValue("0", "adhesion_type", "raft");
             RecordingEditor oEditor = new RecordingEditor();
             HyFormEditorManager.GetInstance().RegisterEditor("test-editor", oEditor);
             try
@@ -125,13 +128,20 @@ namespace Ralrabex.Tests.Slicer
                 Assert.Equal(HySliceResult.SLICE_SUCCESS, HySliceManager.GetInstance().DoSlice_Sync(null, control,
                     HySliceManager.SLICE_WORK_TARGET_PREVIEW, HyOptionManager.GetInstance().PrintSetting.SelectedDevice));
 
+                // the G-code's time and filament as the save message sums them up
+                GCodeAnalyzer analyzer = new GCodeAnalyzer();
+                object[] arrSaved = new GCodeEditor().getSliceInfo(analyzer, HySliceManager.GetInstance().GetAllGCodeData());
                 Assert.Equal(new object[][] {
                     new object[] { SliceInfoType.SLICE_INFO_INITIALIZE, "FDM" },
                     new object[] { SliceInfoType.SLICE_INFO_EXTRUDE_TEMP, "205" },
                     new object[] { SliceInfoType.SLICE_INFO_BED_TEMP, "55" },
                     new object[] { SliceInfoType.SLICE_INFO_LAYER_THICKNESS, "0.15" },
                     new object[] { SliceInfoType.SLICE_INFO_OUT_WALL, "1.2" },
-                    new object[] { SliceInfoType.SLICE_INFO_INFILL, "35" } },
+                    new object[] { SliceInfoType.SLICE_INFO_INFILL, "35" },
+                    new object[] { SliceInfoType.SLICE_INFO_ESTIMATED_TIME, arrSaved[3].ToString() },
+                    new object[] { SliceInfoType.SLICE_INFO_MATERIAL_LENGTH, analyzer.FilamentUsed + ",0,1.75," + (double)1.24f },
+                    new object[] { SliceInfoType.SLICE_INFO_SUPPORT, "Everywhere" },
+                    new object[] { SliceInfoType.SLICE_INFO_BASE_STRUCT, "Raft" } },
                     oEditor.All(HyCommandType.CMD_UPDATE_SLICE_INFO));
             }
             finally

@@ -6,6 +6,7 @@ using OpenTK;
 
 using Ralrabex.Engine3D;
 using Ralrabex.Engine3D.Model3D;
+using Ralrabex.ThirdParty.Json;
 using Ralrabex.ThirdParty.Platform;
 using Ralrabex.ThirdParty.Slicer.CubiEngine2;
 using Ralrabex.ThirdParty.Util;
@@ -206,6 +207,13 @@ namespace Ralrabex.UICore
             HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_LAYER_THICKNESS, material.LayerThickness.ToString());
             HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_OUT_WALL, material.WallThickness.ToString());
             HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_INFILL, material.InfillRate.ToString());
+            // The time and material come from the G-code as the save message sums them up.
+            GCodeAnalyzer analyzer = new GCodeAnalyzer();
+            object[] arrSliceInfo = new GCodeEditor().getSliceInfo(analyzer, GetAllGCodeData());
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_ESTIMATED_TIME, arrSliceInfo[3].ToString());
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_MATERIAL_LENGTH, string.Format("{0},0,{1},{2}", analyzer.FilamentUsed, arrSliceInfo[0], material.MaterialDensity));
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_SUPPORT, material.UseSupport ? HyJsonSettingManager.GetInstance().getSettingOptions("support_type")[material.SupportRangeType].ToString() : "None");
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_BASE_STRUCT, HyJsonSettingManager.GetInstance().getSettingOptions("adhesion_type")[material.PlatformAdhesion].ToString());
             return HySliceResult.SLICE_SUCCESS;
         }
 
