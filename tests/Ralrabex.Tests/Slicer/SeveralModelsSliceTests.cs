@@ -49,13 +49,9 @@ namespace Ralrabex.Tests.Slicer
             return false;
         }
 
-        /// <summary>
-        /// Three models on the bed (two apart, the third overlapping the second) go to the engine
-        /// as the program sends them, with the shipped base settings and the slice options form's raft
-        /// and supports, and each is printed on the raft.
-        /// </summary>
-        [Fact]
-        public void SeveralModelsOnTheBedSliceIntoOneGCodeThatPrintsEach()
+        // The 3D view's control as the slice takes it, with the print settings as a first start
+        // makes them from the shipped definitions; strCached names the profile to load back after.
+        static Hy3DControl ControlWithShippedSettings(out string strCached)
         {
             Assert.NotNull(HyOptionManager.GetInstance().Current);
             // the main window hands the engine's progress to its status strip
@@ -65,11 +61,24 @@ namespace Ralrabex.Tests.Slicer
             Hy3DControl control = (Hy3DControl)FormatterServices.GetUninitializedObject(typeof(Hy3DControl));
             GC.SuppressFinalize(control);
             typeof(Hy3DControl).GetField("m_Hy3DView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new Hy3DView(control));
-            // the print settings as a first start makes them from the shipped definitions (a profile
-            // cached in the user's folder by an earlier build keeps that build's list of settings)
+            // (a profile cached in the user's folder by an earlier build keeps that build's list of settings)
             HyJsonSettingManager settings = HyJsonSettingManager.GetInstance();
-            string strCached = settings.StrPathDeviceSetting;
+            strCached = settings.StrPathDeviceSetting;
             Assert.True(settings.LoadDeviceSetting(Path.Combine(HyGeneralOption.INSTALL_PATH_DEVICE, settings.AllSetting.Id + ".def.json")));
+            return control;
+        }
+
+        /// <summary>
+        /// Three models on the bed (two apart, the third overlapping the second) go to the engine
+        /// as the program sends them, with the shipped base settings and the slice options form's raft
+        /// and supports, and each is printed on the raft.
+        /// </summary>
+        [Fact]
+        public void SeveralModelsOnTheBedSliceIntoOneGCodeThatPrintsEach()
+        {
+            string strCached;
+            Hy3DControl control = ControlWithShippedSettings(out strCached);
+            HyJsonSettingManager settings = HyJsonSettingManager.GetInstance();
             settings.UpdateBasicOptionSettingUserValue("0", "adhesion_type", "raft");
             settings.UpdateBasicOptionSettingUserValue("0", "support_enable", true);
             try
@@ -104,14 +113,9 @@ namespace Ralrabex.Tests.Slicer
         [Fact]
         public void ASliceSendsTheSliceInformationOfItsPrintOptions()
         {
-            Assert.NotNull(HyOptionManager.GetInstance().Current);
-            HyStatusManager.GetInstance().RegisterStatusComponent(new Ralrabex.UIs.UIComponents.HyStatusStrip());
-            Hy3DControl control = (Hy3DControl)FormatterServices.GetUninitializedObject(typeof(Hy3DControl));
-            GC.SuppressFinalize(control);
-            typeof(Hy3DControl).GetField("m_Hy3DView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new Hy3DView(control));
+            string strCached;
+            Hy3DControl control = ControlWithShippedSettings(out strCached);
             HyJsonSettingManager settings = HyJsonSettingManager.GetInstance();
-            string strCached = settings.StrPathDeviceSetting;
-            Assert.True(settings.LoadDeviceSetting(Path.Combine(HyGeneralOption.INSTALL_PATH_DEVICE, settings.AllSetting.Id + ".def.json")));
             settings.UpdateBasicOptionSettingUserValue("0", "material_print_temperature", 205);
             settings.UpdateBasicOptionSettingUserValue("0", "material_bed_temperature", 55);
             settings.UpdateBasicOptionSettingUserValue("0", "layer_height", 0.15);
@@ -159,14 +163,9 @@ namespace Ralrabex.Tests.Slicer
         [Fact]
         public void LayerControlPauseLandsInTheGCodeAtItsLayer()
         {
-            Assert.NotNull(HyOptionManager.GetInstance().Current);
-            HyStatusManager.GetInstance().RegisterStatusComponent(new Ralrabex.UIs.UIComponents.HyStatusStrip());
-            Hy3DControl control = (Hy3DControl)FormatterServices.GetUninitializedObject(typeof(Hy3DControl));
-            GC.SuppressFinalize(control);
-            typeof(Hy3DControl).GetField("m_Hy3DView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new Hy3DView(control));
+            string strCached;
+            Hy3DControl control = ControlWithShippedSettings(out strCached);
             HyJsonSettingManager settings = HyJsonSettingManager.GetInstance();
-            string strCached = settings.StrPathDeviceSetting;
-            Assert.True(settings.LoadDeviceSetting(Path.Combine(HyGeneralOption.INSTALL_PATH_DEVICE, settings.AllSetting.Id + ".def.json")));
             settings.UpdateBasicOptionSettingUserValue("0", "adhesion_type", "skirt");
             HyLayerControlManager.GetInstance().SetData(40, HyLayerControlType.HY_LAYER_CONTROL_TYPE_PAUSE, 0);
             try
