@@ -249,6 +249,8 @@ namespace Ralrabex
 
                 case HyCommandType.CMD_TEMPERATURE_GRAPHIC_UPDATE:
                 case HyCommandType.CMD_PRINT_STATUS_UPDATE:
+                // a print's start ticks Print status in the menu: its window opens with it
+                case HyCommandType.CMD_COMM_PRINTING_STARTED:
                     if (m_FrmPrintMonitor == null || m_FrmPrintMonitor.IsDisposed)
                         m_FrmPrintMonitor = new HyFrmPrintMonitor();
                     ShowDocked(m_FrmPrintMonitor, ArgIsTrue(arrArgs), DockState.DockBottom);

@@ -1,8 +1,11 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using fyiReporting.RdlViewer;
+using Ralrabex.ThirdParty.Communication;
 using Ralrabex.UICore;
 using Ralrabex.UIs;
 using Velvovik.WinFormsUI.Profile;
@@ -36,6 +39,31 @@ namespace Ralrabex.Tests.UIs
                 monitor.Hide();
                 // as the program never does, the form goes: it takes no more commands
                 monitor.UnRegisterEditor();
+            }
+        }
+
+        [Fact]
+        public void APrintStartOpensThePrintStatusWindow()
+        {
+            // the managers that the start makes before the main window stay registered after the test
+            HyPrintControlManager.GetInstance();
+            HyWiFiConnectionManager.GetInstance();
+            IDictionary oEditors = (IDictionary)Field(HyFormEditorManager.GetInstance(), "m_DicEditors");
+            object[] arrBefore = oEditors.Keys.Cast<object>().ToArray();
+            var main = new RalraBexMainWindow();
+            try
+            {
+                // what the printer link sends once the printer holds the print (the menu ticks Print status)
+                main.UpdateStatus(null, HyCommandType.CMD_COMM_PRINTING_STARTED, new object[] { HyPrintingSource.PRINT_SOURCE_HOST, new HyPrintMetaData() });
+                var monitor = (HyFrmPrintMonitor)Field(main, "m_FrmPrintMonitor");
+                Assert.NotNull(monitor);
+                Assert.Equal(Velvovik.WinFormsUI.Docking.DockState.DockBottom, monitor.DockState);
+            }
+            finally
+            {
+                main.Dispose();
+                foreach (object oName in oEditors.Keys.Cast<object>().Except(arrBefore).ToList())
+                    oEditors.Remove(oName);
             }
         }
 
