@@ -2,8 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
+using Ralrabex.Engine3D;
+using Ralrabex.Engine3D.Model3D;
 using Ralrabex.UICore;
+using Ralrabex.UIs;
 
 namespace System.Runtime.CompilerServices
 {
@@ -28,6 +33,24 @@ namespace Ralrabex.Tests
             HyGeneralOption.INSTALL_PATH_FILAMENT = Path.Combine(strProfile, "Filament");
             HyGeneralOption.INSTALL_PATH_EXTRUDER = Path.Combine(strProfile, "Extruder");
             HyGeneralOption.INSTALL_PATH_ATTRIBUTE = Path.Combine(strProfile, "Attribute");
+        }
+
+        // The 3D view's GL control can't be built beside the test host (it reads the program's
+        // icons from its own folder): this one holds only its view of the models.
+        internal static Hy3DControl ControlWithItsView()
+        {
+            Hy3DControl control = (Hy3DControl)FormatterServices.GetUninitializedObject(typeof(Hy3DControl));
+            GC.SuppressFinalize(control);
+            typeof(Hy3DControl).GetField("m_Hy3DView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new Hy3DView(control));
+            return control;
+        }
+
+        // The model view (registered as an editor) over that control, as the main window holds it.
+        internal static HyFrmModelView ModelViewOver(Hy3DControl control)
+        {
+            HyFrmModelView modelView = new HyFrmModelView();
+            typeof(HyFrmModelView).GetField("m_Ctrl3D", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(modelView, control);
+            return modelView;
         }
     }
 

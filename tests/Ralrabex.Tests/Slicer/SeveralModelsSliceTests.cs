@@ -56,11 +56,8 @@ namespace Ralrabex.Tests.Slicer
             Assert.NotNull(HyOptionManager.GetInstance().Current);
             // the main window hands the engine's progress to its status strip
             HyStatusManager.GetInstance().RegisterStatusComponent(new Ralrabex.UIs.UIComponents.HyStatusStrip());
-            // the 3D view's GL control can't be built beside the test host (it reads the
-            // program's icons from its own folder): the slice needs only its view of the models
-            Hy3DControl control = (Hy3DControl)FormatterServices.GetUninitializedObject(typeof(Hy3DControl));
-            GC.SuppressFinalize(control);
-            typeof(Hy3DControl).GetField("m_Hy3DView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new Hy3DView(control));
+            // the slice needs only the 3D view's control's view of the models
+            Hy3DControl control = TestHost.ControlWithItsView();
             // (a profile cached in the user's folder by an earlier build keeps that build's list of settings)
             HyJsonSettingManager settings = HyJsonSettingManager.GetInstance();
             strCached = settings.StrPathDeviceSetting;

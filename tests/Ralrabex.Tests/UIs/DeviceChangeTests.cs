@@ -30,16 +30,7 @@ namespace Ralrabex.Tests.UIs
         [Fact]
         public void ASwitchedModelReachesTheSlicersMachineSettings()
         {
-            string strProfile = Path.Combine(HyGeneralOption.INSTALL_PATH_DEVICE, "3DP-A30C.def.json");
-            // the managers that the start makes before the main window stay registered after the test
-            Ralrabex.ThirdParty.Communication.HyPrintControlManager.GetInstance();
-            Ralrabex.ThirdParty.Communication.HyWiFiConnectionManager.GetInstance();
-            IDictionary oEditors = (IDictionary)typeof(HyFormEditorManager).GetField("m_DicEditors", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(HyFormEditorManager.GetInstance());
-            object[] arrBefore = oEditors.Keys.Cast<object>().ToArray();
-            bool bWiFi = HyGeneralOptionManager.GetInstance().GeneralOption.SoftwareOption.UseWiFiConnection;
-            File.WriteAllText(strProfile, A30C);
-            var main = new RalraBexMainWindow();
-            try
+            using (new MainWindowWithSecondModel(A30C))
             {
                 HyOptionManager.GetInstance().PrintSetting.UpdateDeviceListAndSettings();
                 // what device select sends on OK
@@ -52,32 +43,14 @@ namespace Ralrabex.Tests.UIs
                 // the firmware name check asks the current device
                 Assert.Equal("3DP-A30C", HyOptionManager.GetInstance().Current.Device.DeviceName);
             }
-            finally
-            {
-                HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_REQ_DEVICE_CHANGE, "3DP-310F", true);
-                HyGeneralOptionManager.GetInstance().GeneralOption.SoftwareOption.UseWiFiConnection = bWiFi;
-                main.Dispose();
-                foreach (object oName in oEditors.Keys.Cast<object>().Except(arrBefore).ToList())
-                    oEditors.Remove(oName);
-                File.Delete(strProfile);
-                File.Delete(Path.Combine(HyGeneralOption.DEFAULT_PATH_DEVICE, "3DP-A30C.json"));
-                HyOptionManager.GetInstance().PrintSetting.UpdateDeviceListAndSettings();
-            }
         }
 
         [Fact]
         public void SwitchingATwoExtruderModelBackKeepsTheShippedModelsExtruder()
         {
-            string strProfile = Path.Combine(HyGeneralOption.INSTALL_PATH_DEVICE, "3DP-A30C.def.json");
-            Ralrabex.ThirdParty.Communication.HyPrintControlManager.GetInstance();
-            Ralrabex.ThirdParty.Communication.HyWiFiConnectionManager.GetInstance();
-            IDictionary oEditors = (IDictionary)typeof(HyFormEditorManager).GetField("m_DicEditors", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(HyFormEditorManager.GetInstance());
-            object[] arrBefore = oEditors.Keys.Cast<object>().ToArray();
-            bool bWiFi = HyGeneralOptionManager.GetInstance().GeneralOption.SoftwareOption.UseWiFiConnection;
-            File.WriteAllText(strProfile, A30C_TWO_EXTRUDERS);
             // the shipped model comes back with its shipped definitions (a profile cached by an earlier build keeps that build's extruder)
             File.Delete(Path.Combine(HyGeneralOption.DEFAULT_PATH_DEVICE, "3DP-310F.json"));
-            var main = new RalraBexMainWindow();
+            var main = new MainWindowWithSecondModel(A30C_TWO_EXTRUDERS);
             var environment = new HyFrm3DSetting();
             // the environment form shows what its refresh catches in a message box: it is closed and kept
             var shown = new System.Collections.Generic.List<string>();
@@ -103,14 +76,43 @@ namespace Ralrabex.Tests.UIs
             finally
             {
                 closer.Dispose();
-                if (HyOptionManager.GetInstance().Current.Device.DeviceName != "3DP-310F")
-                    HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_REQ_DEVICE_CHANGE, "3DP-310F", true);
-                HyGeneralOptionManager.GetInstance().GeneralOption.SoftwareOption.UseWiFiConnection = bWiFi;
                 environment.Close();
                 main.Dispose();
-                foreach (object oName in oEditors.Keys.Cast<object>().Except(arrBefore).ToList())
-                    oEditors.Remove(oName);
-                File.Delete(strProfile);
+            }
+        }
+
+        /// <summary>
+        /// The managers that the start makes before the main window (they stay registered after the
+        /// test) and the main window, with a second model's definition written for the test; disposed,
+        /// it goes back to the shipped model and removes the definition and what the window registered.
+        /// </summary>
+        private sealed class MainWindowWithSecondModel : System.IDisposable
+        {
+            private readonly string m_strProfile = Path.Combine(HyGeneralOption.INSTALL_PATH_DEVICE, "3DP-A30C.def.json");
+            private readonly IDictionary m_Editors;
+            private readonly object[] m_arrBefore;
+            private readonly bool m_bWiFi = HyGeneralOptionManager.GetInstance().GeneralOption.SoftwareOption.UseWiFiConnection;
+            private readonly RalraBexMainWindow m_Main;
+
+            public MainWindowWithSecondModel(string strDefinition)
+            {
+                Ralrabex.ThirdParty.Communication.HyPrintControlManager.GetInstance();
+                Ralrabex.ThirdParty.Communication.HyWiFiConnectionManager.GetInstance();
+                m_Editors = (IDictionary)typeof(HyFormEditorManager).GetField("m_DicEditors", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(HyFormEditorManager.GetInstance());
+                m_arrBefore = m_Editors.Keys.Cast<object>().ToArray();
+                File.WriteAllText(m_strProfile, strDefinition);
+                m_Main = new RalraBexMainWindow();
+            }
+
+            public void Dispose()
+            {
+                if (HyOptionManager.GetInstance().Current.Device.DeviceName != "3DP-310F")
+                    HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_REQ_DEVICE_CHANGE, "3DP-310F", true);
+                HyGeneralOptionManager.GetInstance().GeneralOption.SoftwareOption.UseWiFiConnection = m_bWiFi;
+                m_Main.Dispose();
+                foreach (object oName in m_Editors.Keys.Cast<object>().Except(m_arrBefore).ToList())
+                    m_Editors.Remove(oName);
+                File.Delete(m_strProfile);
                 File.Delete(Path.Combine(HyGeneralOption.DEFAULT_PATH_DEVICE, "3DP-A30C.json"));
                 HyOptionManager.GetInstance().PrintSetting.UpdateDeviceListAndSettings();
             }

@@ -107,12 +107,8 @@ namespace Ralrabex.Tests.UIs
         [Fact]
         public void WithTheUpperPartHiddenTheSliderCutsTheModelsAtItsLayer()
         {
-            // the 3D view's control with only its view of the models, as the model view holds it
-            Hy3DControl control = (Hy3DControl)FormatterServices.GetUninitializedObject(typeof(Hy3DControl));
-            GC.SuppressFinalize(control);
-            typeof(Hy3DControl).GetField("m_Hy3DView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new Hy3DView(control));
-            HyFrmModelView modelView = new HyFrmModelView();
-            typeof(HyFrmModelView).GetField("m_Ctrl3D", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(modelView, control);
+            Hy3DControl control = TestHost.ControlWithItsView();
+            HyFrmModelView modelView = TestHost.ModelViewOver(control);
             Hy3DDrawMode eMode = HyModeManager.GetInstance().DrawMode;
             // layer control mode starts with the upper part shown
             HyModeManager.GetInstance().DrawMode = Hy3DDrawMode.DRAW_MODE_LAYER_CONTROL;

@@ -73,11 +73,8 @@ namespace Ralrabex.Tests.UIs
         [Fact]
         public void UndoOfShowAllHidesOnlyTheModelsItShowed()
         {
-            Hy3DControl control = (Hy3DControl)FormatterServices.GetUninitializedObject(typeof(Hy3DControl));
-            GC.SuppressFinalize(control);
-            typeof(Hy3DControl).GetField("m_Hy3DView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new Hy3DView(control));
-            HyFrmModelView modelView = new HyFrmModelView();
-            typeof(HyFrmModelView).GetField("m_Ctrl3D", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(modelView, control);
+            Hy3DControl control = TestHost.ControlWithItsView();
+            HyFrmModelView modelView = TestHost.ModelViewOver(control);
             object context = HyModeManager.GetInstance().GetContext();
             HyModeManager.GetInstance().SetContext(control);   // the history's undo redraws it
             try
@@ -142,13 +139,9 @@ namespace Ralrabex.Tests.UIs
         [Fact]
         public void ThePedestalPanelChangesTheSelectedModelsPedestal()
         {
-            // the 3D view's control with only its view of the models, as the model view and the
-            // stage manager hold it
-            Hy3DControl control = (Hy3DControl)FormatterServices.GetUninitializedObject(typeof(Hy3DControl));
-            GC.SuppressFinalize(control);
-            typeof(Hy3DControl).GetField("m_Hy3DView", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new Hy3DView(control));
-            HyFrmModelView modelView = new HyFrmModelView();
-            typeof(HyFrmModelView).GetField("m_Ctrl3D", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(modelView, control);
+            // the 3D view's control, as the model view and the stage manager hold it
+            Hy3DControl control = TestHost.ControlWithItsView();
+            HyFrmModelView modelView = TestHost.ModelViewOver(control);
             HyStageManager stages = HyStageManager.GetInstance();
             HyStageType eType = stages.CurrentType;
             stages.SetContext(control);
