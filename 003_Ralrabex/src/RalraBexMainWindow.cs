@@ -67,7 +67,8 @@ namespace Ralrabex
         }
 
         /// <summary>
-        /// Builds the menu and toolbar strip anew, so that it takes the current theme's icons.
+        /// Builds the menu and toolbar strip anew, so that it takes the current theme's icons, and
+        /// brings it to the program's current state.
         /// </summary>
         public void RenewToolStrip()
         {
@@ -77,6 +78,10 @@ namespace Ralrabex
             m_ToolStrip = new HyToolStrip();
             m_ToolStrip.Dock = DockStyle.Top;
             Controls.Add(m_ToolStrip);
+            // The new strip is built as at the start: it takes the connection's label and the draw
+            // mode's groups (the slice view or the print's) as the old one had them.
+            m_ToolStrip.UpdateLanguage(HyLanguageManager.GetInstance().CurrentLanguage);
+            HyToolBarManager.GetInstance().UpdateIconByDrawMode(HyModeManager.GetInstance().DrawMode);
         }
 
         /// <summary>

@@ -329,7 +329,8 @@ namespace Ralrabex.UICore
                 oPrintOption2.ButtonAction = HyButtonAction.PRINT_PAUSE;
                 m_TooBarImplement.UpdateIcon(oPrintOption2);
                 oPrintOption2.ButtonEventHandler += OnButtonEventHandled;
-                oPrintOption2.Enable = false;
+                // A toolbar built while a print runs (renewed for a language or theme) takes it up.
+                oPrintOption2.Enable = HyPrintControlManager.GetInstance().IsNowPrinting();
                 oGroup.AddChild(oPrintOption2);
                 m_DicButtons.Add(oPrintOption2.ButtonAction, oPrintOption2);
             }
@@ -340,7 +341,7 @@ namespace Ralrabex.UICore
                 oPrintStop.ButtonAction = HyButtonAction.PRINT_STOP;
                 m_TooBarImplement.UpdateIcon(oPrintStop);
                 oPrintStop.ButtonEventHandler += OnButtonEventHandled;
-                oPrintStop.Enable = false;
+                oPrintStop.Enable = HyPrintControlManager.GetInstance().IsNowPrinting();
                 oGroup.AddChild(oPrintStop);
                 m_DicButtons.Add(oPrintStop.ButtonAction, oPrintStop);
             }
@@ -368,6 +369,8 @@ namespace Ralrabex.UICore
                     // connected.
                     oComPort.Enable = (HyPrintControlManager.GetInstance().GetPrinterStatus() == HyPrintStatus.NOT_CONNECTED ? false : true);
                 }
+                // The dot shows a printer that was connected before this toolbar was built.
+                oComPort.SerialState = (HyPrintControlManager.GetInstance().GetPrinterStatus() == HyPrintStatus.NOT_CONNECTED ? HyComStatusType.COM_STATUS_DISCONNECTED : HyComStatusType.COM_STATUS_CONNECTED);
                 oComPort.ButtonEventHandler += OnButtonEventHandled;
                 oGroup.AddChild(oComPort);
                 m_DicButtons.Add(oComPort.ButtonAction, oComPort);

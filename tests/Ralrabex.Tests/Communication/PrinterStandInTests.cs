@@ -140,6 +140,38 @@ namespace Ralrabex.Tests.Communication
             Assert.Equal("3.1.4", HyOptionManager.GetInstance().Current.Device.FirmWareVersion);
         }
 
+        // A language or theme switch builds the main window's toolbar anew: in the slice view, with
+        // the printer linked, it keeps Save G-code and Print and shows the printer connected.
+        [Fact]
+        public void TheRenewedToolbarKeepsTheSliceViewAndTheConnection()
+        {
+            StartStandIn();
+            Connect();
+            System.Collections.IDictionary oEditors = (System.Collections.IDictionary)typeof(HyFormEditorManager).GetField("m_DicEditors", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(HyFormEditorManager.GetInstance());
+            object[] arrBefore = oEditors.Keys.Cast<object>().ToArray();
+            Hy3DDrawMode eMode = HyModeManager.GetInstance().DrawMode;
+            var main = new RalraBexMainWindow();
+            try
+            {
+                HyModeManager.GetInstance().DrawMode = Hy3DDrawMode.DRAW_MODE_SLICE;
+                main.RenewToolStrip();
+
+                Assert.True(HyToolBarManager.GetInstance().FindGroup(HyToolStripGroup.GROUP_SLICE_VIEW).Visible);
+                Assert.True(((HyButton)HyToolBarManager.GetInstance().FindButton(HyButtonAction.SLICE_SAVE)).Enable);
+                Assert.True(((HyButton)HyToolBarManager.GetInstance().FindButton(HyButtonAction.SLICE_PRINT)).Enable);
+                HyStatusButton oConnection = (HyStatusButton)HyToolBarManager.GetInstance().FindButton(HyButtonAction.STATE_COM_CONNECTION);
+                Assert.Equal(HyComStatusType.COM_STATUS_CONNECTED, oConnection.SerialState);
+                Assert.Equal(HyLanguageManager.GetInstance().GetText("STATE_CONNECTED"), oConnection.Text);
+            }
+            finally
+            {
+                HyModeManager.GetInstance().DrawMode = eMode;
+                main.Dispose();
+                foreach (object oName in oEditors.Keys.Cast<object>().Except(arrBefore).ToList())
+                    oEditors.Remove(oName);
+            }
+        }
+
         // Job 3: the print file reaches the printer whole, the monitor shows the printer's state,
         // temperatures and progress, and pause, resume and stop change the state it reports.
         [Fact]
