@@ -250,7 +250,7 @@ namespace Ralrabex.UIs
             object func = WinUtil.StartTimeCheck("Conversion Start");
 
             BackgroundWorker worker = (BackgroundWorker)sender;
-            if (m_TargetImage.Image == null) return;
+            if (m_TargetImage.Image == null) { m_ConvertComplete = true; return; }
 
             // Disabled for the whole run so the inputs cannot change midway, and re-enabled after
             // the host is notified.
@@ -547,7 +547,7 @@ namespace Ralrabex.UIs
             int NUMCORES = Environment.ProcessorCount;
 
             BackgroundWorker worker = (BackgroundWorker)sender;
-            if (m_TargetImage.Image == null) return;
+            if (m_TargetImage.Image == null) { m_ConvertComplete = true; return; }
 
             Enabled = false;
             Image.GetThumbnailImageAbort myCallback = new Image.GetThumbnailImageAbort(ThumbnailCallback);

@@ -128,6 +128,28 @@ namespace Ralrabex.Tests.UIs
         }
 
         [Fact]
+        public void ConvertWithNoImageEndsAndClosesTheForm()
+        {
+            // With no image the conversion ends at once; its wait must end too, and the form goes.
+            var form = new HyFrmImageConvert();
+            try
+            {
+                form.Show();
+                Application.DoEvents();
+                Click(form.Controls.Find("m_ImageConvert_btnConvert", true).Single());
+                DateTime until = DateTime.Now.AddSeconds(10);
+                while (!form.IsDisposed && DateTime.Now < until)
+                    Application.DoEvents();
+
+                Assert.True(form.IsDisposed);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        [Fact]
         public void FavouritesTakeTheBasicOptionsByDefaultAndCheckAllTicksOrClearsThemAll()
         {
             Assert.NotNull(HyOptionManager.GetInstance().Current);
