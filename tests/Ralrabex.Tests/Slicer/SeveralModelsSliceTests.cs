@@ -104,8 +104,8 @@ namespace Ralrabex.Tests.Slicer
 
         /// <summary>
         /// A slice's end sends the slice information panels the print options it sliced with:
-        /// first the FDM layout, then the temperatures and the quality (layer, wall, infill), then
-        /// its G-code's time and filament (length, diameter, density), its support and its base.
+        /// first the FDM layout, then the material, the temperatures and the quality (layer, wall,
+        /// infill), then its G-code's time and filament (length, diameter, density), its support and its base.
         /// </summary>
         [Fact]
         public void ASliceSendsTheSliceInformationOfItsPrintOptions()
@@ -134,6 +134,7 @@ namespace Ralrabex.Tests.Slicer
                 object[] arrSaved = new GCodeEditor().getSliceInfo(analyzer, HySliceManager.GetInstance().GetAllGCodeData());
                 Assert.Equal(new object[][] {
                     new object[] { SliceInfoType.SLICE_INFO_INITIALIZE, "FDM" },
+                    new object[] { SliceInfoType.SLICE_INFO_MATERIAL, "PLA" },
                     new object[] { SliceInfoType.SLICE_INFO_EXTRUDE_TEMP, "205" },
                     new object[] { SliceInfoType.SLICE_INFO_BED_TEMP, "55" },
                     new object[] { SliceInfoType.SLICE_INFO_LAYER_THICKNESS, "0.15" },
@@ -180,6 +181,42 @@ namespace Ralrabex.Tests.Slicer
                 HyLayerControlManager.GetInstance().Clear();
                 HySliceManager.GetInstance().ClearAllGCodeData();
                 settings.LoadDeviceSetting(strCached);
+            }
+        }
+
+        /// <summary>
+        /// A two-extruder model (made for the test, as none ships) slices with the base definition: a
+        /// model on each extruder, and the G-code starts each.
+        /// </summary>
+        [Fact]
+        public void ATwoExtruderModelSlices()
+        {
+            string strCached;
+            Hy3DControl control = ControlWithShippedSettings(out strCached);
+            HyJsonSettingManager settings = HyJsonSettingManager.GetInstance();
+            string strProfile = Path.Combine(Path.GetTempPath(), "3DP-A30C.def.json");
+            File.WriteAllText(strProfile, "{ \"id\": \"3DP-A30C\", \"name\": \"3DP-A30C\", \"version\": 1, \"base\": \"BASE-FFF\"," +
+                " \"metadata\": { \"type\": \"machine\", \"category\": \"FFF\", \"machine_extruder_trains\": { \"0\": \"STANDARD-0.4-EXTRUDER-FFF\", \"1\": \"STANDARD-0.4-EXTRUDER-FFF\" } }," +
+                " \"overrides\": { \"machine_name\": { \"default_value\": \"3DP-A30C\" }, \"machine_extruder_count\": { \"default_value\": 2 } } }");
+            try
+            {
+                Assert.True(settings.LoadDeviceSetting(strProfile));
+                control.Get3DView().AddModel(Box("cube", 60, 60, 80, 80, 20));
+                Hy3DPrintModel box = Box("box", 100, 60, 110, 70, 10);
+                box.ExtrudeInfo = 1;
+                control.Get3DView().AddModel(box);
+
+                Assert.Equal(HySliceResult.SLICE_SUCCESS, HySliceManager.GetInstance().DoSlice_Sync(null, control,
+                    HySliceManager.SLICE_WORK_TARGET_PREVIEW, HyOptionManager.GetInstance().PrintSetting.SelectedDevice));
+                string gcode = HySliceManager.GetInstance().GetAllGCodeData();
+                Assert.Contains("\nT0\n", gcode);
+                Assert.Contains("\nT1\n", gcode);
+            }
+            finally
+            {
+                HySliceManager.GetInstance().ClearAllGCodeData();
+                settings.LoadDeviceSetting(strCached);
+                File.Delete(strProfile);
             }
         }
     }

@@ -202,6 +202,7 @@ namespace Ralrabex.UICore
             // The slice information shows the print options that this slice used.
             HyMaterial_FFF material = (HyMaterial_FFF)HyOptionManager.GetInstance().Current.Material;
             HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_INITIALIZE, "FDM");
+            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_MATERIAL, material.MaterialName);
             HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_EXTRUDE_TEMP, material.ExtTemp.ToString());
             HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_BED_TEMP, material.BedTemp.ToString());
             HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_LAYER_THICKNESS, material.LayerThickness.ToString());
