@@ -600,7 +600,7 @@ namespace Ralrabex.UICore
         {
             get
             {
-                JsonDefinition.HyDefSettingOverrides setting = HyJsonSettingManager.GetInstance().FindSetting("retraction_extrusion_window", "0");
+                JsonDefinition.HyDefSettingOverrides setting = HyJsonSettingManager.GetInstance().FindSetting("retraction_min_travel", "0");
                 if (setting != null)
                 {
                     float result = 0.3f;
@@ -616,7 +616,7 @@ namespace Ralrabex.UICore
         {
             get
             {
-                JsonDefinition.HyDefSettingOverrides setting = HyJsonSettingManager.GetInstance().FindSetting("retraction_min_travel", "0");
+                JsonDefinition.HyDefSettingOverrides setting = HyJsonSettingManager.GetInstance().FindSetting("retraction_extrusion_window", "0");
                 if (setting != null)
                 {
                     float result = 0.3f;

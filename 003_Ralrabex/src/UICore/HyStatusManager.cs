@@ -873,7 +873,7 @@ namespace Ralrabex.UICore
 									{
 										// A missing firmware version is set to 0.0 before the
 										// history record is saved.
-										if (HyOptionManager.GetInstance().Current.Device.FirmWareVersion == null)
+										if (string.IsNullOrEmpty(HyOptionManager.GetInstance().Current.Device.FirmWareVersion))
 										{
 											HyOptionManager.GetInstance().Current.Device.FirmWareVersion = "0.0";
 										}
@@ -903,6 +903,10 @@ namespace Ralrabex.UICore
 										crBase.PrintStart = DateTime.Now;
 										crBase.PrintEnd = DateTime.Now;
 										crBase.PrintDate = DateTime.Now;
+										// The saved file, the models on the bed, the slicing engine's and
+										// the program's versions and the device's firmware version.
+										crBase.SetCommonValues(new object[] { crBase.PrintDate, Path.GetFileName(strTarget), string.Join(", ", o3DControl.Get3DView().GetPrintModels(false).ConvertAll(m => m.Name)), crBase.Company, crBase.Department, crBase.Person, crBase.HostId, oGCodeVisual.CrcGenerated });
+										crBase.SetSliceInformation(WinUtil.GetVersionString(true), new HyDataHeaderInfo(HyOptionManager.GetInstance().Current.Device).Engine_Version, HyOptionManager.GetInstance().Current.Device.FirmWareVersion);
 
 										HyDatabaseManager.GetInstance().ConnectDatabase();
 										HyDatabaseManager.GetInstance().SaveCurrentHistoryRecord();

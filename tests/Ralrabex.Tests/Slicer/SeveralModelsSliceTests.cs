@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using Ralrabex.Engine3D;
@@ -150,6 +152,54 @@ namespace Ralrabex.Tests.Slicer
                 HyFormEditorManager.GetInstance().UnregisterEditor("test-editor");
                 HySliceManager.GetInstance().ClearAllGCodeData();
                 settings.LoadDeviceSetting(strCached);
+            }
+        }
+
+        /// <summary>
+        /// Save G-code of two models on the bed, as the save's slice worker runs it, writes the
+        /// print history a row with the saved file's name, the models' names and the versions.
+        /// </summary>
+        [Fact]
+        public void SavedGCodesHistoryRecordHoldsItsFileModelsAndVersions()
+        {
+            string strCached;
+            Hy3DControl control = ControlWithShippedSettings(out strCached);
+            string strSavedPath = HyGeneralOption.m_DefaultDatabaseFilePath;
+            string strDatabase = Path.Combine(Path.GetTempPath(), "history-" + Guid.NewGuid().ToString("N") + ".dat");
+            string strTarget = Path.Combine(Path.GetTempPath(), "saved-" + Guid.NewGuid().ToString("N") + ".gcode");
+            object context = HyModeManager.GetInstance().GetContext();
+            HyModeManager.GetInstance().SetContext(control);
+            // the busy circle's repaint timer is the GL control's; the save's closing message is closed
+            typeof(Hy3DControl).GetField("m_Timer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new System.Windows.Forms.Timer());
+            var closer = new System.Windows.Forms.Timer { Interval = 100 };
+            closer.Tick += (s, e) => { foreach (var dialog in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(o => o.Modal).ToList()) dialog.Close(); };
+            try
+            {
+                HyGeneralOption.m_DefaultDatabaseFilePath = strDatabase;
+                control.Get3DView().AddModel(Box("cube", 60, 60, 80, 80, 20));
+                control.Get3DView().AddModel(Box("box", 85, 60, 95, 90, 15));
+                GCodeVisual visual = new GCodeVisual(control);   // the model view's G-code, as it adds it to the view
+                control.Get3DView().AddModel(visual);
+                var worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
+                closer.Start();
+                typeof(HyStatusManager).GetMethod("DoWork_SliceModel_FDM", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(HyStatusManager.GetInstance(), new object[] { worker,
+                    new DoWorkEventArgs(new object[] { control, new GCodeEditor(), visual, strTarget, HyOptionManager.GetInstance().PrintSetting.SelectedDevice }) });
+
+                HyDatabaseManager oDatabase = HyDatabaseManager.GetInstance();
+                Assert.True(oDatabase.ConnectDatabase(strDatabase));
+                var row = oDatabase.QuerySQLMessageWithResult("SELECT FileName, ModelName, SliceEngineVersion, RalrabexVersion, FirmwareVersion FROM History_Common").Rows.Cast<System.Data.DataRow>().Single();
+                Assert.Equal(new object[] { Path.GetFileName(strTarget), "cube, box", "HFE.02.02.00", Ralrabex.ThirdParty.Platform.WinUtil.GetVersionString(true), "0.0" }, row.ItemArray);
+            }
+            finally
+            {
+                closer.Dispose();
+                HyDatabaseManager.GetInstance().DisConnectDatabase();
+                HyGeneralOption.m_DefaultDatabaseFilePath = strSavedPath;
+                HyModeManager.GetInstance().SetContext(context);
+                HySliceManager.GetInstance().ClearAllGCodeData();
+                HyJsonSettingManager.GetInstance().LoadDeviceSetting(strCached);
+                File.Delete(strDatabase);
+                File.Delete(strTarget);
             }
         }
 
