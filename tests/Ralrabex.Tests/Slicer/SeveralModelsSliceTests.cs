@@ -245,9 +245,7 @@ namespace Ralrabex.Tests.Slicer
             Hy3DControl control = ControlWithShippedSettings(out strCached);
             HyJsonSettingManager settings = HyJsonSettingManager.GetInstance();
             string strProfile = Path.Combine(Path.GetTempPath(), "3DP-A30C.def.json");
-            File.WriteAllText(strProfile, "{ \"id\": \"3DP-A30C\", \"name\": \"3DP-A30C\", \"version\": 1, \"base\": \"BASE-FFF\"," +
-                " \"metadata\": { \"type\": \"machine\", \"category\": \"FFF\", \"machine_extruder_trains\": { \"0\": \"STANDARD-0.4-EXTRUDER-FFF\", \"1\": \"STANDARD-0.4-EXTRUDER-FFF\" } }," +
-                " \"overrides\": { \"machine_name\": { \"default_value\": \"3DP-A30C\" }, \"machine_extruder_count\": { \"default_value\": 2 } } }");
+            File.WriteAllText(strProfile, Ralrabex.Tests.UIs.DeviceChangeTests.A30C_TWO_EXTRUDERS);
             try
             {
                 Assert.True(settings.LoadDeviceSetting(strProfile));

@@ -23,7 +23,7 @@ namespace Ralrabex.Tests.UIs
             " \"machine_depth\": { \"default_value\": 220 }, \"machine_height\": { \"default_value\": 200 }, \"machine_extruder_count\": { \"default_value\": 1 } } }";
 
         // The same model with two extruders.
-        private const string A30C_TWO_EXTRUDERS = "{ \"id\": \"3DP-A30C\", \"name\": \"3DP-A30C\", \"version\": 1, \"base\": \"BASE-FFF\"," +
+        internal const string A30C_TWO_EXTRUDERS = "{ \"id\": \"3DP-A30C\", \"name\": \"3DP-A30C\", \"version\": 1, \"base\": \"BASE-FFF\"," +
             " \"metadata\": { \"type\": \"machine\", \"category\": \"FFF\", \"machine_extruder_trains\": { \"0\": \"STANDARD-0.4-EXTRUDER-FFF\", \"1\": \"STANDARD-0.4-EXTRUDER-FFF\" } }," +
             " \"overrides\": { \"machine_name\": { \"default_value\": \"3DP-A30C\" }, \"machine_extruder_count\": { \"default_value\": 2 } } }";
 
