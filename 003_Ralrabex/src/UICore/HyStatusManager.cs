@@ -770,6 +770,10 @@ namespace Ralrabex.UICore
 			else
 			{
 				rst = HySliceResult.SLICE_SUCCESS;
+				// A clean G-code from the models was sliced with the current print options, so the
+				// slice information is sent as the slice sent it (leaving the slice view reset it).
+				if (HyModeManager.GetInstance().GCodeSource != HyGCodeSourceType.GCODE_SOURCE_FILE)
+					HySliceManager.GetInstance().NotifySliceInfo();
 			}
 			#region generate GCode and Info String
 

@@ -108,6 +108,8 @@ namespace Ralrabex.Tests.Slicer
         /// A slice's end sends the slice information panels the print options it sliced with:
         /// first the FDM layout, then the material, the temperatures and the quality (layer, wall,
         /// infill), then its G-code's time and filament (length, diameter, density), its support and its base.
+        /// Slicing the unchanged models again (after leaving the slice view, which resets the panels' rows to
+        /// "-") takes the clean G-code and sends the same again.
         /// </summary>
         [Fact]
         public void ASliceSendsTheSliceInformationOfItsPrintOptions()
@@ -124,12 +126,20 @@ namespace Ralrabex.Tests.Slicer
             settings.UpdateBasicOptionSettingUserValue("0", "adhesion_type", "raft");
             RecordingEditor oEditor = new RecordingEditor();
             HyFormEditorManager.GetInstance().RegisterEditor("test-editor", oEditor);
+            object context = HyModeManager.GetInstance().GetContext();
+            HyModeManager.GetInstance().SetContext(control);
+            // the busy circle's repaint timer is the GL control's
+            typeof(Hy3DControl).GetField("m_Timer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new System.Windows.Forms.Timer());
             try
             {
                 control.Get3DView().AddModel(Box("cube", 60, 60, 80, 80, 20));
-
-                Assert.Equal(HySliceResult.SLICE_SUCCESS, HySliceManager.GetInstance().DoSlice_Sync(null, control,
-                    HySliceManager.SLICE_WORK_TARGET_PREVIEW, HyOptionManager.GetInstance().PrintSetting.SelectedDevice));
+                GCodeVisual visual = new GCodeVisual(control);   // the model view's G-code, as it adds it to the view
+                control.Get3DView().AddModel(visual);
+                // the slice worker, as the toolbar's Slice starts it (the G-code's display left out)
+                Action slice = () => typeof(HyStatusManager).GetMethod("DoWork_SliceModel_FDM", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(HyStatusManager.GetInstance(), new object[] {
+                    new BackgroundWorker { WorkerReportsProgress = true }, new DoWorkEventArgs(new object[] { control, new GCodeEditor(), visual, HySliceManager.SLICE_WORK_TARGET_NONE,
+                    HyOptionManager.GetInstance().PrintSetting.SelectedDevice }) });
+                slice();
 
                 // the G-code's time and filament as the save message sums them up
                 GCodeAnalyzer analyzer = new GCodeAnalyzer();
@@ -147,9 +157,15 @@ namespace Ralrabex.Tests.Slicer
                     new object[] { SliceInfoType.SLICE_INFO_SUPPORT, "Everywhere" },
                     new object[] { SliceInfoType.SLICE_INFO_BASE_STRUCT, "Raft" } },
                     oEditor.All(HyCommandType.CMD_UPDATE_SLICE_INFO));
+
+                object[][] arrFirst = oEditor.All(HyCommandType.CMD_UPDATE_SLICE_INFO);
+                oEditor.Received.Clear();
+                slice();
+                Assert.Equal(arrFirst, oEditor.All(HyCommandType.CMD_UPDATE_SLICE_INFO));
             }
             finally
             {
+                HyModeManager.GetInstance().SetContext(context);
                 HyFormEditorManager.GetInstance().UnregisterEditor("test-editor");
                 HySliceManager.GetInstance().ClearAllGCodeData();
                 settings.LoadDeviceSetting(strCached);

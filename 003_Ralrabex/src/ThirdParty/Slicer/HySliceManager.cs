@@ -198,8 +198,16 @@ namespace Ralrabex.UICore
                 return HySliceResult.SLICE_FAIL_SLICE_ENGINE;
 
             SliceRatio = 1.0f;
+            NotifySliceInfo();
+            return HySliceResult.SLICE_SUCCESS;
+        }
 
-            // The slice information shows the print options that this slice used.
+        /// <summary>
+        /// Sends the slice information of the current G-code: the print options it was sliced with
+        /// (a clean G-code was sliced with the current ones) and its time and material.
+        /// </summary>
+        public void NotifySliceInfo()
+        {
             HyMaterial_FFF material = (HyMaterial_FFF)HyOptionManager.GetInstance().Current.Material;
             HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_INITIALIZE, "FDM");
             HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_MATERIAL, material.MaterialName);
@@ -215,7 +223,6 @@ namespace Ralrabex.UICore
             HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_MATERIAL_LENGTH, string.Format("{0},0,{1},{2}", analyzer.FilamentUsed, arrSliceInfo[0], material.MaterialDensity));
             HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_SUPPORT, material.UseSupport ? HyJsonSettingManager.GetInstance().getSettingOptions("support_type")[material.SupportRangeType].ToString() : "None");
             HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_BASE_STRUCT, HyJsonSettingManager.GetInstance().getSettingOptions("adhesion_type")[material.PlatformAdhesion].ToString());
-            return HySliceResult.SLICE_SUCCESS;
         }
 
         private static void OnEngineMessage(string strMessage)
