@@ -72,9 +72,9 @@ namespace Ralrabex
         /// </summary>
         public void RenewToolStrip()
         {
-            m_ToolStrip.UnRegisterEditor();
-            Controls.Remove(m_ToolStrip);
-            m_ToolStrip.Dispose();
+            HyToolStrip oOldStrip = m_ToolStrip;
+            oOldStrip.UnRegisterEditor();
+            Controls.Remove(oOldStrip);
             m_ToolStrip = new HyToolStrip();
             m_ToolStrip.Dock = DockStyle.Top;
             Controls.Add(m_ToolStrip);
@@ -82,6 +82,28 @@ namespace Ralrabex
             // mode's groups (the slice view or the print's) as the old one had them.
             m_ToolStrip.UpdateLanguage(HyLanguageManager.GetInstance().CurrentLanguage);
             HyToolBarManager.GetInstance().UpdateIconByDrawMode(HyModeManager.GetInstance().DrawMode);
+            // and its menu items are enabled and ticked as the old one's were
+            TakeMenuStates(oOldStrip.Controls.OfType<MenuStrip>().Single().Items);
+            oOldStrip.Dispose();
+        }
+
+        /// <summary>
+        /// The commands set the menu items one by one as they happen (a selection, a slice's end, a
+        /// window shown, a projection picked, which the 3D view reads back from the menu): the
+        /// renewed strip's items of the same names take the old items' Enabled and Checked.
+        /// </summary>
+        private static void TakeMenuStates(ToolStripItemCollection items)
+        {
+            foreach (ToolStripMenuItem item in items.OfType<ToolStripMenuItem>())
+            {
+                ToolStripMenuItem oNewItem = HyToolBarManager.GetInstance().FindTextMenuItem(item.Name) as ToolStripMenuItem;
+                if (oNewItem != null)
+                {
+                    oNewItem.Enabled = item.Enabled;
+                    oNewItem.Checked = item.Checked;
+                }
+                TakeMenuStates(item.DropDownItems);
+            }
         }
 
         /// <summary>

@@ -141,7 +141,8 @@ namespace Ralrabex.Tests.Communication
         }
 
         // A language or theme switch builds the main window's toolbar anew: in the slice view, with
-        // the printer linked, it keeps Save G-code and Print and shows the printer connected.
+        // the printer linked, it keeps Save G-code and Print and shows the printer connected, and
+        // with a model selected its Edit menu keeps the items the selection enabled.
         [Fact]
         public void TheRenewedToolbarKeepsTheSliceViewAndTheConnection()
         {
@@ -153,8 +154,17 @@ namespace Ralrabex.Tests.Communication
             var main = new RalraBexMainWindow();
             try
             {
+                // a model selected in the model view, as the 3D view tells the strip, then sliced
+                HyModeManager.GetInstance().DrawMode = Hy3DDrawMode.DRAW_MODE_MODEL;
+                Hy3DView view = new Hy3DView(null);
+                Hy3DPrintModel model = new Hy3DPrintModel(null, "cube20", 0);
+                view.AddModel(model);
+                view.SetSelectModel(model);
+                main.Controls.OfType<Ralrabex.UIs.UIComponents.HyToolStrip>().Single().UpdateStatus(this, HyCommandType.CMD_MODEL_SELECT, new object[] { view, view.GetSelectedModels(), new List<Hy3DPrintModel> { model }, false });
                 HyModeManager.GetInstance().DrawMode = Hy3DDrawMode.DRAW_MODE_SLICE;
                 main.RenewToolStrip();
+
+                Assert.True(((System.Windows.Forms.ToolStripItem)HyToolBarManager.GetInstance().FindTextMenuItem(HyTextMenuEdit.EDIT_COPY.ToString())).Enabled);
 
                 Assert.True(HyToolBarManager.GetInstance().FindGroup(HyToolStripGroup.GROUP_SLICE_VIEW).Visible);
                 Assert.True(((HyButton)HyToolBarManager.GetInstance().FindButton(HyButtonAction.SLICE_SAVE)).Enable);
