@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -73,6 +74,14 @@ namespace Ralrabex
         public void RenewToolStrip()
         {
             HyToolStrip oOldStrip = m_ToolStrip;
+            // A selection, a slice's end or a print enable the buttons one by one as they happen.
+            Dictionary<HyButtonAction, bool> dicEnabled = new Dictionary<HyButtonAction, bool>();
+            foreach (HyButtonAction eAction in Enum.GetValues(typeof(HyButtonAction)))
+            {
+                HyButton oButton = HyToolBarManager.GetInstance().FindButton(eAction) as HyButton;
+                if (oButton != null)
+                    dicEnabled[eAction] = oButton.Enable;
+            }
             oOldStrip.UnRegisterEditor();
             Controls.Remove(oOldStrip);
             m_ToolStrip = new HyToolStrip();
@@ -82,7 +91,13 @@ namespace Ralrabex
             // mode's groups (the slice view or the print's) as the old one had them.
             m_ToolStrip.UpdateLanguage(HyLanguageManager.GetInstance().CurrentLanguage);
             HyToolBarManager.GetInstance().UpdateIconByDrawMode(HyModeManager.GetInstance().DrawMode);
-            // and its menu items are enabled and ticked as the old one's were
+            // and its buttons are enabled, and its menu items enabled and ticked, as the old one's were
+            foreach (KeyValuePair<HyButtonAction, bool> pair in dicEnabled)
+            {
+                HyButton oButton = HyToolBarManager.GetInstance().FindButton(pair.Key) as HyButton;
+                if (oButton != null)
+                    oButton.Enable = pair.Value;
+            }
             TakeMenuStates(oOldStrip.Controls.OfType<MenuStrip>().Single().Items);
             oOldStrip.Dispose();
         }

@@ -329,8 +329,7 @@ namespace Ralrabex.UICore
                 oPrintOption2.ButtonAction = HyButtonAction.PRINT_PAUSE;
                 m_TooBarImplement.UpdateIcon(oPrintOption2);
                 oPrintOption2.ButtonEventHandler += OnButtonEventHandled;
-                // A toolbar built while a print runs (renewed for a language or theme) takes it up.
-                oPrintOption2.Enable = HyPrintControlManager.GetInstance().IsNowPrinting();
+                oPrintOption2.Enable = false;
                 oGroup.AddChild(oPrintOption2);
                 m_DicButtons.Add(oPrintOption2.ButtonAction, oPrintOption2);
             }
@@ -341,7 +340,7 @@ namespace Ralrabex.UICore
                 oPrintStop.ButtonAction = HyButtonAction.PRINT_STOP;
                 m_TooBarImplement.UpdateIcon(oPrintStop);
                 oPrintStop.ButtonEventHandler += OnButtonEventHandled;
-                oPrintStop.Enable = HyPrintControlManager.GetInstance().IsNowPrinting();
+                oPrintStop.Enable = false;
                 oGroup.AddChild(oPrintStop);
                 m_DicButtons.Add(oPrintStop.ButtonAction, oPrintStop);
             }

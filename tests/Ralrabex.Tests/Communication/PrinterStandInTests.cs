@@ -165,6 +165,7 @@ namespace Ralrabex.Tests.Communication
                 main.RenewToolStrip();
 
                 Assert.True(((System.Windows.Forms.ToolStripItem)HyToolBarManager.GetInstance().FindTextMenuItem(HyTextMenuEdit.EDIT_COPY.ToString())).Enabled);
+                Assert.True(((HyButton)HyToolBarManager.GetInstance().FindButton(HyButtonAction.EDIT_MANIPULATOR)).Enable);
 
                 Assert.True(HyToolBarManager.GetInstance().FindGroup(HyToolStripGroup.GROUP_SLICE_VIEW).Visible);
                 Assert.True(((HyButton)HyToolBarManager.GetInstance().FindButton(HyButtonAction.SLICE_SAVE)).Enable);
