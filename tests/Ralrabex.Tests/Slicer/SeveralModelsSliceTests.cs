@@ -67,6 +67,15 @@ namespace Ralrabex.Tests.Slicer
             return control;
         }
 
+        // The slice worker as the toolbar's Slice (target SLICE_WORK_TARGET_NONE) or Save G-code (the
+        // file's path) starts it, on the model view's G-code (its display left out).
+        static void RunSliceWorker(Hy3DControl control, GCodeVisual visual, object target)
+        {
+            typeof(HyStatusManager).GetMethod("DoWork_SliceModel_FDM", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(HyStatusManager.GetInstance(), new object[] {
+                new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true },
+                new DoWorkEventArgs(new object[] { control, new GCodeEditor(), visual, target, HyOptionManager.GetInstance().PrintSetting.SelectedDevice }) });
+        }
+
         /// <summary>
         /// Three models on the bed (two apart, the third overlapping the second) go to the engine
         /// as the program sends them, with the shipped base settings and the slice options form's raft
@@ -135,11 +144,7 @@ namespace Ralrabex.Tests.Slicer
                 control.Get3DView().AddModel(Box("cube", 60, 60, 80, 80, 20));
                 GCodeVisual visual = new GCodeVisual(control);   // the model view's G-code, as it adds it to the view
                 control.Get3DView().AddModel(visual);
-                // the slice worker, as the toolbar's Slice starts it (the G-code's display left out)
-                Action slice = () => typeof(HyStatusManager).GetMethod("DoWork_SliceModel_FDM", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(HyStatusManager.GetInstance(), new object[] {
-                    new BackgroundWorker { WorkerReportsProgress = true }, new DoWorkEventArgs(new object[] { control, new GCodeEditor(), visual, HySliceManager.SLICE_WORK_TARGET_NONE,
-                    HyOptionManager.GetInstance().PrintSetting.SelectedDevice }) });
-                slice();
+                RunSliceWorker(control, visual, HySliceManager.SLICE_WORK_TARGET_NONE);
 
                 // the G-code's time and filament as the save message sums them up
                 GCodeAnalyzer analyzer = new GCodeAnalyzer();
@@ -160,7 +165,7 @@ namespace Ralrabex.Tests.Slicer
 
                 object[][] arrFirst = oEditor.All(HyCommandType.CMD_UPDATE_SLICE_INFO);
                 oEditor.Received.Clear();
-                slice();
+                RunSliceWorker(control, visual, HySliceManager.SLICE_WORK_TARGET_NONE);
                 Assert.Equal(arrFirst, oEditor.All(HyCommandType.CMD_UPDATE_SLICE_INFO));
             }
             finally
@@ -197,10 +202,8 @@ namespace Ralrabex.Tests.Slicer
                 control.Get3DView().AddModel(Box("box", 85, 60, 95, 90, 15));
                 GCodeVisual visual = new GCodeVisual(control);   // the model view's G-code, as it adds it to the view
                 control.Get3DView().AddModel(visual);
-                var worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
                 closer.Start();
-                typeof(HyStatusManager).GetMethod("DoWork_SliceModel_FDM", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(HyStatusManager.GetInstance(), new object[] { worker,
-                    new DoWorkEventArgs(new object[] { control, new GCodeEditor(), visual, strTarget, HyOptionManager.GetInstance().PrintSetting.SelectedDevice }) });
+                RunSliceWorker(control, visual, strTarget);
 
                 HyDatabaseManager oDatabase = HyDatabaseManager.GetInstance();
                 Assert.True(oDatabase.ConnectDatabase(strDatabase));
