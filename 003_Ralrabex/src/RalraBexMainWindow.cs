@@ -74,13 +74,14 @@ namespace Ralrabex
         public void RenewToolStrip()
         {
             HyToolStrip oOldStrip = m_ToolStrip;
-            // A selection, a slice's end or a print enable the buttons one by one as they happen.
-            Dictionary<HyButtonAction, bool> dicEnabled = new Dictionary<HyButtonAction, bool>();
+            // A selection, a slice's end or a print enable the buttons one by one as they happen,
+            // and each click flips a toggle button.
+            Dictionary<HyButtonAction, HyButton> dicOld = new Dictionary<HyButtonAction, HyButton>();
             foreach (HyButtonAction eAction in Enum.GetValues(typeof(HyButtonAction)))
             {
                 HyButton oButton = HyToolBarManager.GetInstance().FindButton(eAction) as HyButton;
                 if (oButton != null)
-                    dicEnabled[eAction] = oButton.Enable;
+                    dicOld[eAction] = oButton;
             }
             oOldStrip.UnRegisterEditor();
             Controls.Remove(oOldStrip);
@@ -91,12 +92,15 @@ namespace Ralrabex
             // mode's groups (the slice view or the print's) as the old one had them.
             m_ToolStrip.UpdateLanguage(HyLanguageManager.GetInstance().CurrentLanguage);
             HyToolBarManager.GetInstance().UpdateIconByDrawMode(HyModeManager.GetInstance().DrawMode);
-            // and its buttons are enabled, and its menu items enabled and ticked, as the old one's were
-            foreach (KeyValuePair<HyButtonAction, bool> pair in dicEnabled)
+            // and its buttons are enabled and toggled, and its menu items enabled and ticked, as the
+            // old one's were
+            foreach (KeyValuePair<HyButtonAction, HyButton> pair in dicOld)
             {
                 HyButton oButton = HyToolBarManager.GetInstance().FindButton(pair.Key) as HyButton;
                 if (oButton != null)
-                    oButton.Enable = pair.Value;
+                    oButton.Enable = pair.Value.Enable;
+                if (oButton is HyButtonToggle && pair.Value is HyButtonToggle)
+                    ((HyButtonToggle)oButton).Toggle = ((HyButtonToggle)pair.Value).Toggle;
             }
             TakeMenuStates(oOldStrip.Controls.OfType<MenuStrip>().Single().Items);
             oOldStrip.Dispose();

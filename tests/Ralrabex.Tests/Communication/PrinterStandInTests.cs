@@ -142,7 +142,8 @@ namespace Ralrabex.Tests.Communication
 
         // A language or theme switch builds the main window's toolbar anew: in the slice view, with
         // the printer linked, it keeps Save G-code and Print and shows the printer connected, and
-        // with a model selected its Edit menu keeps the items the selection enabled.
+        // with a model selected its Edit menu keeps the items the selection enabled and its layer
+        // control button stays toggled.
         [Fact]
         public void TheRenewedToolbarKeepsTheSliceViewAndTheConnection()
         {
@@ -161,11 +162,14 @@ namespace Ralrabex.Tests.Communication
                 view.AddModel(model);
                 view.SetSelectModel(model);
                 main.Controls.OfType<Ralrabex.UIs.UIComponents.HyToolStrip>().Single().UpdateStatus(this, HyCommandType.CMD_MODEL_SELECT, new object[] { view, view.GetSelectedModels(), new List<Hy3DPrintModel> { model }, false });
+                // and its layer control shown, as a click on the button toggles it
+                main.Controls.OfType<Ralrabex.UIs.UIComponents.HyToolStrip>().Single().UpdateStatus(this, HyCommandType.CMD_VIEW_LAYER_CONTROL, new object[] { true });
                 HyModeManager.GetInstance().DrawMode = Hy3DDrawMode.DRAW_MODE_SLICE;
                 main.RenewToolStrip();
 
                 Assert.True(((System.Windows.Forms.ToolStripItem)HyToolBarManager.GetInstance().FindTextMenuItem(HyTextMenuEdit.EDIT_COPY.ToString())).Enabled);
                 Assert.True(((HyButton)HyToolBarManager.GetInstance().FindButton(HyButtonAction.EDIT_MANIPULATOR)).Enable);
+                Assert.True(((HyButtonToggle)HyToolBarManager.GetInstance().FindButton(HyButtonAction.EDIT_LAYERCONTROL)).Toggle);   // (the next click hides it)
 
                 Assert.True(HyToolBarManager.GetInstance().FindGroup(HyToolStripGroup.GROUP_SLICE_VIEW).Visible);
                 Assert.True(((HyButton)HyToolBarManager.GetInstance().FindButton(HyButtonAction.SLICE_SAVE)).Enable);
