@@ -865,6 +865,9 @@ namespace Ralrabex.UICore
 									string strToolpath = HySliceManager.GetInstance().GetAllGCodeData();
 									UInt32 nCRC = 0;
 									oEditor.setContent(oGCodeVisual, strToolpath, out nCRC, true);
+									// A print file keeps the checksum that its writer stored in its trailer.
+									if (GalleDex.IsBinaryFile(strTarget) == true)
+										HyCrcUtil.ReadCrcValue(strTarget, out nCRC);
 									oGCodeVisual.CrcGenerated = nCRC;
 
 									HyCrcUtil.GetInstance().MarkCrcData(strTarget, oGCodeVisual.CrcGenerated);
@@ -908,9 +911,10 @@ namespace Ralrabex.UICore
 										crBase.PrintEnd = DateTime.Now;
 										crBase.PrintDate = DateTime.Now;
 										// The saved file, the models on the bed, the slicing engine's and
-										// the program's versions and the device's firmware version.
+										// the program's versions, the device's firmware version and the options.
 										crBase.SetCommonValues(new object[] { crBase.PrintDate, Path.GetFileName(strTarget), string.Join(", ", o3DControl.Get3DView().GetPrintModels(false).ConvertAll(m => m.Name)), crBase.Company, crBase.Department, crBase.Person, crBase.HostId, oGCodeVisual.CrcGenerated });
 										crBase.SetSliceInformation(WinUtil.GetVersionString(true), new HyDataHeaderInfo(HyOptionManager.GetInstance().Current.Device).Engine_Version, HyOptionManager.GetInstance().Current.Device.FirmWareVersion);
+										crBase.SetPrintSettings(HyOptionManager.GetInstance().Current);
 
 										HyDatabaseManager.GetInstance().ConnectDatabase();
 										HyDatabaseManager.GetInstance().SaveCurrentHistoryRecord();

@@ -9,6 +9,7 @@ using System.Runtime.Serialization;
 using Ralrabex.Engine3D;
 using Ralrabex.Engine3D.Model3D;
 using Ralrabex.ThirdParty.Json;
+using Ralrabex.ThirdParty.Util;
 using Ralrabex.UICore;
 using Xunit;
 
@@ -67,13 +68,14 @@ namespace Ralrabex.Tests.Slicer
             return control;
         }
 
-        // The slice worker as the toolbar's Slice (target SLICE_WORK_TARGET_NONE) or Save G-code (the
-        // file's path) starts it, on the model view's G-code (its display left out).
+        // The slice worker as the toolbar's Slice (target SLICE_WORK_TARGET_NONE or _PREVIEW) or Save
+        // G-code (the file's path) starts it, on the model view's G-code and editor (their display left out).
+        static readonly GCodeEditor ModelViewEditor = new GCodeEditor();
         static void RunSliceWorker(Hy3DControl control, GCodeVisual visual, object target)
         {
             typeof(HyStatusManager).GetMethod("DoWork_SliceModel_FDM", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(HyStatusManager.GetInstance(), new object[] {
                 new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true },
-                new DoWorkEventArgs(new object[] { control, new GCodeEditor(), visual, target, HyOptionManager.GetInstance().PrintSetting.SelectedDevice }) });
+                new DoWorkEventArgs(new object[] { control, ModelViewEditor, visual, target, HyOptionManager.GetInstance().PrintSetting.SelectedDevice }) });
         }
 
         /// <summary>
@@ -177,46 +179,88 @@ namespace Ralrabex.Tests.Slicer
             }
         }
 
-        /// <summary>
-        /// Save G-code of two models on the bed, as the save's slice worker runs it, writes the
-        /// print history a row with the saved file's name, the models' names and the versions.
-        /// </summary>
-        [Fact]
-        public void SavedGCodesHistoryRecordHoldsItsFileModelsAndVersions()
+        static readonly FieldInfo DrawMode = typeof(HyModeManager).GetField("m_DrawMode", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        // Slice, then Save G-code to strTarget in the slice view as the save's slice worker runs it
+        // (its closing message closed), with the print history kept in strDatabase.
+        static void SaveGCode(Hy3DControl control, GCodeVisual visual, string strTarget, string strDatabase)
         {
-            string strCached;
-            Hy3DControl control = ControlWithShippedSettings(out strCached);
             string strSavedPath = HyGeneralOption.m_DefaultDatabaseFilePath;
-            string strDatabase = Path.Combine(Path.GetTempPath(), "history-" + Guid.NewGuid().ToString("N") + ".dat");
-            string strTarget = Path.Combine(Path.GetTempPath(), "saved-" + Guid.NewGuid().ToString("N") + ".gcode");
             object context = HyModeManager.GetInstance().GetContext();
             HyModeManager.GetInstance().SetContext(control);
-            // the busy circle's repaint timer is the GL control's; the save's closing message is closed
+            // the busy circle's repaint timer is the GL control's
             typeof(Hy3DControl).GetField("m_Timer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new System.Windows.Forms.Timer());
             var closer = new System.Windows.Forms.Timer { Interval = 100 };
             closer.Tick += (s, e) => { foreach (var dialog in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(o => o.Modal).ToList()) dialog.Close(); };
             try
             {
                 HyGeneralOption.m_DefaultDatabaseFilePath = strDatabase;
+                RunSliceWorker(control, visual, HySliceManager.SLICE_WORK_TARGET_PREVIEW);
+                DrawMode.SetValue(HyModeManager.GetInstance(), Hy3DDrawMode.DRAW_MODE_SLICE);   // (its setter also sets the toolbar, which a test has not)
+                closer.Start();
+                RunSliceWorker(control, visual, strTarget);
+            }
+            finally
+            {
+                DrawMode.SetValue(HyModeManager.GetInstance(), Hy3DDrawMode.DRAW_MODE_MODEL);
+                closer.Dispose();
+                HyGeneralOption.m_DefaultDatabaseFilePath = strSavedPath;
+                HyModeManager.GetInstance().SetContext(context);
+            }
+        }
+
+        /// <summary>
+        /// Save G-code of two models on the bed writes the print history a row with the saved
+        /// file's name, the models' names and the versions, and its print options with the device.
+        /// The file, a print file (.hfb) or text, verifies as unchanged against the checksum that
+        /// the save leaves for the slice information and read back, and read back after one of its
+        /// bytes changed, as edited.
+        /// </summary>
+        [Theory]
+        [InlineData(".gcode")]
+        [InlineData(".hfb")]
+        public void SavedGCodesHistoryRecordHoldsItsFileModelsVersionsAndDevice(string strExtension)
+        {
+            string strCached;
+            Hy3DControl control = ControlWithShippedSettings(out strCached);
+            string strDatabase = Path.Combine(Path.GetTempPath(), "history-" + Guid.NewGuid().ToString("N") + ".dat");
+            string strTarget = Path.Combine(Path.GetTempPath(), "saved-" + Guid.NewGuid().ToString("N") + strExtension);
+            try
+            {
                 control.Get3DView().AddModel(Box("cube", 60, 60, 80, 80, 20));
                 control.Get3DView().AddModel(Box("box", 85, 60, 95, 90, 15));
                 GCodeVisual visual = new GCodeVisual(control);   // the model view's G-code, as it adds it to the view
                 control.Get3DView().AddModel(visual);
-                closer.Start();
-                RunSliceWorker(control, visual, strTarget);
+                SaveGCode(control, visual, strTarget, strDatabase);
 
                 HyDatabaseManager oDatabase = HyDatabaseManager.GetInstance();
                 Assert.True(oDatabase.ConnectDatabase(strDatabase));
                 var row = oDatabase.QuerySQLMessageWithResult("SELECT FileName, ModelName, SliceEngineVersion, RalrabexVersion, FirmwareVersion FROM History_Common").Rows.Cast<System.Data.DataRow>().Single();
                 Assert.Equal(new object[] { Path.GetFileName(strTarget), "cube, box", "HFE.02.02.00", Ralrabex.ThirdParty.Platform.WinUtil.GetVersionString(true), "0.0" }, row.ItemArray);
+                var option = oDatabase.QuerySQLMessageWithResult("SELECT DeviceName, FirmWareVersion FROM History_PrintOption_FDM").Rows.Cast<System.Data.DataRow>().Single();
+                Assert.Equal(new object[] { HyOptionManager.GetInstance().Current.Device.DeviceName, "0.0" }, option.ItemArray);
+                Assert.NotEqual(GalleDex.GetDeviceName(HyDeviceName.HY_DEVICE_UNKNOWN, false), option[0]);
+
+                Assert.Equal(1, HyCrcUtil.GetInstance().VerifyCRC(strTarget, visual.CrcGenerated));
+                // read back as File > Open's load reads it: unchanged, then with one byte changed
+                Func<int> readBack = () =>
+                {
+                    GCodeVisual read = new GCodeVisual(control) { SourceIsFile = true };
+                    HySliceManager.GetInstance().GCodePath = strTarget;
+                    Assert.NotEqual(HyGCodeParseResult.NO_GCODE, read.ParseGCodeAsync(new BackgroundWorker(), new GCodeEditor()));
+                    return HyCrcUtil.GetInstance().VerifyCRC(strTarget, read.CrcGenerated);
+                };
+                Assert.Equal(1, readBack());
+                byte[] arrBytes = File.ReadAllBytes(strTarget);
+                arrBytes[arrBytes.Length / 2] ^= 0x20;
+                File.WriteAllBytes(strTarget, arrBytes);
+                Assert.Equal(-1, readBack());
             }
             finally
             {
-                closer.Dispose();
                 HyDatabaseManager.GetInstance().DisConnectDatabase();
-                HyGeneralOption.m_DefaultDatabaseFilePath = strSavedPath;
-                HyModeManager.GetInstance().SetContext(context);
                 HySliceManager.GetInstance().ClearAllGCodeData();
+                HySliceManager.GetInstance().GCodePath = "";
                 HyJsonSettingManager.GetInstance().LoadDeviceSetting(strCached);
                 File.Delete(strDatabase);
                 File.Delete(strTarget);

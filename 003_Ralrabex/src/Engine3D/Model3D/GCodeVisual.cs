@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Text;
 using System.Threading;
 using Ralrabex.ThirdParty.GCode;
+using Ralrabex.ThirdParty.Util;
 using Ralrabex.UICore;
 using Ralrabex.UICore.PrintOption;
 
@@ -79,11 +81,29 @@ namespace Ralrabex.Engine3D.Model3D
             get { return Layers.Count - 1; }
         }
 
+        private bool SourceIsPrintFile
+        {
+            get { return SourceIsFile && GalleDex.IsBinaryFile(HySliceManager.GetInstance().GCodePath); }
+        }
+
         private string ReadGCode()
         {
             HySliceManager slice = HySliceManager.GetInstance();
             if (SourceIsFile && File.Exists(slice.GCodePath))
-                return File.ReadAllText(slice.GCodePath);
+            {
+                // a print file's G-code as its decoder reads it, which also works out its checksum
+                if (SourceIsPrintFile)
+                {
+                    GCodeVisual visual = this;
+                    StringBuilder sb = new StringBuilder();
+                    return HyGenerateUtil.DecodeFDMData(BackWorker, slice.GCodePath, ref visual, ref sb) ? sb.ToString() : "";
+                }
+                // The save writes the G-code line by line and appends the checksum of it (MarkCrcData):
+                // the G-code it covers is the lines before that mark.
+                string text = File.ReadAllText(slice.GCodePath);
+                int nMark = text.LastIndexOf(";CRC[", StringComparison.Ordinal);
+                return nMark < 0 ? text : text.Substring(0, nMark).Replace("\r\n", "\n").TrimEnd('\n') + "\n";
+            }
             return slice.GetAllGCodeData() ?? "";
         }
 
@@ -156,7 +176,8 @@ namespace Ralrabex.Engine3D.Model3D
             {
                 uint crc;
                 oEditor._setContent(this, text, out crc, true);
-                CrcGenerated = crc;
+                if (!SourceIsPrintFile)   // (a print file keeps the checksum that its decoder worked out)
+                    CrcGenerated = crc;
             }
             ShowMinLayer = 0;
             ShowMaxLayer = MaxLayer;
