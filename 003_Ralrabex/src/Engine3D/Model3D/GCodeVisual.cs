@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Ralrabex.ThirdParty.GCode;
 using Ralrabex.ThirdParty.Util;
@@ -98,11 +99,11 @@ namespace Ralrabex.Engine3D.Model3D
                     StringBuilder sb = new StringBuilder();
                     return HyGenerateUtil.DecodeFDMData(BackWorker, slice.GCodePath, ref visual, ref sb) ? sb.ToString() : "";
                 }
-                // The save writes the G-code line by line and appends the checksum of it (MarkCrcData):
-                // the G-code it covers is the lines before that mark.
+                // The save writes the G-code line by line and appends the checksum of it as the last
+                // line (MarkCrcData): the G-code it covers is the lines before that mark.
                 string text = File.ReadAllText(slice.GCodePath);
-                int nMark = text.LastIndexOf(";CRC[", StringComparison.Ordinal);
-                return nMark < 0 ? text : text.Substring(0, nMark).Replace("\r\n", "\n").TrimEnd('\n') + "\n";
+                Match mark = Regex.Match(text, @";CRC\[\d+\]\s*$");
+                return mark.Success ? text.Substring(0, mark.Index).Replace("\r\n", "\n").TrimEnd('\n') + "\n" : text;
             }
             return slice.GetAllGCodeData() ?? "";
         }
