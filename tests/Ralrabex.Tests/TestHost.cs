@@ -55,6 +55,32 @@ namespace Ralrabex.Tests
     }
 
     /// <summary>
+    /// The main window as the start makes it, after the managers that the start makes before it
+    /// (they stay registered after the test); disposed, it goes with the editors it registered.
+    /// </summary>
+    sealed class MainWindowForTest : IDisposable
+    {
+        private readonly System.Collections.IDictionary m_Editors = (System.Collections.IDictionary)typeof(HyFormEditorManager).GetField("m_DicEditors", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(HyFormEditorManager.GetInstance());
+        private readonly object[] m_arrBefore;
+        internal readonly RalraBexMainWindow Main;
+
+        internal MainWindowForTest()
+        {
+            Ralrabex.ThirdParty.Communication.HyPrintControlManager.GetInstance();
+            Ralrabex.ThirdParty.Communication.HyWiFiConnectionManager.GetInstance();
+            m_arrBefore = m_Editors.Keys.Cast<object>().ToArray();
+            Main = new RalraBexMainWindow();
+        }
+
+        public void Dispose()
+        {
+            Main.Dispose();
+            foreach (object oName in m_Editors.Keys.Cast<object>().Except(m_arrBefore).ToList())
+                m_Editors.Remove(oName);
+        }
+    }
+
+    /// <summary>
     /// An editor registered beside the program's forms: it records the commands handed to it.
     /// </summary>
     class RecordingEditor : IHyFormEditor

@@ -149,10 +149,9 @@ namespace Ralrabex.Tests.Communication
         {
             StartStandIn();
             Connect();
-            System.Collections.IDictionary oEditors = (System.Collections.IDictionary)typeof(HyFormEditorManager).GetField("m_DicEditors", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(HyFormEditorManager.GetInstance());
-            object[] arrBefore = oEditors.Keys.Cast<object>().ToArray();
             Hy3DDrawMode eMode = HyModeManager.GetInstance().DrawMode;
-            var main = new RalraBexMainWindow();
+            var window = new MainWindowForTest();
+            RalraBexMainWindow main = window.Main;
             try
             {
                 // a model selected in the model view, as the 3D view tells the strip, then sliced
@@ -181,9 +180,7 @@ namespace Ralrabex.Tests.Communication
             finally
             {
                 HyModeManager.GetInstance().DrawMode = eMode;
-                main.Dispose();
-                foreach (object oName in oEditors.Keys.Cast<object>().Except(arrBefore).ToList())
-                    oEditors.Remove(oName);
+                window.Dispose();
             }
         }
 

@@ -1,7 +1,5 @@
-using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Ralrabex.ThirdParty.Json;
 using Ralrabex.UICore;
@@ -89,19 +87,13 @@ namespace Ralrabex.Tests.UIs
         private sealed class MainWindowWithSecondModel : System.IDisposable
         {
             private readonly string m_strProfile = Path.Combine(HyGeneralOption.INSTALL_PATH_DEVICE, "3DP-A30C.def.json");
-            private readonly IDictionary m_Editors;
-            private readonly object[] m_arrBefore;
             private readonly bool m_bWiFi = HyGeneralOptionManager.GetInstance().GeneralOption.SoftwareOption.UseWiFiConnection;
-            private readonly RalraBexMainWindow m_Main;
+            private readonly MainWindowForTest m_Window;
 
             public MainWindowWithSecondModel(string strDefinition)
             {
-                Ralrabex.ThirdParty.Communication.HyPrintControlManager.GetInstance();
-                Ralrabex.ThirdParty.Communication.HyWiFiConnectionManager.GetInstance();
-                m_Editors = (IDictionary)typeof(HyFormEditorManager).GetField("m_DicEditors", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(HyFormEditorManager.GetInstance());
-                m_arrBefore = m_Editors.Keys.Cast<object>().ToArray();
                 File.WriteAllText(m_strProfile, strDefinition);
-                m_Main = new RalraBexMainWindow();
+                m_Window = new MainWindowForTest();
             }
 
             public void Dispose()
@@ -109,9 +101,7 @@ namespace Ralrabex.Tests.UIs
                 if (HyOptionManager.GetInstance().Current.Device.DeviceName != "3DP-310F")
                     HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_REQ_DEVICE_CHANGE, "3DP-310F", true);
                 HyGeneralOptionManager.GetInstance().GeneralOption.SoftwareOption.UseWiFiConnection = m_bWiFi;
-                m_Main.Dispose();
-                foreach (object oName in m_Editors.Keys.Cast<object>().Except(m_arrBefore).ToList())
-                    m_Editors.Remove(oName);
+                m_Window.Dispose();
                 File.Delete(m_strProfile);
                 File.Delete(Path.Combine(HyGeneralOption.DEFAULT_PATH_DEVICE, "3DP-A30C.json"));
                 HyOptionManager.GetInstance().PrintSetting.UpdateDeviceListAndSettings();

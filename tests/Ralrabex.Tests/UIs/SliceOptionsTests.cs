@@ -1,6 +1,4 @@
-using System.Collections;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Ralrabex.ThirdParty.Json;
@@ -18,17 +16,12 @@ namespace Ralrabex.Tests.UIs
         [Fact]
         public void DefaultResetsTheOptionsWithoutAnException()
         {
-            // the managers that the start makes before the main window stay registered after the test
-            Ralrabex.ThirdParty.Communication.HyPrintControlManager.GetInstance();
-            Ralrabex.ThirdParty.Communication.HyWiFiConnectionManager.GetInstance();
-            IDictionary oEditors = (IDictionary)typeof(HyFormEditorManager).GetField("m_DicEditors", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(HyFormEditorManager.GetInstance());
-            object[] arrBefore = oEditors.Keys.Cast<object>().ToArray();
             bool bWiFi = HyGeneralOptionManager.GetInstance().GeneralOption.SoftwareOption.UseWiFiConnection;
             Assert.NotNull(HyOptionManager.GetInstance().Current);
             HyJsonSettingManager settings = HyJsonSettingManager.GetInstance();
             // the shipped definitions (a profile cached by an earlier build keeps that build's settings)
             Assert.True(settings.LoadDeviceSetting(Path.Combine(HyGeneralOption.INSTALL_PATH_DEVICE, settings.AllSetting.Id + ".def.json")));
-            var main = new RalraBexMainWindow();
+            var main = new MainWindowForTest();
             try
             {
                 HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_POPUP_PRINTOPTIONS, true);
@@ -44,20 +37,14 @@ namespace Ralrabex.Tests.UIs
                 HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_POPUP_PRINTOPTIONS, false);
                 HyGeneralOptionManager.GetInstance().GeneralOption.SoftwareOption.UseWiFiConnection = bWiFi;
                 main.Dispose();
-                foreach (object oName in oEditors.Keys.Cast<object>().Except(arrBefore).ToList())
-                    oEditors.Remove(oName);
             }
         }
 
         [Fact]
         public void TheFormHoldsItsOptionsAndButtonsWithoutScrolling()
         {
-            Ralrabex.ThirdParty.Communication.HyPrintControlManager.GetInstance();
-            Ralrabex.ThirdParty.Communication.HyWiFiConnectionManager.GetInstance();
-            IDictionary oEditors = (IDictionary)typeof(HyFormEditorManager).GetField("m_DicEditors", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(HyFormEditorManager.GetInstance());
-            object[] arrBefore = oEditors.Keys.Cast<object>().ToArray();
             Assert.NotNull(HyOptionManager.GetInstance().Current);
-            var main = new RalraBexMainWindow();
+            var main = new MainWindowForTest();
             try
             {
                 HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_POPUP_PRINTOPTIONS, true);
@@ -70,8 +57,6 @@ namespace Ralrabex.Tests.UIs
             {
                 HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_POPUP_PRINTOPTIONS, false);
                 main.Dispose();
-                foreach (object oName in oEditors.Keys.Cast<object>().Except(arrBefore).ToList())
-                    oEditors.Remove(oName);
             }
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -45,25 +44,13 @@ namespace Ralrabex.Tests.UIs
         [Fact]
         public void APrintStartOpensThePrintStatusWindow()
         {
-            // the managers that the start makes before the main window stay registered after the test
-            HyPrintControlManager.GetInstance();
-            HyWiFiConnectionManager.GetInstance();
-            IDictionary oEditors = (IDictionary)Field(HyFormEditorManager.GetInstance(), "m_DicEditors");
-            object[] arrBefore = oEditors.Keys.Cast<object>().ToArray();
-            var main = new RalraBexMainWindow();
-            try
+            using (var window = new MainWindowForTest())
             {
                 // what the printer link sends once the printer holds the print (the menu ticks Print status)
-                main.UpdateStatus(null, HyCommandType.CMD_COMM_PRINTING_STARTED, new object[] { HyPrintingSource.PRINT_SOURCE_HOST, new HyPrintMetaData() });
-                var monitor = (HyFrmPrintMonitor)Field(main, "m_FrmPrintMonitor");
+                window.Main.UpdateStatus(null, HyCommandType.CMD_COMM_PRINTING_STARTED, new object[] { HyPrintingSource.PRINT_SOURCE_HOST, new HyPrintMetaData() });
+                var monitor = (HyFrmPrintMonitor)Field(window.Main, "m_FrmPrintMonitor");
                 Assert.NotNull(monitor);
                 Assert.Equal(Velvovik.WinFormsUI.Docking.DockState.DockBottom, monitor.DockState);
-            }
-            finally
-            {
-                main.Dispose();
-                foreach (object oName in oEditors.Keys.Cast<object>().Except(arrBefore).ToList())
-                    oEditors.Remove(oName);
             }
         }
 
