@@ -2602,7 +2602,11 @@ namespace Ralrabex.Engine3D
             Monitor.Enter(mObj);
             printModel.SaveMotion();
             Hy3DPrintModel.UseSinkObject = false;
+            // The slice view's cut at the print height is not the capture's: the whole model is drawn.
+            bool clippingView = Hy3DPrintModel.ClippingView;
+            Hy3DPrintModel.ClippingView = false;
             DrawModel(printModel, bgColor);
+            Hy3DPrintModel.ClippingView = clippingView;
             Hy3DPrintModel.UseSinkObject = true;
             Hy3DPrintModel.UseSelectedBorder = useSelectedBorder;
 
@@ -2665,6 +2669,7 @@ namespace Ralrabex.Engine3D
             GL.ClearColor(bgColor.R, bgColor.G, bgColor.B, bgColor.A);
             GL.Clear(ClearBufferMask.ColorBufferBit | ClearBufferMask.DepthBufferBit);
 
+            bool useSelectedBorder = Hy3DPrintModel.UseSelectedBorder;
             if (Hy3DPrintModel.UseSelectedBorder)
             {
                 Hy3DPrintModel.UseSelectedBorder = false;
@@ -2684,6 +2689,8 @@ namespace Ralrabex.Engine3D
             gcodeModel.Thumbnail = true;
             gcodeModel.Paint(false);
             gcodeModel.Thumbnail = false;
+            // (the selected models' outline is back for the view, as after CaptureModel)
+            Hy3DPrintModel.UseSelectedBorder = useSelectedBorder;
 
             // Also set by CaptureScreenShot from its reference model, so this method must run
             // after those two fields are filled.

@@ -722,6 +722,12 @@ namespace Ralrabex.UIs
                         {
                             HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_SLICE_FAIL_MESSAGE, true, (string)arrArgs[3]);
                         }
+                        // An opened G-code file enters the slice view without the start of the
+                        // visual that a slice's end gives (its legend).
+                        else if (m_SliceVisual.SourceIsFile && HyModeManager.GetInstance().DrawMode == Hy3DDrawMode.DRAW_MODE_SLICE)
+                        {
+                            m_SliceVisual.StartVisual();
+                        }
                         m_Ctrl3D.Invalidate();
 
                     }

@@ -147,6 +147,17 @@ namespace Ralrabex.Tests.Engine3D
         }
 
         [Fact]
+        public void ASingleExtruderDeviceSlicesWithItsOneExtruder()
+        {
+            // the shipped device has one extruder; the view works out the extruders in use (as it
+            // draws the models) from the start's state, none in use
+            HyPrintSetting ps = HyOptionManager.GetInstance().PrintSetting;
+            ps.LeftExtruder = ps.RightExtruder = false;
+            Assert.False(new Hy3DView(null).ReadyToDualExtruder());
+            Assert.Equal(HyExtruderUseState.STATE_T1, HyOptionManager.GetInstance().GetExtruderUseState());
+        }
+
+        [Fact]
         public void RectPackerFitsOrRefuses()
         {
             RectPacker packer = new RectPacker(1, 1);

@@ -1,6 +1,10 @@
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Ralrabex.Engine3D;
 using Ralrabex.Engine3D.Model3D;
+using Ralrabex.Engine3D.Model3D._3DUI;
+using Ralrabex.Engine3D.Model3D.ModelTemplate3D;
 using Ralrabex.ThirdParty.GCode;
 using Ralrabex.UICore;
 using Xunit;
@@ -34,6 +38,42 @@ namespace Ralrabex.Tests.Slicer
             {
                 HySliceManager.GetInstance().GCodePath = "";
                 File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void TheSliceViewShowsTheLegendOfItsModeWhereAnUntickedTypeIsNotDrawn()
+        {
+            HyGCodeViewerInfo info = HyGCodeViewerInfo.GetInstance();
+            // the model view's 3D view with its G-code visual (its GL control, which the legend
+            // takes its size from, not shown)
+            Hy3DControl control = TestHost.ControlWithItsView();
+            control.gl = new Ralrabex.UIs.UIComponents.HyOpenGL(OpenTK.Graphics.GraphicsMode.Default);
+            control.Get3DView().AddModel(new GCodeVisual(control));
+            // the mode changes as the mode manager hands them to this view (and not to the views
+            // that other tests left registered)
+            MethodInfo onModeChange = typeof(Hy3DView).GetMethod("OnModeChange", BindingFlags.NonPublic | BindingFlags.Instance);
+            try
+            {
+                // a slice's end: the slicing overlay gives way to the slice view
+                HySliceManager.GetInstance().GCodePath = "";
+                onModeChange.Invoke(control.Get3DView(), new object[] { HyModeManager.GetInstance(), Hy3DDrawMode.DRAW_MODE_SLICE_MODEL_OVERLAY, Hy3DDrawMode.DRAW_MODE_SLICE });
+                Hy3DGCodeColorTable legend = control.Get3DView().OfType<Hy3DGCodeColorTable>().Single();
+
+                // a click on its Outer wall box: outer walls are not drawn, inner walls are
+                Hy3DCheckbox box = legend.GetChildList().OfType<Hy3DCheckbox>().Single(b => (string)b.Tag == HyGCodeViewerInfo.STR_ID_CHB_OUTER_WALL);
+                box.DeliverEvent(new Hy3DEventArg(Hy3DEvent.MOUSE_DOWN, new System.Drawing.Point(), new RHVector3(), System.Windows.Forms.MouseButtons.Left));
+                box.DeliverEvent(new Hy3DEventArg(Hy3DEvent.MOUSE_UP, new System.Drawing.Point(), new RHVector3(), System.Windows.Forms.MouseButtons.Left));
+                Assert.False(info.IsCheckboxChecked(ExtruderType.NORMAL_NOZZLE, SegmentType.OUTERWALL));
+                Assert.True(info.IsCheckboxChecked(ExtruderType.NORMAL_NOZZLE, SegmentType.INNERWALL));
+
+                // leaving the slice view takes it away
+                onModeChange.Invoke(control.Get3DView(), new object[] { HyModeManager.GetInstance(), Hy3DDrawMode.DRAW_MODE_SLICE, Hy3DDrawMode.DRAW_MODE_MODEL });
+                Assert.Empty(control.Get3DView().OfType<Hy3DGCodeColorTable>());
+            }
+            finally
+            {
+                info.ClearViewerInfo();
             }
         }
     }

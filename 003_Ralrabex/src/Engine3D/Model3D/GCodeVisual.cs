@@ -24,6 +24,8 @@ namespace Ralrabex.Engine3D.Model3D
 
         private readonly GCodeAnalyzer mAnalyzer = new GCodeAnalyzer();
         private readonly object mLayerLock = new object();
+        /// <summary>The legend shown in the view while the slice view shows this G-code.</summary>
+        private _3DUI.Hy3DViewPlane mColorTable;
 
         public int FirstLayer { get; set; }
         public bool Thumbnail { get; set; }
@@ -234,17 +236,47 @@ namespace Ralrabex.Engine3D.Model3D
             }
         }
 
-        /// <summary>Colours follow the new top speed of the speed view.</summary>
+        /// <summary>Colours follow the new top speed of the speed view, and so does its legend.</summary>
         public void RefreshSpeedColorTable()
         {
             ModelTemplate3D.Hy3DSpeedColorTable.MAX_SPEED = HyOptionManager.GetInstance().PrintSetting.MaxSpeed;
             UpdatePath_Async(null);
+            if (mColorTable != null)
+                StartVisual();
         }
 
         /// <summary>Texts of the view follow the language: the paths' legends are drawn again.</summary>
         public void RefreshLanguage()
         {
             DirtyLayer = true;
+            if (mColorTable != null)
+                StartVisual();
+        }
+
+        /// <summary>
+        /// The slice view shows the legend of the visual mode (path types, speeds or extruders) in
+        /// the view's corner; a type unticked there is not drawn.
+        /// </summary>
+        public override void StartVisual()
+        {
+            EndVisual();
+            if (VisualMode == GCodeVisualMode.SPEED)
+                mColorTable = new ModelTemplate3D.Hy3DSpeedColorTable(this);
+            else if (VisualMode == GCodeVisualMode.EXTRUDER)
+                mColorTable = new ModelTemplate3D.Hy3DExtruderColorTable(this);
+            else
+                mColorTable = new ModelTemplate3D.Hy3DGCodeColorTable(this);
+            mColorTable.CreateView();
+            ((Hy3DControl)Context).Get3DView().AddModel(mColorTable);
+        }
+
+        /// <summary>Leaving the slice view takes the legend out of the view.</summary>
+        public override void EndVisual()
+        {
+            if (mColorTable == null)
+                return;
+            ((Hy3DControl)Context).Get3DView().Remove(mColorTable);
+            mColorTable = null;
         }
 
         /// <summary>Shows the layer lines in the G-code text viewer as the view moves (the "layer" box).</summary>

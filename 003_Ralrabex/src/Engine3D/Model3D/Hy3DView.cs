@@ -1189,6 +1189,8 @@ namespace Ralrabex.Engine3D.Model3D
                     HyOptionManager.GetInstance().PrintSetting.LeftExtruder = true;
                     HyOptionManager.GetInstance().PrintSetting.RightExtruder = true;
                     break;
+                // a single-extruder device prints with its one (left) extruder
+                case HyJsonSettingManager.ENUM_USED_EXTRUDER.NOT_DUAL_EXTRUDER:
                 case HyJsonSettingManager.ENUM_USED_EXTRUDER.USED_ONLY_LEFT_EXTRUDER:
                     HyOptionManager.GetInstance().PrintSetting.LeftExtruder = true;
                     HyOptionManager.GetInstance().PrintSetting.RightExtruder = false;
