@@ -48,7 +48,7 @@ namespace Ralrabex.Tests.Slicer
             // the model view's 3D view with its G-code visual (its GL control, which the legend
             // takes its size from, not shown)
             Hy3DControl control = TestHost.ControlWithItsView();
-            control.gl = new Ralrabex.UIs.UIComponents.HyOpenGL(OpenTK.Graphics.GraphicsMode.Default);
+            control.gl = new Ralrabex.UIs.UIComponents.HyOpenGL(new OpenTK.Graphics.GraphicsMode(32, 16, 8, 2));
             control.Get3DView().AddModel(new GCodeVisual(control));
             // the mode changes as the mode manager hands them to this view (and not to the views
             // that other tests left registered)

@@ -231,6 +231,7 @@ namespace Ralrabex.Tests.Slicer
                 control.Get3DView().AddModel(Box("box", 85, 60, 95, 90, 15));
                 GCodeVisual visual = new GCodeVisual(control);   // the model view's G-code, as it adds it to the view
                 control.Get3DView().AddModel(visual);
+                HyOptionManager.GetInstance().Current.Device.FirmWareVersion = "";   // no printer has told it (a test's printer may have)
                 SaveGCode(control, visual, strTarget, strDatabase);
 
                 HyDatabaseManager oDatabase = HyDatabaseManager.GetInstance();
