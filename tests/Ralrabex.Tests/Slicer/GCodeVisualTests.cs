@@ -42,6 +42,34 @@ namespace Ralrabex.Tests.Slicer
         }
 
         [Fact]
+        public void TheSpeedViewScalesToTheTopSpeedOfTheGCodeAndGivesTheFastestMoveTheTopColour()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, ";LAYER:0\nG0 F1200 X10 Y10 Z0.3\n;TYPE:WALL-OUTER\nG1 X20 Y10 E1\n;TYPE:FILL\nG1 F3000 X20 Y20 E2\n");
+            GCodeVisual visual = new GCodeVisual(null) { SourceIsFile = true, VisualMode = GCodeVisualMode.SPEED };
+            try
+            {
+                HySliceManager.GetInstance().GCodePath = file;
+                Assert.Equal(HyGCodeParseResult.PARSE_SUCCESS, visual.ParseGCodeAsync(null));
+                Assert.Equal(50f, HyOptionManager.GetInstance().PrintSetting.MaxSpeed);
+
+                // the paths' meshes, made as the view draws them
+                Hy3DGcodeLayer layer = (Hy3DGcodeLayer)visual.Layers[0];
+                layer.SetInstantRenderMode(PathRenderMode.LINE, false, true);
+                System.Drawing.Color wall = layer.Single(s => s.Type == SegmentType.OUTERWALL).Model.GetColor().AsColor();
+                System.Drawing.Color infill = layer.Single(s => s.Type == SegmentType.INFILL).Model.GetColor().AsColor();
+                Assert.Equal(Hy3DSpeedColorTable.GetSpeedColor(50f).AsColor(), infill);
+                Assert.NotEqual(infill, wall);
+            }
+            finally
+            {
+                visual.VisualMode = GCodeVisualMode.TYPE;
+                HySliceManager.GetInstance().GCodePath = "";
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void TheSliceViewShowsTheLegendOfItsModeWhereAnUntickedTypeIsNotDrawn()
         {
             HyGCodeViewerInfo info = HyGCodeViewerInfo.GetInstance();

@@ -9,7 +9,8 @@ namespace Ralrabex.Engine3D.Model3D
     /// Follows a G-code program line by line the way a printer would: absolute or relative
     /// positions (G90/G91, M82/M83), G92 resets, the tool (T0/T1), the feed rate, and the layer
     /// and path type comments that slicers write (";LAYER:n", counted in order, ";TYPE:..."). Each move is handed
-    /// to the Move callback; the totals (filament, time, layers) are kept for the slice summary.
+    /// to the Move callback with its feed (per minute); the totals (filament, time, layers, top speed) are kept
+    /// for the slice summary.
     /// </summary>
     public class GCodeAnalyzer
     {
@@ -24,6 +25,8 @@ namespace Ralrabex.Engine3D.Model3D
         public int LayerCount { get { return Layer + 1; } }
         public float FilamentUsed { get; private set; }
         public double PrintTime { get; private set; }
+        /// <summary>The fastest move's speed in mm/s.</summary>
+        public float MaxSpeed { get; private set; }
         public float FirstLayerHeight { get; private set; }
         public float LayerHeight { get; private set; }
         public float MaxZ { get; private set; }
@@ -43,7 +46,7 @@ namespace Ralrabex.Engine3D.Model3D
         {
             Position = new RHVector3();
             E = 0; Feed = 1800; Layer = 0;
-            FilamentUsed = 0; PrintTime = 0; FirstLayerHeight = 0; LayerHeight = 0; MaxZ = 0; GCodeCount = 0;
+            FilamentUsed = 0; PrintTime = 0; MaxSpeed = 0; FirstLayerHeight = 0; LayerHeight = 0; MaxZ = 0; GCodeCount = 0;
             mRelative = mRelativeE = mLayerComments = false;
             mLastLayerZ = 0;
             mType = SegmentType.UNKNOWN;
@@ -194,8 +197,12 @@ namespace Ralrabex.Engine3D.Model3D
 
             Position = to;
             E = newE;
-            if (Move != null && (dist > 0 || dE != 0))
-                Move(lineNo, from, to, newE, speed, type, mExtruder, Layer);
+            if (dist > 0 || dE != 0)
+            {
+                MaxSpeed = Math.Max(MaxSpeed, speed);
+                if (Move != null)
+                    Move(lineNo, from, to, newE, Feed, type, mExtruder, Layer);
+            }
         }
     }
 }

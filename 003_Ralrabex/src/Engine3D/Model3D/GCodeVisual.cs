@@ -138,8 +138,6 @@ namespace Ralrabex.Engine3D.Model3D
             {
                 while (layers.Count <= layer)
                 {
-                    if (current != null)
-                        FinishLayer(current);
                     current = new Hy3DGcodeLayer(Context, layers.Count, this);
                     current.SetPrevValue(from, e, speed, type);
                     layers.Add(current);
@@ -158,8 +156,10 @@ namespace Ralrabex.Engine3D.Model3D
             {
                 Layers.Clear();
                 done = mAnalyzer.Analyze(lines, () => oBackWorker != null && oBackWorker.CancellationPending);
-                if (current != null)
-                    FinishLayer(current);
+                // the speed view's colours and legend are scaled to this G-code's top speed
+                HyOptionManager.GetInstance().PrintSetting.MaxSpeed = mAnalyzer.MaxSpeed;
+                foreach (Hy3DGcodeLayer layer in layers)
+                    FinishLayer(layer);
             }
             mAnalyzer.Move -= onMove;
             if (!done)
