@@ -133,9 +133,9 @@ namespace Ralrabex.Engine3D.Model3D
             HyDeviceBase device = HyOptionManager.GetInstance().Current.Device;
             RHVector3 org = device.PlatformOrg;
 
-            Hy3DGcodeLayer current = null;
             GCodeAnalyzer.MoveHandler onMove = (line, from, to, e, speed, type, extruder, layer) =>
             {
+                Hy3DGcodeLayer current;
                 while (layers.Count <= layer)
                 {
                     current = new Hy3DGcodeLayer(Context, layers.Count, this);
