@@ -1,18 +1,14 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Ralrabex.ThirdParty.Platform;
 using Ralrabex.UICore;
 using Xunit;
 
 namespace Ralrabex.Tests.UICore
 {
-    public class WiFiConnectionStartTests : IDisposable
+    public class WiFiConnectionStartTests
     {
-        public void Dispose()
-        {
-            HyCommandManager.GetInstance().ReleaseInstance();
-        }
-
         /// <summary>
         /// "Use WiFi connection" stored by an earlier run: after the start's load of the options,
         /// the toolbar's Connection opens the WiFi form.
@@ -46,6 +42,10 @@ namespace Ralrabex.Tests.UICore
                 HyFormEditorManager.GetInstance().UnregisterEditor("test-wifi");
                 HyFormEditorManager.GetInstance().UnregisterEditor("HyToolStrip");
                 if (oStrip != null) oStrip.Dispose();
+                // Connection's port check runs on the command pump and reads the WiFi setting (with it off, a
+                // "Port not found!" box would stay open on that thread): the pump ends before the setting goes back.
+                HyCommandManager.GetInstance().ReleaseInstance();
+                ((System.Threading.Thread)typeof(HyCommandManager).GetField("m_MessageThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(HyCommandManager.GetInstance())).Join();
                 HyValue.USE_WIFI_CONNECTION = bWiFi;
                 HyGeneralOption.m_strIniPath = strIniPath;
                 File.Delete(strPath);
