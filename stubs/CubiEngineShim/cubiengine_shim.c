@@ -3,7 +3,7 @@
  * does the library's job by running Debian's CuraEngine: CubiEngine64(argc, argv, notify) gets
  * "SliceByRalrabex connect HOST:PORT ...", runs "CuraEngine connect HOST:PORT2 ..." (empty
  * arguments left out), hands each line the engine prints to notify, and returns the engine's
- * exit status once it ends. The library's own options that CuraEngine's connect mode does not
+ * exit status once it ends and the program has read all it sent (the program closes its side). The library's own options that CuraEngine's connect mode does not
  * take are not handed on: -c, and -j with its definition file (in connect mode every setting
  * comes in the Slice message); "-m N" is handed on as CuraEngine's "-mN". The CURAENGINE environment variable names another engine binary.
  * The engine connects to the shim (PORT2, a free port on HOST), and the shim to the program at
@@ -353,7 +353,7 @@ int CubiEngine64(int argc, char **argv, notify_fn notify)
     controls_t controls = { 0 };
     char line[4096], chunk[65536];
     size_t line_len = 0;
-    while (out >= 0 || efd >= 0) {
+    while (out >= 0 || efd >= 0 || pfd >= 0) {
         struct pollfd pf[4];
         int np = 0, k = 0;
         if (out >= 0)
@@ -416,9 +416,15 @@ int CubiEngine64(int argc, char **argv, notify_fn notify)
                     close(lsock);
                 lsock = -1;
             }
+        } else if (got <= 0 && fd == efd && pfd >= 0) {
+            /* the engine is done: the program has read all it sent once it closes its side too */
+            close(efd);
+            efd = -1;
+            shutdown(pfd, SHUT_WR);
         } else if (got <= 0) {
             /* one side closed: so does the other */
-            close(efd);
+            if (efd >= 0)
+                close(efd);
             efd = -1;
             if (pfd >= 0)
                 close(pfd);
