@@ -3,7 +3,8 @@
  * does the library's job by running Debian's CuraEngine: CubiEngine64(argc, argv, notify) gets
  * "SliceByRalrabex connect HOST:PORT ...", runs "CuraEngine connect HOST:PORT2 ..." (empty
  * arguments left out), hands each line the engine prints to notify, and returns the engine's
- * exit status once it ends and the program has read all it sent (the program closes its side). The library's own options that CuraEngine's connect mode does not
+ * exit status once it ends and the program has read all it sent (the program closes its side).
+ * The library's own options that CuraEngine's connect mode does not
  * take are not handed on: -c, and -j with its definition file (in connect mode every setting
  * comes in the Slice message); "-m N" is handed on as CuraEngine's "-mN". The CURAENGINE environment variable names another engine binary.
  * The engine connects to the shim (PORT2, a free port on HOST), and the shim to the program at
