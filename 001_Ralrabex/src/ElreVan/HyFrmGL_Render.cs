@@ -448,6 +448,9 @@ namespace ElreVan
             // because this path returns early.
             if (drawingArea.Width == 0 || drawingArea.Height == 0)
             {
+                pm.RollbackMotion();
+                pm.MakeBoundarybox(null);
+                pm.UpdateBoundingBox();
                 Monitor.Exit(mObj2);
                 return null;
             }
