@@ -66,9 +66,9 @@ namespace ElreVan
             if (m_Buffer == null)
                 return;
 
-            // After Clear the buffer is null, so any later Count, index or add throws.
+            // After Clear the buffer is empty and trimmed, so later Count, index or add still work.
             m_Buffer.Clear();
-            m_Buffer = null;
+            m_Buffer.TrimExcess();
 
             GC.Collect();
         }
