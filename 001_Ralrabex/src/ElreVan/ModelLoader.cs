@@ -42,7 +42,7 @@ namespace ElreVan
             double.TryParse(s.Substring(0, index), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture.NumberFormat, out y);
             s = s.Substring(index).Trim();
 
-            double.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture.NumberFormat, out z);
+            double.TryParse(s.Split(' ')[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture.NumberFormat, out z);
 
             return new RHVector3(x, y, z);
         }
@@ -386,6 +386,7 @@ namespace ElreVan
             catch (Exception e)
             {
                 Console.WriteLine(e);
+                return false;
             }
 
             if (mesh.vertices.Count == 0)
