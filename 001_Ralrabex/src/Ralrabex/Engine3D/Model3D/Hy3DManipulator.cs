@@ -95,6 +95,7 @@ namespace Ralrabex.Engine3D.Model3D
 			get { return mScaleSensitive; }
 			set {
 				mScaleSensitive = value;	
+				UpdateScaleFactor();
 			}
 		}
 
