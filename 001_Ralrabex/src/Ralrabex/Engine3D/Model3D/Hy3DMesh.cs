@@ -538,7 +538,7 @@ namespace Ralrabex.Engine3D.Model3D
             float[] vertices = GetVertices();
             uint[] indices = GetIndices();
 
-            if (face > vertices.Length / 9)
+            if (face > GetTotalFace())
                 return;
 
             bool indexType = (indices != null && indices.Length > 0) ? true : false;
@@ -822,6 +822,12 @@ namespace Ralrabex.Engine3D.Model3D
                         RHVector3 p0 = new RHVector3(vertices[ind - 6], vertices[ind - 5], vertices[ind - 4]);
                         RHVector3 p1 = new RHVector3(vertices[ind - 3], vertices[ind - 2], vertices[ind - 1]);
                         RHVector3 p2 = new RHVector3(vertices[ind], vertices[ind + 1], vertices[ind + 2]);
+                        if (i % 2 == 1)
+                        {
+                            RHVector3 tmp = p0;
+                            p0 = p1;
+                            p1 = tmp;
+                        }
 
                         //normal 
                         RHVector3 normal = HyMath.CalcNormal(p0, p1, p2);
@@ -871,13 +877,17 @@ namespace Ralrabex.Engine3D.Model3D
             // The capacity is set but the list starts empty, so it must be filled before it is
             // indexed.
             List<FaceGroup> neighborfaceList = new List<FaceGroup>(vertices.Length / 3);
+            for (int v = 0; v < vertices.Length / 3; v++)
+                neighborfaceList.Add(new FaceGroup());
             
-            // faceNormals was read before this call, so normals built here are not what is later
-            // passed to CalcNormal.
+            // Face normals are built when missing and read again so CalcNormal gets the new ones.
             if (faceNormals == null || faceNormals.Length == 0)
+            {
                 MakeFaceNormals();
+                faceNormals = GetFaceNormals();
+            }
 
-            if (indices.Length > 0)
+            if (indices != null && indices.Length > 0)
             {
                 uint prime = (uint)indices.Length / 3;
 
@@ -895,11 +905,11 @@ namespace Ralrabex.Engine3D.Model3D
             }
             else
             {
-                // The face count is cast to ushort, so it wraps above 65535 faces.
-                ushort prime = (ushort)(vertices.Length / 9);
-                for (ushort i = 0; i < prime; i++)
+                // One entry per vertex; every three consecutive vertices form one face.
+                uint prime = (uint)(vertices.Length / 3);
+                for (uint i = 0; i < prime; i++)
                 {
-                    neighborfaceList[i].AddFace((ushort)(i/3));
+                    neighborfaceList[(int)i].AddFace(i / 3);
                 }
             }
 
@@ -1504,14 +1514,19 @@ namespace Ralrabex.Engine3D.Model3D
             {
                 for (int i = 0; i < indices.Length / 3; i++)
                 {
-                    uint ind0 = indices[i * 3];
-                    uint ind1 = indices[i * 3 + 1];
-                    uint ind2 = indices[i * 3 + 2];
+                    uint ind0 = indices[i * 3] * 3;
+                    uint ind1 = indices[i * 3 + 1] * 3;
+                    uint ind2 = indices[i * 3 + 2] * 3;
 
-                    // This loads three vertex indices as x, y, z instead of a vertex's
-                    // coordinates; the unindexed branch reads real coordinates.
-                    pt.Set(vertices[ind0], vertices[ind1], vertices[ind2]);
+                    // Each of the three corners of the face is projected and added to the bounds.
+                    pt.Set(vertices[ind0], vertices[ind0 + 1], vertices[ind0 + 2]);
                     Point pt2 = Hy3DOglAux.ConvertWindowsCoordinate(pt, viewPrjMat, scrWidth, scrHeight);
+                    bound.Add(new RHVector3(pt2.X, pt2.Y, 0));
+                    pt.Set(vertices[ind1], vertices[ind1 + 1], vertices[ind1 + 2]);
+                    pt2 = Hy3DOglAux.ConvertWindowsCoordinate(pt, viewPrjMat, scrWidth, scrHeight);
+                    bound.Add(new RHVector3(pt2.X, pt2.Y, 0));
+                    pt.Set(vertices[ind2], vertices[ind2 + 1], vertices[ind2 + 2]);
+                    pt2 = Hy3DOglAux.ConvertWindowsCoordinate(pt, viewPrjMat, scrWidth, scrHeight);
                     bound.Add(new RHVector3(pt2.X, pt2.Y, 0));
                 }
             }
