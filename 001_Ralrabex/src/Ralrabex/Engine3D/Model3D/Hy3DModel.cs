@@ -170,9 +170,9 @@ namespace Ralrabex.Engine3D.Model3D {
             if (UseRSMatrix) {
                 return Matrix4.Mult(RSMatrix, t);
             }
-            Matrix4 rx = Matrix4.CreateRotationX(Rotation.X);
-            Matrix4 ry = Matrix4.CreateRotationY(Rotation.Y);
-            Matrix4 rz = Matrix4.CreateRotationZ(Rotation.Z);
+            Matrix4 rx = Matrix4.CreateRotationX(HyMath.ToRadian(Rotation.X));
+            Matrix4 ry = Matrix4.CreateRotationY(HyMath.ToRadian(Rotation.Y));
+            Matrix4 rz = Matrix4.CreateRotationZ(HyMath.ToRadian(Rotation.Z));
             Matrix4 rxyz = Matrix4.Mult(ry, rx);
             rxyz = Matrix4.Mult(rz, rxyz);
             Matrix4 trxyz = Matrix4.Mult(rxyz, t);
@@ -294,9 +294,8 @@ namespace Ralrabex.Engine3D.Model3D {
         }
         public void ResetRS() {
             mRSMatrix = Matrix4.Identity;
-            // Scale is zeroed rather than set to one, so the rotate and scale path draws nothing
-            // until Scale is set again.
-            mRotation.Set(0, 0, 0); mScale.Set(0, 0, 0);
+            // Rotation is zeroed and scale is set to one.
+            mRotation.Set(0, 0, 0); mScale.Set(1, 1, 1);
         }
         //------------
         public bool UseRSMatrix {
@@ -549,8 +548,8 @@ namespace Ralrabex.Engine3D.Model3D {
                 GL.MultMatrix(ref mRSMatrix);
             }
             else {
-                // GL.Rotate takes degrees, whereas TransMatrix passes the same values to
-                // CreateRotation, which expects radians.
+                // GL.Rotate takes degrees, and TransMatrix converts the same values to radians
+                // for CreateRotation.
                 GL.Rotate(mRotation.X, 1.0f, 0.0f, 0.0f);
                 GL.Rotate(mRotation.Y, 0.0f, 1.0f, 0.0f);
                 GL.Rotate(mRotation.Z, 0.0f, 0.0f, 1.0f);
