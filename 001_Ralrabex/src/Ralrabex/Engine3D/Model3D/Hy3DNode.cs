@@ -112,6 +112,7 @@ namespace Ralrabex.Engine3D.Model3D {
         }
 
         public virtual bool RemoveChild(string name) {
+            lock (mChilds) {
             for (int i = 0; i < mChilds.Count; i++) {
                 Hy3DNode item = mChilds.ElementAt(i);
 
@@ -126,6 +127,7 @@ namespace Ralrabex.Engine3D.Model3D {
 
                 // 하위 node에 등록된 child에서 찾아본다.
                 if (item.RemoveChild(name)) return true;
+            }
             }
 
             return false;
