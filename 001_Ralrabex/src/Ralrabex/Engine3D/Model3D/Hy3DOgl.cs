@@ -209,11 +209,16 @@ namespace Ralrabex.Engine3D.Model3D
                 SetVboFlag(Hy3DMesh.FLAG_DIRTY_TEXCOORD);
             }
 
-            // The index flag is only moved when indices exist. With no indices, the mesh flag
-            // stays set and the old index buffer is not re-uploaded.
+            // The index flag is moved whether or not indices exist. With no indices, UpdateVbo
+            // stops using the old index buffer.
             if (IsSetFlag(Hy3DMesh.FLAG_DIRTY_INDICE))
             {
                 if (arrIndices != null && arrIndices.Length > 0)
+                {
+                    ClearFlag(Hy3DMesh.FLAG_DIRTY_INDICE);
+                    SetVboFlag(Hy3DMesh.FLAG_DIRTY_INDICE);
+                }
+                else
                 {
                     ClearFlag(Hy3DMesh.FLAG_DIRTY_INDICE);
                     SetVboFlag(Hy3DMesh.FLAG_DIRTY_INDICE);
@@ -511,6 +516,11 @@ namespace Ralrabex.Engine3D.Model3D
                     mArrIndices = null;
                 }
             }
+            else if (IsSetVboFlag(Hy3DMesh.FLAG_DIRTY_INDICE))
+            {
+                ClearVboFlag(Hy3DMesh.FLAG_DIRTY_INDICE);
+                mVboIndexLength = 0;
+            }
         }
 
         /// <summary>
@@ -643,7 +653,7 @@ namespace Ralrabex.Engine3D.Model3D
             Single[] arrIdColors = GetIdColors();
             Single[] arrTexCoords = GetTexCoords();
 
-            if (arrVertices != null && arrVertices.Length == 0)
+            if (arrVertices == null || arrVertices.Length == 0)
             {
                 return;
             }
@@ -757,7 +767,7 @@ namespace Ralrabex.Engine3D.Model3D
                     GL.Normal3(arrNormals[normalIndex], arrNormals[normalIndex + 1], arrNormals[normalIndex + 2]);
                 }
 
-                if (arrIndices == null)
+                if (arrIndices == null || arrIndices.Length == 0)
                 {
                     Int32 vertStart = i * fetchingLength;
                     for (Int32 j = 0; j < fetchingLength / Hy3DMesh.COORD_COMP_COUNT; j++)
@@ -766,6 +776,17 @@ namespace Ralrabex.Engine3D.Model3D
                         GL.Vertex3(arrVertices[vertStart + id],
                                     arrVertices[vertStart + id + 1],
                                         arrVertices[vertStart + id + 2]);
+                    }
+                }
+                else
+                {
+                    Int32 idxStart = i * (fetchingLength / Hy3DMesh.COORD_COMP_COUNT);
+                    for (Int32 j = 0; j < fetchingLength / Hy3DMesh.COORD_COMP_COUNT; j++)
+                    {
+                        Int32 id = (Int32)arrIndices[idxStart + j] * Hy3DMesh.COORD_COMP_COUNT;
+                        GL.Vertex3(arrVertices[id],
+                                    arrVertices[id + 1],
+                                        arrVertices[id + 2]);
                     }
                 }
             }
