@@ -111,8 +111,8 @@ namespace Ralrabex.Engine3D.Model3D {
 
         public static float[] Combine(float[] a, float[] b) {
             float[] c = new float[a.Length + b.Length];
-            Buffer.BlockCopy(a, 0, c, 0, a.Length);
-            Buffer.BlockCopy(b, 0, c, a.Length, b.Length);
+            Buffer.BlockCopy(a, 0, c, 0, a.Length * sizeof(float));
+            Buffer.BlockCopy(b, 0, c, a.Length * sizeof(float), b.Length * sizeof(float));
             return c;
         }
 
@@ -126,7 +126,7 @@ namespace Ralrabex.Engine3D.Model3D {
             int offset = 0;
             for (int i = 0; i < arrayList.Count; i++) {
                 float[] array = arrayList[i];
-                Buffer.BlockCopy(array, 0, combined, offset, array.Length);
+                Buffer.BlockCopy(array, 0, combined, offset * sizeof(float), array.Length * sizeof(float));
                 offset += array.Length;
             }
 
@@ -598,7 +598,7 @@ namespace Ralrabex.Engine3D.Model3D {
         public static void BuildVertexTopology(float[] vertices, out float[] topoVertices, out uint[] topoIndex) {
             List<float> topoVert = new List<float>();
             List<uint> topoIdx = new List<uint>();
-            Dictionary<int, uint> dict = new Dictionary<int, uint>();
+            Dictionary<Tuple<int, int, int>, uint> dict = new Dictionary<Tuple<int, int, int>, uint>();
 
             int tolerance = 30;
             for (uint i = 0; i < vertices.Length / 3; i++) {
@@ -614,7 +614,7 @@ namespace Ralrabex.Engine3D.Model3D {
                 // Coordinates are cut to thousandths, then grouped in buckets of 30 thousandths
                 // rounded to the nearest one. For example, 1.22 and 1.24 both give bucket 41,
                 // while 1.25 gives 42. Vertices whose bucket keys match share one output vertex.
-                int key = ((ix + tolerance / 2) / tolerance ^ (iy + tolerance / 2) / tolerance << 10 ^ (iz + tolerance / 2) / tolerance << 20);
+                Tuple<int, int, int> key = Tuple.Create((ix + tolerance / 2) / tolerance, (iy + tolerance / 2) / tolerance, (iz + tolerance / 2) / tolerance);
 
                 uint foundIndex;
                 if (dict.ContainsKey(key)) {
@@ -705,13 +705,13 @@ namespace Ralrabex.Engine3D.Model3D {
             float m_h = fHeight / 2;
             // Corners come in this order: low X low Y, high X low Y, high X high Y, low X high Y.
             arrPoints[0] = ((float)Math.Round((pointCenter.X - m_w), 3));
-            arrPoints[1] = ((float)Math.Round((pointCenter.Y - m_h)));
-            arrPoints[2] = ((float)Math.Round((pointCenter.X + m_w)));
-            arrPoints[3] = ((float)Math.Round((pointCenter.Y - m_h)));
-            arrPoints[4] = ((float)Math.Round((pointCenter.X + m_w)));
-            arrPoints[5] = ((float)Math.Round((pointCenter.Y + m_h)));
-            arrPoints[6] = ((float)Math.Round((pointCenter.X - m_w)));
-            arrPoints[7] = ((float)Math.Round((pointCenter.Y + m_h)));
+            arrPoints[1] = ((float)Math.Round((pointCenter.Y - m_h), 3));
+            arrPoints[2] = ((float)Math.Round((pointCenter.X + m_w), 3));
+            arrPoints[3] = ((float)Math.Round((pointCenter.Y - m_h), 3));
+            arrPoints[4] = ((float)Math.Round((pointCenter.X + m_w), 3));
+            arrPoints[5] = ((float)Math.Round((pointCenter.Y + m_h), 3));
+            arrPoints[6] = ((float)Math.Round((pointCenter.X - m_w), 3));
+            arrPoints[7] = ((float)Math.Round((pointCenter.Y + m_h), 3));
 
             return arrPoints;
         }
