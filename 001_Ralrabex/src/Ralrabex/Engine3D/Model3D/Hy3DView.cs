@@ -215,7 +215,7 @@ namespace Ralrabex.Engine3D.Model3D
                 int nCount = 0;
                 foreach (var model in this.m_ArrPrintModel)
                 {
-                    if ((model as Hy3DPrintModel).Printable == true)
+                    if (model.Selected && (model as Hy3DPrintModel).Printable == true)
                         nCount++;
                 }
                 return nCount;
@@ -347,7 +347,7 @@ namespace Ralrabex.Engine3D.Model3D
 
         public void AddSelectedModel(Hy3DModel model)
         {
-            model.Selected = model.Selected;
+            model.Selected = true;
         }
 
         public void ToggleSelection(Hy3DModel model)
