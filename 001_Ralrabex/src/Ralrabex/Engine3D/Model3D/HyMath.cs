@@ -383,9 +383,10 @@ namespace Ralrabex.Engine3D.Model3D
 
 			float ang = CalcAngle( v0, v1 );
 			
-			// The sign comes from which side of n the cross product points; parallel vectors give
-			// sign 0 and angle 0.
+			// The sign comes from which side of n the cross product points; same-direction vectors
+			// give angle 0 and opposite vectors a positive 180.
 			float sign = Math.Sign( DotProduct( n, CrossProduct( v0, v1 ) ) );
+			if ( sign == 0 ) sign = 1;
 			
 			return ang * sign;
 		}
@@ -547,11 +548,11 @@ namespace Ralrabex.Engine3D.Model3D
 		{
 			RHVector3 rVec = new RHVector3(1,1,1);
 			
-			double rz = ToDegree((float)Math.Atan2(matrix.M12, matrix.M11));
-			// Asin is valid only while M13 stays within ±1; near 90 degrees pitch the other two
+			double rz = ToDegree((float)Math.Atan2(-matrix.M21, matrix.M11));
+			// Asin is valid only while M31 stays within ±1; near 90 degrees pitch the other two
 			// angles become ambiguous.
-			double ry = ToDegree((float)Math.Asin(matrix.M13));
-			double rx = ToDegree((float)Math.Atan2(matrix.M23, matrix.M33));
+			double ry = ToDegree((float)Math.Asin(matrix.M31));
+			double rx = ToDegree((float)Math.Atan2(-matrix.M32, matrix.M33));
 			
 			rVec.Set( rx, ry, rz );
 			
