@@ -324,12 +324,14 @@ namespace Ralrabex.Engine3D.MotionSystem
 
         protected void setCtrlPoints4(RHVector3 p0, RHVector3 p1, RHVector3 p2, RHVector3 p3)
         {
-            RHVector3[] ctrlPoints = new RHVector3[4];
+            RHVector3[] ctrlPoints = new RHVector3[6];
 
             ctrlPoints[0] = p0;
             ctrlPoints[1] = p1;
-            ctrlPoints[2] = p2;
-            ctrlPoints[3] = p3;
+            ctrlPoints[2] = p0;
+            ctrlPoints[3] = p2;
+            ctrlPoints[4] = p3;
+            ctrlPoints[5] = p3;
 
             this.setCtrlPoints(ctrlPoints);
         }
