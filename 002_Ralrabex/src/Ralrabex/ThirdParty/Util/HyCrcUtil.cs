@@ -291,7 +291,7 @@ namespace Ralrabex.ThirdParty.Util
             }
             else
             {
-                using (BinaryReader br = new BinaryReader(File.Open(strPath, FileMode.Open)))
+                using (BinaryReader br = new BinaryReader(File.Open(strPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
                     // Total file length is CRC종류에 상관없이 10(CRC size, CRC value, Total file length) 추가
                     long nPrevCrcStreamLocation = br.BaseStream.Length - 10;
