@@ -57,7 +57,7 @@ namespace Ralrabex.Engine3D.Core
             {
                 return false;
             }
-            lock (m_SyncSupportObject)
+            lock (m_ArrSupport)
             {
                 Hy3DControl control = Context as Hy3DControl;
 
