@@ -473,7 +473,7 @@ namespace Ralrabex.Engine3D
             // 지지대 삽입모드가 아니거나 마우스 이벤트 정보가 없으면 라인을 안보이게 설정한다.
             if (false == VisibleNormal ||
                 null == e ||
-                e.GetType() != typeof(Hy3DModel))
+                !(e.arg is Hy3DModel))
             {
                 this.mNormalStick.Detach();
                 return;
@@ -1090,7 +1090,7 @@ namespace Ralrabex.Engine3D
                 PickingInfo info = this.mPrevPickingInfo;
                 oEvent.point3d = info.PickPoint;
                 info.Model.DeliverEvent(oEvent, false);
-                this.mPrevPickingInfo = new PickingInfo(info);
+                this.mPrevPickingInfo = null;
             }
             if (null != BedModel)
             {
@@ -1430,6 +1430,8 @@ namespace Ralrabex.Engine3D
             {
                 // On failure false is returned, and picking then draws into the default
                 // framebuffer.
+                GL.BindTexture(TextureTarget.Texture2D, 0);
+                GL.BindFramebuffer(FramebufferTarget.Framebuffer, 0);
                 return false;
             }
             GL.BindTexture(TextureTarget.Texture2D, 0);
