@@ -105,9 +105,8 @@ namespace Ralrabex.Engine3D
         {
             RHVector3 vDir = p1.Sub(p0);
             vDir.NormalizeSafe();
-            // Uses p0 - point, so the sign of t is the reverse of the usual projection of point -
-            // p0 onto the line.
-            float t = p0.Sub(point).DotProduct(vDir) / (vDir.X * vDir.X + vDir.Y * vDir.Y + vDir.Z * vDir.Z);
+            // Uses point - p0, the usual projection of point - p0 onto the line.
+            float t = point.Sub(p0).DotProduct(vDir) / (vDir.X * vDir.X + vDir.Y * vDir.Y + vDir.Z * vDir.Z);
             RHVector3 foot = p0.Add(vDir.Mul(t));
             return foot;
         }
