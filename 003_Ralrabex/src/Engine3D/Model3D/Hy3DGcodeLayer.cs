@@ -321,11 +321,15 @@ namespace Ralrabex.Engine3D.Model3D {
 
                 Monitor.Enter(mMonitor);
 
-                // The early return here skips re-enabling lighting, so lighting stays off for a
-                // hidden travel segment in print view.
+                // Lighting is turned back on before the early return for a hidden travel segment
+                // in print view.
                 if (CheckPrintView(eDrawMode, segment))
                 {
                     Monitor.Exit(mMonitor);
+                    if (GetGCodeVisual().UseSolidModel)
+                    {
+                        GL.Enable(EnableCap.Lighting);
+                    }
                     return;
                 }
 
@@ -405,7 +409,7 @@ namespace Ralrabex.Engine3D.Model3D {
             {
                 // While stepping, the text viewer is pointed at the line for the current draw
                 // index; a layer with no recorded points sends 0, which SendGcodeViewerLine
-                // handles as past-the-end and, with an empty list, reads Last() on it.
+                // handles as past-the-end and ignores while the list is empty.
                 SendGcodeViewerLine(!bIsDrawSimulator && GetTotalSegmentCount() == 0 ? GetTotalSegmentCount() : nDrawIndex);
             }
 
@@ -500,7 +504,7 @@ namespace Ralrabex.Engine3D.Model3D {
                 // The stored values are actLine + 2, the line numbers used by the text viewer.
                 if (mListGCodeViewerLine.Count > line)
                     HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_SET_LAYER_GCODE_VIEWER_GOTO_LINE, mListGCodeViewerLine[line]);
-                else
+                else if (mListGCodeViewerLine.Count > 0)
                     HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_SET_LAYER_GCODE_VIEWER_GOTO_LINE, mListGCodeViewerLine.Last());
             }
         }
@@ -542,9 +546,8 @@ namespace Ralrabex.Engine3D.Model3D {
                             if (CheckPrintView(eDrawMode, segment))
                             {
                                 Monitor.Exit(mMonitor);
-                                // Returning here stops the whole thumbnail pass, not just this
-                                // segment.
-                                return;
+                                // Only this segment is skipped; the thumbnail pass goes on.
+                                continue;
                             }
 
                             segment.DrawThumbnail();
