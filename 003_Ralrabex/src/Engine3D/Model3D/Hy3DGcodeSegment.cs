@@ -1083,8 +1083,8 @@ namespace Ralrabex.Engine3D.Model3D
                     this.UpdateColor();
                 }
 
-                if (HyGCodeViewerInfo.GetInstance().IS_SIMULATOR_PLAYING_DRAW
-                    || HyGCodeViewerInfo.GetInstance().IS_SIMULATOR_TRACKBAR_DRAW)
+                if (mModel != null && (HyGCodeViewerInfo.GetInstance().IS_SIMULATOR_PLAYING_DRAW
+                    || HyGCodeViewerInfo.GetInstance().IS_SIMULATOR_TRACKBAR_DRAW))
                 {
                     if (RenderMode == PathRenderMode.SOLID)
                     {
@@ -1099,6 +1099,11 @@ namespace Ralrabex.Engine3D.Model3D
                         var c = new Hy3DColor(0.3f, 0.3f, 0.3f, 0.3f);
                         Model.SetColor(c);
                     }
+                }
+                else if (mModel != null && RenderMode == PathRenderMode.SOLID && mIsCurrentColorGray)
+                {
+                    mIsCurrentColorGray = false;
+                    mModel.Mesh.SetColors(solidColorList.ToArray());
                 }
 
                 // The viewer's type and extruder checkboxes hide the segment, except while a
