@@ -337,9 +337,9 @@ namespace Ralrabex.Engine3D.Model3D
                 return Matrix4.Mult(this.RSMatrix, mat);
             }
 
-            Matrix4 xMat = Matrix4.CreateRotationX(Rotation.X);
-            Matrix4 yMat = Matrix4.CreateRotationY(Rotation.Y);
-            Matrix4 zMat = Matrix4.CreateRotationZ(Rotation.Z);
+            Matrix4 xMat = Matrix4.CreateRotationX(HyMath.ToRadian(Rotation.X));
+            Matrix4 yMat = Matrix4.CreateRotationY(HyMath.ToRadian(Rotation.Y));
+            Matrix4 zMat = Matrix4.CreateRotationZ(HyMath.ToRadian(Rotation.Z));
 
             Matrix4 xyMat = Matrix4.Mult(yMat, xMat);
             xyMat = Matrix4.Mult(zMat, xyMat);
@@ -499,7 +499,7 @@ namespace Ralrabex.Engine3D.Model3D
         {
             mRSMatrix = Matrix4.Identity;
             mRotation.Set(0, 0, 0);
-            mScale.Set(0, 0, 0);
+            mScale.Set(1, 1, 1);
         }
 
         public bool UseRSMatrix
@@ -1357,7 +1357,7 @@ namespace Ralrabex.Engine3D.Model3D
             {
                 if ((object)childList[i] is Hy3DModel)
                 {
-                    ((Hy3DModel)childList[i]).TransformTo(mat, parentMat);
+                    ((Hy3DModel)childList[i]).TransformTo(mat, transHistory);
                 }
             }
 
