@@ -134,6 +134,7 @@ namespace Ralrabex.Engine3D.Model3D
         {
             mMagFilter = mag;
             mMinFilter = min;
+            mFilterSet = true;
             DirtyOption = true;
         }
 
@@ -199,6 +200,10 @@ namespace Ralrabex.Engine3D.Model3D
                     if (mTexId > 0)
                         Release();
                     MakeTexture(bmpBits);
+                    // A new texture starts with the default filters, so the chosen ones must be
+                    // applied again on the next Bind.
+                    if (mFilterSet)
+                        DirtyOption = true;
                 }
 
                 UpdateTexture(bmpBits);
@@ -226,7 +231,8 @@ namespace Ralrabex.Engine3D.Model3D
             {
                 result = PixelFormat.Bgr;
             }
-            else if (colorFormat == System.Drawing.Imaging.PixelFormat.Format32bppArgb)
+            else if (colorFormat == System.Drawing.Imaging.PixelFormat.Format32bppArgb
+                || colorFormat == System.Drawing.Imaging.PixelFormat.Format32bppRgb)
             {
                 result = PixelFormat.Bgra;
             }
@@ -297,6 +303,7 @@ namespace Ralrabex.Engine3D.Model3D
         private bool mUseBlending;
         private DIRTY_LEVEL mDirty;
         private bool mDirtyOption;
+        private bool mFilterSet;
 
         private SCALE_FILTER mMagFilter;
         private SCALE_FILTER mMinFilter;
