@@ -491,7 +491,7 @@ namespace Ralrabex.Engine3D.Model3D
                 int nCount = 0;
                 foreach (Hy3DModel m in m_ArrPrintModel)
                 {
-                    if ((m as Hy3DPrintModel).Printable)
+                    if (m.Selected && (m as Hy3DPrintModel).Printable)
                     {
                         nCount++;
                     }
@@ -619,11 +619,11 @@ namespace Ralrabex.Engine3D.Model3D
                             // two tallest parts.
                             if (child.ExtrudeInfo == 0)
                             {
-                                if (child.BBox.zMax > modelHeight) modelHeight = child.BBox.zMax + zPos;
+                                if (child.BBox.zMax + zPos > modelHeight) modelHeight = child.BBox.zMax + zPos;
                             }
                             else
                             {
-                                if (child.BBox.zMax > supportHeight) supportHeight = child.BBox.zMax + zPos;
+                                if (child.BBox.zMax + zPos > supportHeight) supportHeight = child.BBox.zMax + zPos;
                             }
                         }
                     }
@@ -855,7 +855,7 @@ namespace Ralrabex.Engine3D.Model3D
         }
         public void AddSelectedModel(Hy3DModel model)
         {
-            bool enabled = model.Selected;
+            bool enabled = true;
             model.Selected = enabled;
         }
 
