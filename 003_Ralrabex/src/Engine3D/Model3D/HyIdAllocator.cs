@@ -25,7 +25,10 @@ namespace Ralrabex.Engine3D.Model3D
 
         public static bool IsAllocated(uint id)
         {
-            return IsAllocated(MakeKey(id));
+            lock (mMonitor)
+            {
+                return IsAllocated(MakeKey(id));
+            }
         }
 
         /// <summary>
