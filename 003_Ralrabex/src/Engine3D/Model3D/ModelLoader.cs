@@ -68,14 +68,14 @@ namespace Ralrabex.Engine3D.Model3D
                 if (withNormals)
                 {
                     writer.Write("//");
-                    writer.Write(i);
+                    writer.Write(i + 1);
                 }
                 writer.Write(" ");
                 writer.Write(index1);
                 if (withNormals)
                 {
                     writer.Write("//");
-                    writer.Write(i);
+                    writer.Write(i + 1);
                 }
 
                 writer.Write(" ");
@@ -83,7 +83,7 @@ namespace Ralrabex.Engine3D.Model3D
                 if (withNormals)
                 {
                     writer.Write("//");
-                    writer.Write(i);
+                    writer.Write(i + 1);
                 }
 
                 writer.WriteLine();
