@@ -221,15 +221,14 @@ namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
 
 
 			int nCircleCounter = nOffset;
-			// Starts at 45 degrees and includes 405 to close the ring. Integer step: with 30
-			// sides, 360/30 = 12, giving 31 triangles, which the (nSides + 1) * 9 buffer holds.
-			// Sides that don't divide 360 evenly leave a different count.
-			for (int i = 45; i <= 405; i+= (360 / nSides))
+			// Starts at 45 degrees and includes 405 to close the ring, giving nSides + 1
+			// triangles, which the (nSides + 1) * 9 buffer holds.
+			for (int i = 0; i <= nSides; i++)
 			{
 				// calculate circle information.
-				float angle = i * (float)Math.PI / 180;
+				float angle = (45 + i * 360.0f / nSides) * (float)Math.PI / 180;
 				// a2 is the next rim angle; the triangle spans angle to a2.
-				float a2 = ((i + (360 / nSides))) * (float)Math.PI / 180;
+				float a2 = (45 + (i + 1) * 360.0f / nSides) * (float)Math.PI / 180;
 
 				/**
 				 *  CCW
