@@ -591,6 +591,10 @@ namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
                     {
                         eNewState = HySupportEdgeState.SUPPORT_EDGE_TOP_FOCUSED;
                     }
+                    else
+                    {
+                        eNewState = m_SupportEdgeState;
+                    }
                 }
                 else if (eEventType == Hy3DEvent.MOUSE_DOWN)
                 {
@@ -604,6 +608,10 @@ namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
                     if (m_SupportEdgeState != HySupportEdgeState.SUPPORT_EDGE_BOTTOM_SELECTED)
                     {
                         eNewState = HySupportEdgeState.SUPPORT_EDGE_BOTTOM_FOCUSED;
+                    }
+                    else
+                    {
+                        eNewState = m_SupportEdgeState;
                     }
                 }
                 else if (eEventType == Hy3DEvent.MOUSE_DOWN)
@@ -691,7 +699,7 @@ namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
 
         /// <summary>
         /// Walks from bottomPoint along the unit direction to topPoint until it reaches height z.
-        /// The step f is capped at the Z span of the segment. For bottom (0,0,0) and top (0,0,10),
+        /// The step f is capped at the length of the segment. For bottom (0,0,0) and top (0,0,10),
         /// z = 4 gives (0,0,4), and z = 15 is capped at f = 10. If dir.Z is 0 the division has no
         /// finite result.
         /// </summary>
@@ -701,7 +709,7 @@ namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
             // f is a length along dir, not along Z. For a slanted segment it is longer than z −
             // bottomPoint.Z.
             float f = (z - bottomPoint.Z) / dir.Z;
-            f = Math.Min(topPoint.Z - bottomPoint.Z, f);
+            f = Math.Min(topPoint.Sub(bottomPoint).Length, f);
             RHVector3 ret = bottomPoint.Add(dir.Mul(f));
 
             return ret;
