@@ -109,6 +109,8 @@ namespace Ralrabex.Engine3D.Model3D.Tool
                 foreach (var m in models)
                 {
                     hitInfo = mControl.FastPickingModelCollision(e, m, false);
+                    if (hitInfo != null)
+                        break;
                 }
                 if (hitInfo != null)
                 {
@@ -176,9 +178,9 @@ namespace Ralrabex.Engine3D.Model3D.Tool
                                 RHVector3 normal1 = CalcBedCoordinateNormal(mHitInfo1.Model, (uint)mHitInfo1.HitFace);
                                 RHVector3 normal2 = CalcBedCoordinateNormal(mHitInfo2.Model, (uint)mHitInfo2.HitFace);
                                 // The rotation carries the source face normal onto the target
-                                // normal and is combined after the source's existing RSMatrix.
+                                // normal and is combined after the turned model's existing RSMatrix.
                                 Matrix4 rotMat = HyMath.GetRotationMatrix(normal1, normal2);
-                                Matrix4 rsMat = Hy3DUtil.CloneMatrix(mHitInfo1.Model.RSMatrix);
+                                Matrix4 rsMat = Hy3DUtil.CloneMatrix(model.RSMatrix);
                                 RHVector3 oldPos = new RHVector3(mHitInfo1.Model.Position);
                                 Matrix4 newMat = Matrix4.Mult(rsMat, rotMat);
                                 model.RSMatrix = newMat;
