@@ -124,6 +124,7 @@ namespace Ralrabex.Engine3D.Model3D._3DUI
 
         void StartMsgTimer()
         {
+            DisposeTimer();
             mTimer = new System.Windows.Forms.Timer();
             mTimer.Interval = mDisappearTime;
             mTimer.Tick += DisposeMsg;
