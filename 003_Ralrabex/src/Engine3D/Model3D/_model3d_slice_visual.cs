@@ -506,11 +506,10 @@ namespace Ralrabex.Engine3D.Model3D
         public HyParsedSliceInfo ParsedSliceInfo
         {
             get { return m_ParsedSliceInfo; }
-            // The incoming value is ignored; any assignment, even null, installs a new empty
-            // summary.
+            // Stores the given summary as is.
             set
             {
-                m_ParsedSliceInfo = new HyParsedSliceInfo();
+                m_ParsedSliceInfo = value;
             }
         }
 
