@@ -3,6 +3,7 @@ using OpenTK;
 using OpenTK.Graphics;
 
 using System.IO;
+using System.Globalization;
 using OpenTK.Graphics.OpenGL;
 using Ralrabex.ThirdParty.Util;
 
@@ -50,6 +51,7 @@ namespace Ralrabex.Engine3D.Model3D
             float _y = 0;
             float _z = 0;
             float _e = 0;
+            bool _has_x = false, _has_y = false;
 
             for (int _command_index = 1; _command_index <= _commands.Length - 1; _command_index++)
             {
@@ -59,13 +61,13 @@ namespace Ralrabex.Engine3D.Model3D
                     continue;
                 // A word that fails to parse leaves its value at 0, as if the word were absent.
                 if (_commands[_command_index].Substring(0, 1) == "X")
-                    float.TryParse(_commands[_command_index].Substring(1), out _x);
+                    _has_x = float.TryParse(_commands[_command_index].Substring(1), NumberStyles.Float, CultureInfo.InvariantCulture, out _x);
                 if (_commands[_command_index].Substring(0, 1) == "Y")
-                    float.TryParse(_commands[_command_index].Substring(1), out _y);
+                    _has_y = float.TryParse(_commands[_command_index].Substring(1), NumberStyles.Float, CultureInfo.InvariantCulture, out _y);
                 if (_commands[_command_index].Substring(0, 1) == "Z")
-                    float.TryParse(_commands[_command_index].Substring(1), out _z);
+                    float.TryParse(_commands[_command_index].Substring(1), NumberStyles.Float, CultureInfo.InvariantCulture, out _z);
                 if (_commands[_command_index].Substring(0, 1) == "E")
-                    float.TryParse(_commands[_command_index].Substring(1), out _e);
+                    float.TryParse(_commands[_command_index].Substring(1), NumberStyles.Float, CultureInfo.InvariantCulture, out _e);
             }
 
             // A Z of zero or less never changes the layer height, so moves with no Z word inherit
@@ -74,10 +76,15 @@ namespace Ralrabex.Engine3D.Model3D
                 this.Z = _z;
 
             // A move is stored only when X, Y or E is positive; a move to X0 Y0 with no extrusion,
-            // or a Z-only move, is dropped. Axes missing from the line are stored as 0, not as the
-            // previous position.
+            // or a Z-only move, is dropped. Axes missing from the line take the previous position
+            // stored on this layer, or 0 when there is none.
             if (_x > 0 || _y > 0 || _e > 0)
             {
+                if (GCodeLines.Count > 0)
+                {
+                    if (!_has_x) _x = GCodeLines[GCodeLines.Count - 1].X;
+                    if (!_has_y) _y = GCodeLines[GCodeLines.Count - 1].Y;
+                }
                 var _gcode = new GCodeLine(_type, _x, _y, _e, this.Z);
                 GCodeLines.Add(_gcode);
             }
@@ -96,8 +103,8 @@ namespace Ralrabex.Engine3D.Model3D
 
         /// <summary>
         /// Layers is sized once from the ";Layer count: " header, and every ";LAYER:" line after it
-        /// opens the next slot. A file with no header, or with more layer markers than slots,
-        /// leaves Layers null or overruns the array.
+        /// opens the next slot. A file with no header leaves Layers null; more layer markers than
+        /// slots grow the array.
         /// </summary>
         public void OpenAndParseFromFile(string _file)
         {
@@ -130,6 +137,8 @@ namespace Ralrabex.Engine3D.Model3D
                 if (_layer_count > 0 && _lines[index].IndexOf(";LAYER:") != -1)
                 {
                     Index_CurLayer++;
+                    if (Index_CurLayer >= Layers.Length)
+                        Array.Resize(ref Layers, Index_CurLayer + 1);
                     Layers[Index_CurLayer] = new GCodeLayer();
                 }
 
@@ -153,11 +162,11 @@ namespace Ralrabex.Engine3D.Model3D
                 _curType = GCodeType.SUPPORT_INTERFACE;
 
                         
-                // Moves before the first layer marker are ignored. Substring(0, 2) throws on a
-                // one-character line that survives the blank-line check.
+                // Moves before the first layer marker are ignored. A one-character line that
+                // survives the blank-line check is not a move.
                 if (Index_CurLayer > -1
-                    && (_lines[index].Substring(0, 2) == "G0"
-                     || _lines[index].Substring(0, 2) == "G1"))
+                    && (_lines[index].StartsWith("G0", StringComparison.Ordinal)
+                     || _lines[index].StartsWith("G1", StringComparison.Ordinal)))
                 {
                     Layers[Index_CurLayer].AddAndAnalyzeCode(_lines[index], _curType);
                 }
