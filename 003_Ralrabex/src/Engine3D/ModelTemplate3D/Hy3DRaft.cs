@@ -117,6 +117,7 @@ namespace Ralrabex.Engine3D.ModelTemplate3D
                 float d = value - m_Size.Width;
 
                 SIZE_MARGIN_X = SIZE_MARGIN_X + d;
+                m_Size.Width = value;
 
                 UpdateShape();
             }
@@ -130,6 +131,7 @@ namespace Ralrabex.Engine3D.ModelTemplate3D
                 float d = value - m_Size.Height;
 
                 SIZE_MARGIN_Y = SIZE_MARGIN_Y + d;
+                m_Size.Height = value;
 
                 UpdateShape();
             }
