@@ -227,8 +227,8 @@ namespace Ralrabex.Engine3D.MotionSystem
 
             // When t falls exactly on a sample, or on the last one, that sample is returned with
             // no blending, so the next index is never read past the end.
-            if (fraction == 0 || index == nLastIndex)
-                return samples[index];
+            if (fraction == 0 || index >= nLastIndex)
+                return samples[Math.Min(index, nLastIndex)];
             int nextIndex = index + 1;
             double f1 = 1.0 - fraction;
             // The weighted blend f1*samples[index] + fraction*samples[next] stays on the segment
@@ -273,11 +273,13 @@ namespace Ralrabex.Engine3D.MotionSystem
 
         protected void setCtrlPoints4(RHVector3 p0, RHVector3 p1, RHVector3 p2, RHVector3 p3)
         {
-            RHVector3[] arrPoint4 = new RHVector3[4];
+            RHVector3[] arrPoint4 = new RHVector3[6];
             arrPoint4[0] = p0;
             arrPoint4[1] = p1;
-            arrPoint4[2] = p2;
-            arrPoint4[3] = p3;
+            arrPoint4[2] = p0;
+            arrPoint4[3] = p2;
+            arrPoint4[4] = p3;
+            arrPoint4[5] = p3;
             setCtrlPoints(arrPoint4);
         }
 
