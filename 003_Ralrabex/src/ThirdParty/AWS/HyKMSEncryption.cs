@@ -53,7 +53,7 @@ namespace Ralrabex.ThirdParty.AWS
                     // stream makes the array allocation throw.
                     int keyLength = responseStream.ReadByte();
                     byte[] encryptedKey = new byte[keyLength];
-                    responseStream.Read(encryptedKey, 0, keyLength);
+                    ReadFull(responseStream, encryptedKey);
 
                     var decryptResponse = kmsClient.Decrypt(new DecryptRequest() { CiphertextBlob = new MemoryStream(encryptedKey) });
 
@@ -62,7 +62,7 @@ namespace Ralrabex.ThirdParty.AWS
                     // Reuses the generated IV array just as a 16-byte buffer, which is then filled
                     // from the stream.
                     byte[] iv = aes.IV;
-                    responseStream.Read(iv, 0, iv.Length);
+                    ReadFull(responseStream, iv);
                     aes.IV = iv;
 
                     using (var decryptor = new CryptoStream(responseStream, aes.CreateDecryptor(), CryptoStreamMode.Read))
@@ -73,6 +73,18 @@ namespace Ralrabex.ThirdParty.AWS
             }
 
             return ret;
+        }
+
+        private static void ReadFull(Stream stream, byte[] buffer)
+        {
+            int offset = 0;
+            while (offset < buffer.Length)
+            {
+                int read = stream.Read(buffer, offset, buffer.Length - offset);
+                if (read <= 0)
+                    break;
+                offset += read;
+            }
         }
     }
 }
