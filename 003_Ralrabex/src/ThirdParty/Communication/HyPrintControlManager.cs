@@ -88,8 +88,8 @@ namespace Ralrabex.ThirdParty.Communication
         }
 
         /// <summary>
-        /// Can return null after a disconnect update or a close, so callers that dereference the
-        /// result directly throw in that window.
+        /// HyPrint_None stands in when nothing is connected; null is seen only while SetCurrentPrint
+        /// swaps the connection.
         /// </summary>
         public HyPrint_Base GetCurrentPrint()
         {
@@ -455,11 +455,10 @@ namespace Ralrabex.ThirdParty.Communication
                         if (m_CurrentPrint != null)
                         {
                             // A connection whose status is None is kept; any other one is
-                            // destroyed and the field left null instead of HyPrint_None.
+                            // destroyed and replaced by HyPrint_None.
                             if (m_CurrentPrint.PrintStatus != HyPrintStatus.None)
                             {
-                                m_CurrentPrint.Destory();
-                                m_CurrentPrint = null;
+                                SetCurrentPrint(null);
                             }
                         }
                     }
