@@ -533,7 +533,7 @@ namespace Ralrabex.ThirdParty.Communication
             // Only files whose extension ends in "hvs" are accepted. Every other file throws.
             if (Path.GetExtension(strGCodePath).ToLower().EndsWith("hvs") == true)
             {
-                DoPrintAsync(strGCodePath, new List<string>());
+                DoPrintAsync(strGCodePath, new List<string>(File.ReadAllLines(strGCodePath)));
                 return;
             }
 
