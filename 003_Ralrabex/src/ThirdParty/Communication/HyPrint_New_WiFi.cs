@@ -180,6 +180,7 @@ namespace Ralrabex.ThirdParty.Communication
                     m_Socket = null;
                 }
                 m_AlreadyReconnectTrying.m_bAlreadyTrying = false;
+                m_bIsReceiving = false;
                 m_Socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 try
                 {
@@ -589,14 +590,17 @@ namespace Ralrabex.ThirdParty.Communication
             {
                 lock (m_CloseSync)
                 {
-                    if (m_Socket != null && m_Socket.Connected)
+                    if (m_Socket != null)
                     {
                         if (m_ReceiveTimeoutTimer != null)
                         {
                             m_ReceiveTimeoutTimer.Dispose();
                         }
 
-                        m_Socket.Shutdown(SocketShutdown.Both);
+                        if (m_Socket.Connected)
+                        {
+                            m_Socket.Shutdown(SocketShutdown.Both);
+                        }
                         m_Socket.Close();
                         m_Socket = null;
                         m_bIsConnected = false;
