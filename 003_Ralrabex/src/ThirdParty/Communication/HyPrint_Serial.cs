@@ -78,9 +78,13 @@ namespace Ralrabex.ThirdParty.Communication
                         {
                             if (m_ReadBuffPos != 0)
                             {
-                                this.bBuffer[m_ReadBuffPos] = bBuffer[i];
+                                if (this.bBuffer.Length > m_ReadBuffPos)
+                                {
+                                    this.bBuffer[m_ReadBuffPos] = bBuffer[i];
+                                    ++m_ReadBuffPos;
+                                }
                                 string strData = System.Text.Encoding.ASCII.GetString(this.bBuffer, 0,
-                                    m_ReadBuffPos + 1);
+                                    m_ReadBuffPos);
                                 this.HandleData_String(strData);
                                 this.bBuffer.Initialize();
                                 // Resetting the position is what starts the next line.
