@@ -222,7 +222,7 @@ namespace Ralrabex.ThirdParty.Communication
 								continue;
 							}
 						}
-						else if (m_bContinueSearch)
+						if (m_bContinueSearch)
 						{
 							CheckIpAddress_Async(ip, nickName);
 						}
