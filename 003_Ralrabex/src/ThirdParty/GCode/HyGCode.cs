@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Ralrabex.ThirdParty.Util;
 using Ralrabex.UICore;
 
@@ -191,42 +192,42 @@ namespace Ralrabex.ThirdParty.GCode
                             float nXValue = 0;
                             // A value that fails to parse, e.g. "Xabc", is stored as 0 rather than
                             // skipped.
-                            float.TryParse(strParam.Substring(1), out nXValue);
+                            float.TryParse(strParam.Substring(1), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out nXValue);
                             AddParam(new HyPair<HyGCodeParamType, object>(HyGCodeParamType.PARAM_X, nXValue));
                         }
                         break;
                     case 'Y': // Y 축
                         {
                             float fYValue = 0;
-                            float.TryParse(strParam.Substring(1), out fYValue);
+                            float.TryParse(strParam.Substring(1), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fYValue);
                             AddParam(new HyPair<HyGCodeParamType, object>(HyGCodeParamType.PARAM_Y, fYValue));
                         }
                         break;
                     case 'Z': // Z 축
                         {
                             float fZValue = 0;
-                            float.TryParse(strParam.Substring(1), out fZValue);
+                            float.TryParse(strParam.Substring(1), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fZValue);
                             AddParam(new HyPair<HyGCodeParamType, object>(HyGCodeParamType.PARAM_Z, fZValue));
                         }
                         break;
                     case 'E':// Extrude
                         {
                             float nValue = 0;
-                            float.TryParse(strParam.Substring(1), out nValue);
+                            float.TryParse(strParam.Substring(1), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out nValue);
                             AddParam(new HyPair<HyGCodeParamType, object>(HyGCodeParamType.PARAM_E, nValue));
                         }
                         break;
                     case 'F':// Feed
                         {
                             float nValue = 0;
-                            float.TryParse(strParam.Substring(1), out nValue);
+                            float.TryParse(strParam.Substring(1), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out nValue);
                             AddParam(new HyPair<HyGCodeParamType, object>(HyGCodeParamType.PARAM_F, nValue));
                         }
                         break;
                     case 'S':// Value or Exposure Time
                         {
                             float nValue = 0;
-                            float.TryParse(strParam.Substring(1), out nValue);
+                            float.TryParse(strParam.Substring(1), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out nValue);
                             AddParam(new HyPair<HyGCodeParamType, object>(HyGCodeParamType.PARAM_S, nValue));
                         }
                         break;
@@ -303,22 +304,22 @@ namespace Ralrabex.ThirdParty.GCode
                         strParamCode += (string)val.Value;
                         break;
                     case HyGCodeParamType.PARAM_X:
-                        strParamCode += string.Format("X{0}", (float)val.Value);
+                        strParamCode += string.Format(CultureInfo.InvariantCulture, "X{0}", (float)val.Value);
                         break;
                     case HyGCodeParamType.PARAM_Y:
-                        strParamCode += string.Format("Y{0}", (float)val.Value);
+                        strParamCode += string.Format(CultureInfo.InvariantCulture, "Y{0}", (float)val.Value);
                         break;
                     case HyGCodeParamType.PARAM_Z:
-                        strParamCode += string.Format("Z{0}", (float)val.Value);
+                        strParamCode += string.Format(CultureInfo.InvariantCulture, "Z{0}", (float)val.Value);
                         break;
                     case HyGCodeParamType.PARAM_E:
-                        strParamCode += string.Format("E{0}", (float)val.Value);
+                        strParamCode += string.Format(CultureInfo.InvariantCulture, "E{0}", (float)val.Value);
                         break;
                     case HyGCodeParamType.PARAM_F:
-                        strParamCode += string.Format("F{0}", (float)val.Value);
+                        strParamCode += string.Format(CultureInfo.InvariantCulture, "F{0}", (float)val.Value);
                         break;
                     case HyGCodeParamType.PARAM_S:
-                        strParamCode += string.Format("S{0}", (float)val.Value);
+                        strParamCode += string.Format(CultureInfo.InvariantCulture, "S{0}", (float)val.Value);
                         break;
                     case HyGCodeParamType.PARAM_T:
                         strParamCode += string.Format("T{0}", (int)val.Value);
