@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using Ralrabex.ThirdParty.Platform;
 using Ralrabex.UICore;
@@ -79,22 +80,22 @@ namespace Ralrabex.ThirdParty.GCode
 
         public void AddGCode(HyGCodeType eGCode, float fX, float fY, bool isComment = false)
         {
-            _AddGcode(string.Format("{0} X{1} Y{2}", eGCode.ToString(), fX.ToString(), fY.ToString()), isComment);
+            _AddGcode(string.Format("{0} X{1} Y{2}", eGCode.ToString(), fX.ToString(CultureInfo.InvariantCulture), fY.ToString(CultureInfo.InvariantCulture)), isComment);
         }
 
         public void AddGCode(HyGCodeType eGCode, float fX, float fY, float fZ, bool isComment = false)
         {
-            _AddGcode(string.Format("{0} X{1} Y{2} Z{3}", eGCode.ToString(), fX.ToString(), fY.ToString(), fZ.ToString()), isComment);
+            _AddGcode(string.Format("{0} X{1} Y{2} Z{3}", eGCode.ToString(), fX.ToString(CultureInfo.InvariantCulture), fY.ToString(CultureInfo.InvariantCulture), fZ.ToString(CultureInfo.InvariantCulture)), isComment);
         }
 
         public void AddGCodeToZAxis(HyGCodeType eGCode, float fZ, bool isComment = false)
         {
-            _AddGcode(string.Format("{0} Z{1}", eGCode.ToString(), fZ), isComment);
+            _AddGcode(string.Format("{0} Z{1}", eGCode.ToString(), fZ.ToString(CultureInfo.InvariantCulture)), isComment);
         }
 
         public void AddGCodeToZAxis(HyGCodeType eGCode, int nSpeed, float fZ, bool isComment = false)
         {
-            _AddGcode(string.Format("{0} F{1} Z{2}", eGCode.ToString(), nSpeed, fZ), isComment);
+            _AddGcode(string.Format("{0} F{1} Z{2}", eGCode.ToString(), nSpeed, fZ.ToString(CultureInfo.InvariantCulture)), isComment);
         }
 
         public void AddGCodeToImageData(HyGCodeType eGCode, int nImageAddress, int nExposureTime, bool isComment = false)
@@ -104,17 +105,17 @@ namespace Ralrabex.ThirdParty.GCode
 
         public void AddGCodeToTemperature(HyGCodeType eGCode, float fTempperature, bool isComment = false)
         {
-            _AddGcode(string.Format("{0} S{1}", eGCode.ToString(), fTempperature.ToString()), isComment);
+            _AddGcode(string.Format("{0} S{1}", eGCode.ToString(), fTempperature.ToString(CultureInfo.InvariantCulture)), isComment);
         }
 
         public void AddGCodeToTemperature(HyGCodeType eGCode, HyExtrudeSelection eExtrudeType, float fTempperature, bool isComment = false)
         {
-            _AddGcode(string.Format("{0} T{1} S{2}", eGCode.ToString(), (int)eExtrudeType, fTempperature.ToString()), isComment);
+            _AddGcode(string.Format("{0} T{1} S{2}", eGCode.ToString(), (int)eExtrudeType, fTempperature.ToString(CultureInfo.InvariantCulture)), isComment);
         }
 
         public void AddGCodeToMove(HyGCodeType eGCode, float feedrate, float fInitializeValue, bool isComment = false)
         {
-            _AddGcode(string.Format("{0} F{1} E{2}", eGCode.ToString(), feedrate.ToString(), fInitializeValue.ToString()), isComment);
+            _AddGcode(string.Format("{0} F{1} E{2}", eGCode.ToString(), feedrate.ToString(CultureInfo.InvariantCulture), fInitializeValue.ToString(CultureInfo.InvariantCulture)), isComment);
         }
 
         public void AddGCodeToExposureTime(HyGCodeType eGCode, int nTime, bool isComment = false)
@@ -124,7 +125,7 @@ namespace Ralrabex.ThirdParty.GCode
 
         public void SetExtrudedValue(HyGCodeType eGCode, float fInitializeValue, bool isComment = false)
         {
-            _AddGcode(string.Format("{0} E{1}", eGCode.ToString(), fInitializeValue.ToString()), isComment);
+            _AddGcode(string.Format("{0} E{1}", eGCode.ToString(), fInitializeValue.ToString(CultureInfo.InvariantCulture)), isComment);
         }
 
         public void AddSelectionExtrude(HyExtrudeSelection eExtrudeType)
@@ -143,7 +144,7 @@ namespace Ralrabex.ThirdParty.GCode
         // Param S
         public void AddParamSValue(HyGCodeType eGCode, float fValue, bool isComment = false)
         {
-            _AddGcode(string.Format("{0} S{1}", eGCode.ToString(), fValue.ToString()), isComment);
+            _AddGcode(string.Format("{0} S{1}", eGCode.ToString(), fValue.ToString(CultureInfo.InvariantCulture)), isComment);
         }
 
         /// <summary>
@@ -214,7 +215,7 @@ namespace Ralrabex.ThirdParty.GCode
 
         public void AddResultCode(HyResultCodeName eCodeName, float value)
         {
-            _AddGcode(string.Format("-s {0}={1}", eCodeName.ToString(), value.ToString()));
+            _AddGcode(string.Format("-s {0}={1}", eCodeName.ToString(), value.ToString(CultureInfo.InvariantCulture)));
         }
 
         public void AddResultCode(HyResultCodeName eCodeName, bool value)
@@ -236,14 +237,14 @@ namespace Ralrabex.ThirdParty.GCode
         public void AddResultGivenMatrix(Engine3D.Model3D.RHMatrix3 oMatrix)
         {
             // Nine values in row order: xx, xy, xz, then the y row, then the z row.
-            _AddGcode(string.Format("-m {0},{1},{2},{3},{4},{5},{6},{7},{8}", oMatrix.xx, oMatrix.xy, oMatrix.xz, oMatrix.yx, oMatrix.yy, oMatrix.yz, oMatrix.zx, oMatrix.zy, oMatrix.zz));
+            _AddGcode(string.Format(CultureInfo.InvariantCulture, "-m {0},{1},{2},{3},{4},{5},{6},{7},{8}", oMatrix.xx, oMatrix.xy, oMatrix.xz, oMatrix.yx, oMatrix.yy, oMatrix.yz, oMatrix.zx, oMatrix.zy, oMatrix.zz));
         }
 
         public void AddResultDualExtrudeOffset(float x, float y)
         {
             // Only extruder 1 takes the given offset. Extruders 2 and 3 are set to 0.
-            _AddGcode(string.Format("-s {0}[1].X={1}", HyResultCodeName.extruderOffset.ToString(), x.ToString()));
-            _AddGcode(string.Format("-s {0}[1].Y={1}", HyResultCodeName.extruderOffset.ToString(), y.ToString()));
+            _AddGcode(string.Format("-s {0}[1].X={1}", HyResultCodeName.extruderOffset.ToString(), x.ToString(CultureInfo.InvariantCulture)));
+            _AddGcode(string.Format("-s {0}[1].Y={1}", HyResultCodeName.extruderOffset.ToString(), y.ToString(CultureInfo.InvariantCulture)));
             _AddGcode(string.Format("-s {0}[2].X={1}", HyResultCodeName.extruderOffset.ToString(), 0));
             _AddGcode(string.Format("-s {0}[2].Y={1}", HyResultCodeName.extruderOffset.ToString(), 0));
             _AddGcode(string.Format("-s {0}[3].X={1}", HyResultCodeName.extruderOffset.ToString(), 0));
