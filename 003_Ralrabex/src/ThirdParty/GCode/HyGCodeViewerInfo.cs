@@ -708,7 +708,7 @@ namespace Ralrabex.ThirdParty.GCode
         {
             // Only the difference between two calls is used, and it is compared with
             // SIMULATOR_SPEED; the absolute value has no meaning of its own.
-            return (Int64.MaxValue + DateTime.Now.ToBinary()) / (System.TimeSpan.TicksPerMillisecond * 10);
+            return (Int64.MaxValue + DateTime.Now.ToBinary()) / System.TimeSpan.TicksPerMillisecond;
         }
     }
 }
