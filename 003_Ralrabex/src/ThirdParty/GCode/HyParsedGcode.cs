@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Ralrabex.UICore;
 
@@ -34,16 +35,18 @@ namespace Ralrabex.ThirdParty.GCode
             }
             foreach (string arg in arrArgument)
             {
-                // The code token is skipped because 'G' is not handled. An empty token from
-                // doubled spaces, or a malformed number, throws here, and AnalyzerGCode does not
-                // catch it.
+                // The code token is skipped because 'G' is not handled. Empty tokens from
+                // doubled spaces are skipped. A malformed number throws here, and AnalyzerGCode
+                // does not catch it.
+                if (arg.Length == 0)
+                    continue;
                 switch (arg[0])
                 {
-                    case 'X': X = Single.Parse(arg.Substring(1)); break;
-                    case 'Y': Y = Single.Parse(arg.Substring(1)); break;
-                    case 'E': E = Single.Parse(arg.Substring(1)); break;
-                    case 'Z': Z = Single.Parse(arg.Substring(1)); break;
-                    case 'F': F = Single.Parse(arg.Substring(1)); break;
+                    case 'X': X = Single.Parse(arg.Substring(1), CultureInfo.InvariantCulture); break;
+                    case 'Y': Y = Single.Parse(arg.Substring(1), CultureInfo.InvariantCulture); break;
+                    case 'E': E = Single.Parse(arg.Substring(1), CultureInfo.InvariantCulture); break;
+                    case 'Z': Z = Single.Parse(arg.Substring(1), CultureInfo.InvariantCulture); break;
+                    case 'F': F = Single.Parse(arg.Substring(1), CultureInfo.InvariantCulture); break;
                 }
             }
         }
@@ -69,6 +72,14 @@ namespace Ralrabex.ThirdParty.GCode
 
             foreach (string item in strLines)
             {
+                if (item.StartsWith("G92", StringComparison.Ordinal))
+                {
+                    HyParsedGcode reset = new HyParsedGcode(item.Split(' '));
+                    if (!float.IsNaN(reset.E))
+                        fePostion = prev.E = reset.E;
+                    continue;
+                }
+
                 string[] strGcodeParams = ParseLine(item);
 
                 if (strGcodeParams == null)
@@ -94,8 +105,8 @@ namespace Ralrabex.ThirdParty.GCode
 
                 bool isXExist = false;
                 bool isYExist = false;
-                // prev is the previous G0/G1 line, not the last known position. Both lines must
-                // carry X and Y for travel time to count.
+                // prev carries the last known X and Y. Travel time counts when the line carries
+                // X or Y and a previous position is known for that axis.
                 if (!float.IsNaN(parsedGcode.X) && !float.IsNaN(prev.X))
                 {
                     isXExist = true;
@@ -105,11 +116,11 @@ namespace Ralrabex.ThirdParty.GCode
                     isYExist = true;
                 }
 
-                if (isXExist & isYExist)
+                if (isXExist | isYExist)
                 {
                     // Millimetres divided by millimetres per second, e.g. 30 mm at F1800 gives 30
                     // / (1800/60) = 1 s.
-                    segmentTime = Math.Sqrt(fDistanceX * fDistanceX + fDistanceY * fDistanceY) / (lastSpeed / factor);
+                    segmentTime = Math.Sqrt((isXExist ? fDistanceX * fDistanceX : 0) + (isYExist ? fDistanceY * fDistanceY : 0)) / (lastSpeed / factor);
                 }
                 else if (isExtrude)
                 {
@@ -124,6 +135,10 @@ namespace Ralrabex.ThirdParty.GCode
                 if (segmentTime > 0)
                     totalTime += segmentTime;
 
+                if (float.IsNaN(parsedGcode.X))
+                    parsedGcode.X = prev.X;
+                if (float.IsNaN(parsedGcode.Y))
+                    parsedGcode.Y = prev.Y;
                 prev = parsedGcode;
             }
 
