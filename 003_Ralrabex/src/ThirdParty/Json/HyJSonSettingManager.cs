@@ -1164,7 +1164,7 @@ namespace Ralrabex.ThirdParty.Json {
                             dicAttribute.Add(new Setting() { Name = settingkey, Value = setting.GetValidValue().ToString() });
                             continue;
                         }
-                        setting = FindExtruderSetting(extId.ToString(), settingkey);
+                        setting = FindExtruderSetting(extId.ToString(), settingkey) ?? setting;
                         dicAttribute.Add(new Setting() { Name = settingkey, Value = setting.GetValidValue().ToString() });
                         continue;
 
@@ -1630,7 +1630,7 @@ namespace Ralrabex.ThirdParty.Json {
                         m_DicAllSetting[key].SetDefaultValue(setting.DefaultValue);
                         m_DicAllSetting[key].SetUserValue(setting.UserValue);
                     }
-                    if (originalValue.Equals(setting.GetValue())) {
+                    if (originalValue.Equals(Convert.ToString(setting.GetValue()))) {
                         return false;
                     }
                     return true;
@@ -1844,7 +1844,7 @@ namespace Ralrabex.ThirdParty.Json {
                                         if (profile == null) {
                                             break;
                                         }
-                                        var set = profile.Overrides[Id];
+                                        var set = profile.Overrides.ContainsKey(Id) ? profile.Overrides[Id] : null;
                                         if (set == null)
                                             break;
                                         HyJSonUtil.OverwriteValues(setting, set);
