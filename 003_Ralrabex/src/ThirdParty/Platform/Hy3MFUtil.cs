@@ -57,11 +57,11 @@ namespace Ralrabex.ThirdParty.Platform
             {
                 if (WinApi.Is64Bit())
                 {
-                    Lib3MFInit64(filename.ToCharArray(), cb);
+                    Lib3MFInit64((filename + "\0").ToCharArray(), cb);
                 }
                 else
                 {
-                    Lib3MFInit32(filename.ToCharArray(), cb);
+                    Lib3MFInit32((filename + "\0").ToCharArray(), cb);
                 }
 
             }
