@@ -90,7 +90,7 @@ namespace Ralrabex.ThirdParty.Platform
         private extern static int SliceModel64(ref SimpleModel simpleModel, float sliceZ,
             bool dirty, bool keepNoneClosed, bool extensiveStitching);
 
-        [DllImport("CubiEngine_32.dll", EntryPoint = "?SliceModel32@@YAHPEAUSModel@@M_N1@Z", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("CubiEngine_32.dll", EntryPoint = "?SliceModel32@@YAHPAUSModel@@M_N11@Z", CallingConvention = CallingConvention.Cdecl)]
         private extern static int SliceModel32(ref SimpleModel simpleModel, float sliceZ,
             bool dirty, bool keepNoneClosed, bool extensiveStitching);
 
