@@ -119,9 +119,13 @@ namespace Ralrabex.ThirdParty.RuntimeScripting
 
         void HyRuntimeScriptConsoleWindow_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Close is always cancelled, so the window can only be hidden, never closed by the
-            // user.
-            e.Cancel = true;
+            // A close by the user is cancelled and the window is hidden, so it is never closed by
+            // the user.
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                this.Hide();
+            }
         }
 
         void HyRuntimeScriptConsoleWindow_KeyDown(object sender, KeyEventArgs e)
