@@ -24,7 +24,7 @@ namespace Ralrabex.ThirdParty.RuntimeScripting
         /// <summary>
         /// 현재 상태
         /// </summary>
-        private HyRuntimeScriptEngineState State
+        public HyRuntimeScriptEngineState State
         {
             get { return m_State; }
         }
