@@ -329,7 +329,11 @@ namespace Ralrabex.ThirdParty.Slicer
         /// </summary>
         public Polygons ReversedPolygons()
         {
-            Polygons ret = new Polygons(this);
+            Polygons ret = new Polygons();
+            for (int i = 0; i < polygons.Count; i++)
+            {
+                ret.Add(new List<IntPoint>(polygons[i]));
+            }
             ret.Reverse();
             return ret;
         }
