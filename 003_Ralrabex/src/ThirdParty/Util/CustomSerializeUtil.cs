@@ -25,7 +25,9 @@ namespace Ralrabex.ThirdParty.Util
 				return false;
 			}
 			//load xml portion
-			LoadSerializeData<T>(strFilePath, ref data);
+			if (LoadSerializeData<T>(strFilePath, ref data) == 0) {
+				return false;
+			}
 			AssignValues<T>(ref data, ref m_Item);
 			// Each successful call adds another entry; loading the same file twice registers two
 			// items.
@@ -60,7 +62,10 @@ namespace Ralrabex.ThirdParty.Util
 									fieldValue = "";
 								}
 							}
-							GetFieldInfoFromFullHierarchyFieldName<object>(fieldValue, ref fieldObj,  strFullHierarchyFieldName);
+							FieldInfo nestedField = GetFieldInfoFromFullHierarchyFieldName<object>(fieldValue, ref fieldObj,  strFullHierarchyFieldName);
+							if (nestedField != null) {
+								return nestedField;
+							}
 						}
 						else if (field.FieldType.IsValueType) {
 							// Only the second path segment is compared, so a value field matches
