@@ -323,7 +323,7 @@ namespace Ralrabex.ThirdParty.Util
 			WriteInt32(bw, HyTagType.HY_TAG_SLICE_INFORMATION_ESTIMATE_TIME, oSliceInfo.ParsedSliceInfo.EstimateTime);
 
 			// The cost is scaled by 1000 and truncated. For example, 12.3456 becomes 12345.
-			// ReadSliceInfo reads this tag with ReadSingle, so the value must stay 4 bytes wide.
+			// ReadSliceInfo reads this tag with ReadInt32 and divides it by 1000.
 			WriteInt32(bw, HyTagType.HY_TAG_SLICE_INFORMATION_MATERIAL_COST, (int)(oSliceInfo.ParsedSliceInfo.FilamantTotalCosts[0] * 1000));
 			WriteInt32(bw, HyTagType.HY_TAG_SLICE_INFORMATION_MATERIAL2_COST, (int)(oSliceInfo.ParsedSliceInfo.FilamantTotalCosts[1] * 1000));
 
@@ -487,12 +487,12 @@ namespace Ralrabex.ThirdParty.Util
                 int nLenGCodeParam = 0;
 
                 // The two branches are exclusive. If a line has a string or comment parameter, the
-                // length is based on that string and any numeric parameters are not counted.
+                // length adds that string to 6 bytes for each remaining numeric parameter.
                 if (bVarString == true)
                 {
                     // 2-byte code + 1-byte count + 1-byte param type + 1-byte param length + text.
                     // For example, an 8-character comment gives 5 + 8 = 13.
-                    nLenGCodeParam = 5 + nStrVarLen; // gcode + rest + tag(1) + len(1) + string size.
+                    nLenGCodeParam = 5 + nStrVarLen + ((nParamSize - 1) * 6); // gcode + rest + tag(1) + len(1) + string size + numeric params.
                 }
                 else
                 {
@@ -961,7 +961,7 @@ namespace Ralrabex.ThirdParty.Util
 							{
 								// A device mismatch only sends a change request. Any error in that
 								// lookup is swallowed so the header keeps loading.
-								bool bRet = StringEnum.GetBaseDeviceID(oHeaderInfo.DeviceName).Equals(HyOptionManager.GetInstance().Current.Device);
+								bool bRet = StringEnum.GetBaseDeviceID(oHeaderInfo.DeviceName).Equals(HyOptionManager.GetInstance().Current.Device.BaseDeviceID);
 								if (false == bRet)
 								{
 									string strDevice = StringEnum.GetStringValue(oHeaderInfo.DeviceName);
@@ -1115,8 +1115,7 @@ namespace Ralrabex.ThirdParty.Util
 						break;
 					case HyTagType.HY_TAG_SLICE_INFORMATION_MATERIAL_COST:
 						// The writer stores this value as an Int32 holding the cost times 1000.
-						// Reading it with ReadSingle reinterprets those same 4 bytes as a float.
-						oSliceInfo.MeterialCost = br.ReadSingle();
+						oSliceInfo.MeterialCost = br.ReadInt32() / 1000.0f;
 						HyCommandManager.GetInstance().NotifyCommand(oSliceInfo, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_MATERIAL_LENGTH, oSliceInfo.MeterialCost.ToString("F2"));
 						break;
 
@@ -1186,12 +1185,14 @@ namespace Ralrabex.ThirdParty.Util
 								return false;
 						}
 
-						// GDI+ bitmaps keep reading their source stream, so disposing ms after
-						// construction leaves a bitmap that can fail when it is drawn later.
+						// GDI+ bitmaps keep reading their source stream, so the decoded bitmap is
+						// copied before ms is disposed.
 						using(System.IO.MemoryStream ms = new System.IO.MemoryStream(decompressed))
                         {
-                            System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(ms);
-							oHeaderInfo.ThumbImage = bmp;
+                            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(ms))
+                            {
+                                oHeaderInfo.ThumbImage = new System.Drawing.Bitmap(bmp);
+                            }
 							bReadStatus = false;
 							HyCommandManager.GetInstance().NotifyCommand(oHeaderInfo, HyCommandType.CMD_UPDATE_SLICE_INFO, SliceInfoType.SLICE_INFO_THUMB_IMAGE, "DLP");
 						}
@@ -1334,16 +1335,17 @@ namespace Ralrabex.ThirdParty.Util
 						}
 						retLayer.Add(parts);
 
-						// The layer is finished after its first group. It is complete only when
-						// exactly one group was declared.
+						// The layer is complete once the declared number of groups has been
+						// read.
 						if (retLayer.Count == nGroupCount)
 						{
 							return retLayer;
 						}
-						else
+						else if (retLayer.Count > nGroupCount)
 						{
 							return null;
 						}
+						break;
 					default:
 						if (length > 0)
 						{
@@ -1602,16 +1604,13 @@ namespace Ralrabex.ThirdParty.Util
 			if (null != oGcodeVisual.ThumbImage && HyModeManager.GetInstance().GCodeSource != HyGCodeSourceType.GCODE_SOURCE_FILE)
 			{
 				var bitmap = oGcodeVisual.ThumbImage as System.Drawing.Bitmap;
-				System.Drawing.Imaging.BitmapData bitmapData = bitmap.LockBits(
-						new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height),
-						System.Drawing.Imaging.ImageLockMode.ReadOnly,
-						System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-
-				// The new bitmap is built from the locked pixel memory of the source bitmap.
-				oInfo.ThumbImage = new System.Drawing.Bitmap(bitmap.Width, bitmap.Height, bitmapData.Stride,
-						System.Drawing.Imaging.PixelFormat.Format24bppRgb, bitmapData.Scan0);
-
-				bitmap.UnlockBits(bitmapData);
+				// The pixels are drawn into a new bitmap of its own, at the 24 bits that WriteThumbImage
+				// records.
+				oInfo.ThumbImage = new System.Drawing.Bitmap(bitmap.Width, bitmap.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+				using (System.Drawing.Graphics oBmpGL = System.Drawing.Graphics.FromImage(oInfo.ThumbImage))
+				{
+					oBmpGL.DrawImage(bitmap, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
+				}
 			}
 			else
 			{		
