@@ -233,9 +233,13 @@ namespace Ralrabex.ThirdParty.Util
                         }
                         else
                         {
-                            // bBuffer holds 256 bytes, so a reply longer than 255 bytes without a
-                            // '\n' overflows it; the exception is caught and logged below, and
-                            // m_ReadBuffPos keeps its value.
+                            // bBuffer holds 256 bytes, so when a reply grows past 255 bytes without
+                            // a '\n' the bytes collected so far are dropped and collection starts
+                            // over, keeping room for the line end.
+                            if (m_ReadBuffPos >= bBuffer.Length - 1)
+                            {
+                                m_ReadBuffPos = 0;
+                            }
                             bBuffer[m_ReadBuffPos] = buffer[iPos];
                             ++m_ReadBuffPos;
                         }
@@ -455,22 +459,20 @@ namespace Ralrabex.ThirdParty.Util
                 }
                 else
                 {
-                    // Finds the first known port that differs from some detected port, not one
-                    // missing from all of them, so with two or more detected ports the chosen port
-                    // may still be present.
+                    // Finds the first known port that is missing from all detected ports.
                     foreach (string strCurPort in m_CurrentPort.Keys)
                     {
                         foreach (string strCheckPort in listComport)
                         {
                             bContain = (strCheckPort == strCurPort);
-                            if (bContain == false)
+                            if (bContain)
                             {
-                                strRemovedPort = strCurPort;
                                 break;
                             }
                         }
                         if (bContain == false)
                         {
+                            strRemovedPort = strCurPort;
                             break;
                         }
                     }
