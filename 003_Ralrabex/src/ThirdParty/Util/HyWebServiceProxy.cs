@@ -45,7 +45,7 @@ namespace Ralrabex.ThirdParty.Util
 													"System.Web.Services.dll",
 													"System.Web.dll", "System.Xml.dll", "System.Data.dll" };
 
-                    var parms = new CompilerParameters();
+                    var parms = new CompilerParameters(assemblyReferences);
 
                     var results = provider.CompileAssemblyFromDom(parms, unit);
 
