@@ -65,6 +65,8 @@ namespace Ralrabex.ThirdParty.Util
                     // discard because of standard reasons
                     if ((ni.Description.Equals("Microsoft Loopback Adapter", StringComparison.OrdinalIgnoreCase) == true))
                         continue;
+
+                    return true;
                 }
             }
             return false;
