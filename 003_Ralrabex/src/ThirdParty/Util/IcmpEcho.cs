@@ -40,7 +40,14 @@ namespace Ralrabex.ThirdParty.Util
             IcmpEchoEx2.PingReply reply = null;
             // EndInvoke rethrows any exception raised inside Send, such as the ArgumentException
             // for a bad destination, on the callback thread.
-            reply = ((IcmpEchoSendDelegate)((AsyncResult)ar).AsyncDelegate).EndInvoke(ar);
+            try
+            {
+                reply = ((IcmpEchoSendDelegate)((AsyncResult)ar).AsyncDelegate).EndInvoke(ar);
+            }
+            catch (Exception)
+            {
+                reply = new IcmpEchoEx2.PingReply(0, (int)IPStatus.Unknown, ar.AsyncState as IPAddress, TimeSpan.Zero);
+            }
 
             if (PingCompleted != null)
             {
@@ -67,8 +74,8 @@ namespace Ralrabex.ThirdParty.Util
                 Flags = po == null ? (byte)0 : po.DontFragment ? (byte)0x02 : (byte)0,
             };
             // The native call writes one reply structure followed by the echoed data, so the
-            // buffer must hold both; with a 32-byte payload it is ReplyMarshalLength + 32 bytes.
-            int size = Interop.ReplyMarshalLength + sendbuffer.Length;
+            // buffer must hold both, plus 8 bytes for an ICMP error message and an IO_STATUS_BLOCK.
+            int size = Interop.ReplyMarshalLength + sendbuffer.Length + 8 + 2 * IntPtr.Size;
             IntPtr allocSpace = Marshal.AllocHGlobal(size);
 
             try
@@ -77,6 +84,7 @@ namespace Ralrabex.ThirdParty.Util
                 // Passing zero for the event and APC arguments makes this call block until a reply
                 // or the timeout, which is why asynchronous use goes through a delegate instead.
                 uint nativeCode = Interop.IcmpSendEcho2Ex(Interop.IcmpHandle, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, ipSource, ipDest, sendbuffer, (short)sendbuffer.Length, ref ipo, allocSpace, size, timeout);
+                int lastError = nativeCode == 0 ? Marshal.GetLastWin32Error() : 0;
                 TimeSpan duration = DateTime.Now - dt;
 
                 Interop.Reply reply = (Interop.Reply)Marshal.PtrToStructure(allocSpace, typeof(Interop.Reply));
@@ -92,7 +100,7 @@ namespace Ralrabex.ThirdParty.Util
                 // A zero return means no reply was stored, so the round-trip time is the measured
                 // wall-clock duration and no echoed data is reported.
                 if (nativeCode == 0)
-                    return new IcmpEchoEx2.PingReply(nativeCode, reply.Status, new IPAddress(reply.Address), duration);
+                    return new IcmpEchoEx2.PingReply(nativeCode, lastError, destAddress, duration);
                 return new IcmpEchoEx2.PingReply(nativeCode, reply.Status, new IPAddress(reply.Address), reply.RoundTripTime, buffTemp);
             }
             catch (DllNotFoundException)
