@@ -403,7 +403,7 @@ namespace Ralrabex.UICore
                             }
                         }
                     }
-                    else if (i > temperatureStartIndex)   // Data Temperatures of Table grid index 구간
+                    else if (i >= temperatureStartIndex)   // Data Temperatures of Table grid index 구간
                     {
                         foreach (PropertyInfo prop in this.m_TemperatureOption.GetType().GetProperties())
                         {
