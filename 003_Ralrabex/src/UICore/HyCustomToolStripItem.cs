@@ -157,10 +157,10 @@ namespace Ralrabex.UICore
 
         protected override void OnMouseLeave(EventArgs e)
         {
-            // When the item was focused, the base OnMouseLeave is not called. It runs only when
-            // Focused was already false.
+            // The base OnMouseLeave is called whether or not the item was focused.
             if (Focused)
             {
+                base.OnMouseLeave(e);
                 Focused = false;
 
                 // Redraw
