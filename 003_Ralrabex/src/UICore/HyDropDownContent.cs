@@ -34,8 +34,6 @@ namespace Ralrabex.UICore
                 m_ItemCount = 7;
 
                 m_ItemSize = GetSizeByTooStripSize(eToolStripSize);
-
-                InitializeViewSelect(eCurrentAction);
             }
 
             // For content types other than the view selection, the item size and count stay zero,
@@ -43,6 +41,9 @@ namespace Ralrabex.UICore
             SetSize(m_ItemSize.Width + HyNodeGroup.MARGINE_LEFT + HyNodeGroup.MARGINE_RIGHT + HyNodeGroup.MARGINE_GAP_H + HyNodeGroup.DROPDOWN_TEXT_WIDTH,
                 (m_ItemSize.Height + HyNodeGroup.MARGINE_TOP + HyNodeGroup.MARGINE_DROPDOWN) * m_ItemCount);
             m_DropDownBitmap = new Bitmap(GetWidth(), GetHeight());
+
+            if (eContentType == HyDropDownContentType.DROP_DOWN_CONTENT_VIEW_MODE)
+                InitializeViewSelect(eCurrentAction);
 
             BGColor = HyMiretoConstant.Theme.TOOL_BAR_BACK_END_COLOR;
 
