@@ -198,11 +198,11 @@ namespace Ralrabex.UICore
                 layoutForm = RegisterNotManagedWindow(senderForm);
             }
 
-            if (layoutForm.bShouldScale && CanPerformScaling(sender))
+            if (layoutForm.bShouldScale && layoutForm.OldDPI != 0 && CanPerformScaling(sender))
             {
                 layoutForm.bShouldScale = false;
-                //Divided by zero exception.
-                float fScale = layoutForm.CurrentDPI / layoutForm.OldDPI;
+                float fScale = (float)layoutForm.CurrentDPI / (float)layoutForm.OldDPI;
+                layoutForm.GetInterface().UpdateLayout(fScale, layoutForm.CurrentDPI);
             }
         }
 
