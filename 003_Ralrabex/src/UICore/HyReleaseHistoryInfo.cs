@@ -109,6 +109,7 @@ namespace Ralrabex.UICore
                 Regex reg1 = new Regex("\\<\\/\\w+>");
                 MatchCollection mat1 = reg1.Matches(XmlContent);
                 List<string> xmlName = new List<string>();
+                int nBaseIndex = m_VersionInfoList.Count;
                 for (int i = 0; i < mat1.Count; i++)
                 {
                     if (!xmlName.Contains(mat1[i].Value.ToString()))
@@ -125,7 +126,7 @@ namespace Ralrabex.UICore
                     string strSingleContent = strDividerArray[i];
                     if (strSingleContent.Contains("HyReleaseHistoryItem"))
                     {
-                        ThirdParty.Platform.WinUtil.CopyAllProperty((this.m_VersionInfoList[i].Editor.LoadClassFromXmlString(strSingleContent + "</HyReleaseHistoryItem>", ThirdParty.Util.XmlBasePropertyType.HyVersionInfo)) as HyReleaseHistoryItem, this.m_VersionInfoList[i]);
+                        ThirdParty.Platform.WinUtil.CopyAllProperty((this.m_VersionInfoList[nBaseIndex + i].Editor.LoadClassFromXmlString(strSingleContent + "</HyReleaseHistoryItem>", ThirdParty.Util.XmlBasePropertyType.HyVersionInfo)) as HyReleaseHistoryItem, this.m_VersionInfoList[nBaseIndex + i]);
                     }
                 }
             }
