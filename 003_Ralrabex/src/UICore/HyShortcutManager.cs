@@ -271,12 +271,12 @@ namespace Ralrabex.UICore
                                 break;
                             case Keys.O:
                             {
-                                // No null check here, unlike the other cases; a context that is
-                                // not Hy3DControl throws on the next line.
+                                // As in the other cases, a context that is not Hy3DControl does
+                                // nothing.
                                 var hy3dContext = HyModeManager.GetInstance().GetContext() as Hy3DControl;
                                 // The orthographic switch is skipped while the support view is
                                 // shown.
-                                if (hy3dContext.SupportView)
+                                if (hy3dContext == null || hy3dContext.SupportView)
                                     break;
                                 HyCommandManager.GetInstance()
                                                 .NotifyCommand(this, HyCommandType.CMD_VIEW_ORTHO);
