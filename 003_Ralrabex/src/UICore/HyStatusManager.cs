@@ -457,9 +457,9 @@ namespace Ralrabex.UICore
 		}
 
 		/// <summary>
-		/// Requests cancellation and then resets state at once by calling the completion handler
-		/// with null arguments, which it never reads; the real completion event still fires later
-		/// and resets again.
+		/// Requests cancellation and then updates the status at once by calling the completion
+		/// handler with null arguments; the worker itself is released only when the real
+		/// completion event fires.
 		/// </summary>
 		public void AbortSlicing()
 		{
@@ -842,9 +842,9 @@ namespace Ralrabex.UICore
 										{
 											GetInstance().HideCircleProgress();
 											// On a write failure the worker cancels itself and
-											// returns without sending the slice-end command.
+											// skips ahead to sending the slice-end command.
 											worker.CancelAsync();
-											return;
+											break;
 										}
 									}
 									else
@@ -853,7 +853,7 @@ namespace Ralrabex.UICore
 										{
 											GetInstance().HideCircleProgress();
 											worker.CancelAsync();
-											return;
+											break;
 										}
 									}
 
@@ -1280,7 +1280,8 @@ namespace Ralrabex.UICore
 			m_State.SetProgress(100);
 			HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_GL_SET_STATUSTEXT, 100, "");
 
-			RestWorkerAsync();
+			if (null != sender)
+				RestWorkerAsync();
 		}
 
 		/// <summary>
