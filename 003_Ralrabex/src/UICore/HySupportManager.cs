@@ -681,7 +681,10 @@ namespace Ralrabex.UICore
 
             Hy3DSupport oSupport = SupportView.CreateSupport(oControl, oSelected, topCollision, bottomCollision, eType);
             // The top end keeps a reference to the created support, which may be null.
-            topCollision.SupportObject = oSupport;
+            if (topCollision != null)
+            {
+                topCollision.SupportObject = oSupport;
+            }
             if (oSupport != null)
             {
                 //슬라이스 정보 갱신 - 슬라이싱은 그대로 유지하지만 Gcode 정보는 재작성 되어야 한다.
