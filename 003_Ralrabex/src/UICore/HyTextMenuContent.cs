@@ -665,8 +665,8 @@ namespace Ralrabex.UICore
 
 				case HyTextMenuPrint.PRINT_TEMPERATURE:
 					// For temperature, SetCheckedStatus flips the check first, so the command
-					// receives the new state. PRINT_CAMERA has no case in SetCheckedStatus, so its
-					// check stays the same and the current value is sent.
+					// receives the new state. PRINT_CAMERA is flipped the same way by
+					// SetCheckedStatus.
 					SetCheckedStatus(tsMenu);
 					HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_TEMPERATURE_GRAPHIC_UPDATE, tsMenu.Checked);
 					break;
@@ -1063,6 +1063,10 @@ namespace Ralrabex.UICore
 					break;
 
 				case HyTextMenuPrint.PRINT_TEMPERATURE:
+					tsMenu.Checked = !tsMenu.Checked;
+					break;
+
+				case HyTextMenuPrint.PRINT_CAMERA:
 					tsMenu.Checked = !tsMenu.Checked;
 					break;
 				}
