@@ -914,7 +914,7 @@ namespace Ralrabex.UICore
 
             // IsSaveingGCodeFile is raised before any dialog and lowered after the dialog closes,
             // on both the OK and cancel paths. The early return when the user declines the device
-            // selection skips the reset, so the flag stays true in that case.
+            // selection lowers the flag as well.
             HySliceManager.GetInstance().IsSaveingGCodeFile = true;
             HySliceManager.GetInstance().SaveGCodeDevice = HyDeviceName.HY_DEVICE_UNKNOWN;
             SaveFileDialog sfd = new SaveFileDialog();
@@ -1020,6 +1020,7 @@ namespace Ralrabex.UICore
                 {
                     if (new HyFrmSelectGCodeSaveDevice(targetDevices).Show(ref currentSelectedDevice) != DialogResult.Yes)
                     {
+                        HySliceManager.GetInstance().IsSaveingGCodeFile = false;
                         return;
                     }
                 }
@@ -1049,9 +1050,12 @@ namespace Ralrabex.UICore
                 var View = HyModeManager.GetInstance().GetContext() as Hy3DControl;
                 var clipRectangle = new Rectangle(0, 0, 320, 240);
                 // The preview capture is stored on the current history record before the save
-                // command is sent. Unlike PrintGCode, this path does not check the screenshot for
-                // null.
-                Record.PrintPreviewImage = (Image)View.CaptureScreenShot(clipRectangle, false).Clone();
+                // command is sent. Like PrintGCode, it is stored only when the capture succeeds.
+                var image = View.CaptureScreenShot(clipRectangle, false);
+                if (image != null)
+                {
+                    Record.PrintPreviewImage = (Image)image.Clone();
+                }
                 // Only a synchronous exception from the save command is caught; it shows the
                 // SAVE_GCODE failure popup. Either way CMD_INIT_SAVE_LAYER still follows.
                 try
