@@ -373,7 +373,7 @@ namespace Ralrabex.UICore.JsonDefinition
             // The minimum and maximum strings are Python expressions evaluated through the setting
             // manager, so a bound can depend on other settings. The max check runs first, so when
             // the bounds conflict the max wins.
-            if (!String.IsNullOrEmpty(this.MaximumValue) || !String.IsNullOrEmpty(this.MinimumValue) || this.Type.Equals("int") || this.Type.Equals("float"))
+            if (!String.IsNullOrEmpty(this.MaximumValue) || !String.IsNullOrEmpty(this.MinimumValue) || "int".Equals(this.Type) || "float".Equals(this.Type))
             {
                 if (!String.IsNullOrEmpty(this.MaximumValue))
                 {
@@ -404,7 +404,7 @@ namespace Ralrabex.UICore.JsonDefinition
 
             // Both bounds are checked independently, so isValid is false when the value falls
             // outside either one.
-            if (!String.IsNullOrEmpty(this.MaximumValue) || !String.IsNullOrEmpty(this.MinimumValue) || this.Type.Equals("int") || this.Type.Equals("float"))
+            if (!String.IsNullOrEmpty(this.MaximumValue) || !String.IsNullOrEmpty(this.MinimumValue) || "int".Equals(this.Type) || "float".Equals(this.Type))
             {
                 String min = null;
                 String max = null;
