@@ -36,6 +36,7 @@ namespace Ralrabex.UIs
 
         private bool m_bListeningUiScaling;
         private bool m_bDPIChanged;
+        private int m_nDeviceGroupBaseHeight;
 
         private string m_strDevice = "";
         private string m_strMaterial = "";
@@ -447,12 +448,14 @@ namespace Ralrabex.UIs
             {
                 case HyPrintingMethod.FDM:
                     // m_bDPIChanged is true only inside _AdaptScaleFactor, so a call from
-                    // RefreshForm never resizes. The current height is scaled, not the designer
-                    // height, so factors compound: 141 × 1.25 = 176, then × 1.5 = 264.
+                    // RefreshForm never resizes. The height held before the first rescale is
+                    // scaled, so factors don't compound: 141 × 1.25 = 176, then 141 × 1.5 = 211.
                     if (m_bDPIChanged == true)
                     {
+                        if (m_nDeviceGroupBaseHeight == 0)
+                            m_nDeviceGroupBaseHeight = gbEnvironment_Device.Height;
                         if (this.AutoScaleFactor.Width != 1.0f)
-                            gbEnvironment_Device.Height = (int)(gbEnvironment_Device.Height * m_fCurrentScaleFactor);
+                            gbEnvironment_Device.Height = (int)(m_nDeviceGroupBaseHeight * m_fCurrentScaleFactor);
                     }
                     bool bVisible = true;
                     HyPrintSetting printSetting = HyOptionManager.GetInstance().PrintSetting;
@@ -474,8 +477,10 @@ namespace Ralrabex.UIs
                 default:
                     if (m_bDPIChanged == true)
                     {
+                        if (m_nDeviceGroupBaseHeight == 0)
+                            m_nDeviceGroupBaseHeight = gbEnvironment_Device.Height;
                         if (this.AutoScaleFactor.Width != 1.0f)
-                            gbEnvironment_Device.Height = (int)(gbEnvironment_Device.Height * m_fCurrentScaleFactor);
+                            gbEnvironment_Device.Height = (int)(m_nDeviceGroupBaseHeight * m_fCurrentScaleFactor);
                     }
                     break;
             }
