@@ -293,7 +293,7 @@ namespace Ralrabex.UIs
             // Pixels kept per model unit. The default resolution 0.1 gives 10, so a 100-unit-wide
             // target caps the working width at 1000 pixels. A resolution of 0.3 gives 3, because
             // the cast truncates 3.33.
-            int divisor = (int)(1 / m_nResolution);
+            int divisor = m_nResolution > 0 ? Math.Max(1, (int)(1 / m_nResolution)) : 1;
 
             Bitmap resultBitmap = new Bitmap(m_TargetImage.Image);
 
@@ -583,7 +583,7 @@ namespace Ralrabex.UIs
             int SpikeCount = 0;
             bool SpikeFound = false;
 
-            int divisor = (int)(1 / m_nResolution);
+            int divisor = m_nResolution > 0 ? Math.Max(1, (int)(1 / m_nResolution)) : 1;
 
             Bitmap resultBitmap = new Bitmap(m_TargetImage.Image);
 
@@ -1032,26 +1032,38 @@ namespace Ralrabex.UIs
             {
                 if (bUseMultiCPU)
                 {
-                    BeginInvoke(new Action<object, DoWorkEventArgs>(_ConvertImage_Parallel), sender, e);
+                    BeginInvoke(new Action<object, DoWorkEventArgs>((s, a) => RunConvert(_ConvertImage_Parallel, s, a)), sender, e);
                 }
                 else
                 {
-                    BeginInvoke(new Action<object, DoWorkEventArgs>(_ConvertImage2), sender, e);
+                    BeginInvoke(new Action<object, DoWorkEventArgs>((s, a) => RunConvert(_ConvertImage2, s, a)), sender, e);
                 }
             }
             else
             {
                 if (bUseMultiCPU)
                 {
-                    _ConvertImage_Parallel(sender, e);
+                    RunConvert(_ConvertImage_Parallel, sender, e);
                 }
                 else
                 {
-                    _ConvertImage2(sender, e);
+                    RunConvert(_ConvertImage2, sender, e);
                 }
             }
 
             while (m_ConvertComplete == false) Application.DoEvents();
+        }
+
+        private void RunConvert(Action<object, DoWorkEventArgs> convert, object sender, DoWorkEventArgs e)
+        {
+            try
+            {
+                convert(sender, e);
+            }
+            finally
+            {
+                m_ConvertComplete = true;
+            }
         }
 
         /// <summary>
