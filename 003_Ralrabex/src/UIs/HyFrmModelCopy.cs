@@ -30,9 +30,9 @@ namespace Ralrabex.UIs
 
         private void buttonCopy_Click(object sender, EventArgs e)
         {
-            // The axis flags are sent as they stand. m_CheckMirrorCopy itself is not sent, and
+            // The axis flags are sent only while mirror copy is checked. m_CheckMirrorCopy itself is not sent, and
             // disabling an axis box does not clear it.
-            HyCommandManager.GetInstance().NotifyCommand(sender, HyCommandType.CMD_MODEL_COPY_REQ, (decimal)m_NumberOfCopy.Value, m_CheckMirrorCopy_X.Checked, m_CheckMirrorCopy_Y.Checked, m_CheckMirrorCopy_Z.Checked);
+            HyCommandManager.GetInstance().NotifyCommand(sender, HyCommandType.CMD_MODEL_COPY_REQ, (decimal)m_NumberOfCopy.Value, m_CheckMirrorCopy.Checked && m_CheckMirrorCopy_X.Checked, m_CheckMirrorCopy.Checked && m_CheckMirrorCopy_Y.Checked, m_CheckMirrorCopy.Checked && m_CheckMirrorCopy_Z.Checked);
             // The request is sent before closing; the form sends no result of its own.
             this.Close();
         }
