@@ -1241,17 +1241,22 @@ namespace Ralrabex.UIs
                             // Supports are dropped from each resulting model.
                             foreach(Hy3DModel separatedModel in selectedPrintModel.Childs)
                             {
+                                List<Hy3DModel> supports = new List<Hy3DModel>();
                                 foreach (Hy3DModel model in separatedModel.Childs)
                                 {
                                     if( model is Hy3DSupport)
                                     {
-                                        separatedModel.RemoveChild(model);
+                                        supports.Add(model);
                                     }
+                                }
+                                foreach (Hy3DModel model in supports)
+                                {
+                                    separatedModel.RemoveChild(model);
                                 }
                             }
                             
                             HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_MODELLIST_UPDATE);
-                            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_MODEL_DESELECT);
+                            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_MODEL_DESELECT, m_Ctrl3D.Get3DView(), m_Ctrl3D.Get3DView().GetSelectedModels());
                             this.Invalidate();
                         }
                         HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_INIT_SAVE_LAYER);
@@ -1337,17 +1342,22 @@ namespace Ralrabex.UIs
                         {
                             foreach (Hy3DModel separatedModel in selectedPrintModel.Childs)
                             {
+                                List<Hy3DModel> supports = new List<Hy3DModel>();
                                 foreach (Hy3DModel model in separatedModel.Childs)
                                 {
                                     if (model is Hy3DSupport)
                                     {
-                                        separatedModel.RemoveChild(model);
+                                        supports.Add(model);
                                     }
+                                }
+                                foreach (Hy3DModel model in supports)
+                                {
+                                    separatedModel.RemoveChild(model);
                                 }
                             }
 
                             HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_MODELLIST_UPDATE);
-                            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_MODEL_DESELECT);
+                            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_MODEL_DESELECT, m_Ctrl3D.Get3DView(), m_Ctrl3D.Get3DView().GetSelectedModels());
                             this.Invalidate();
                         }
 
