@@ -112,10 +112,13 @@ namespace Ralrabex.UIs
 
         private void HyFrmPrintHistory_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing is cancelled, so the window is kept. The host is told through
+            // A close by the user is cancelled, so the window is kept. The host is told through
             // CMD_VIEW_PRINT_HISTORY with false.
-            e.Cancel = true;
-            HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_VIEW_PRINT_HISTORY, false);
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_VIEW_PRINT_HISTORY, false);
+            }
         }
 
         private void hyListView_ItemDoubleClicked(object sender, HyCustomListItemEArgs e)
