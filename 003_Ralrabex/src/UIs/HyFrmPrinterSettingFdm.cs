@@ -268,6 +268,7 @@ namespace Ralrabex.UIs
                     string default_device_material = HyJsonSettingManager.GetInstance().GetDeviceDefaultMaterial(default_material_node.Options);
 
                     HyOptionManager.GetInstance().LoadMaterial(extruder_nr, default_device_material);
+                    my_material_type = default_device_material;
 
                     // 디아망 프린터를 새로 추가하면 재료 옵션의 기본값이 적용이 안 되는 문제가 있어 기본값인 경우 다시 취합해준다.
                     HyJsonSettingManager.GetInstance().LoadDefaultValue();
