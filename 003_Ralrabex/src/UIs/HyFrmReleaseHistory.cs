@@ -221,12 +221,17 @@ namespace Ralrabex.UIs
 
             using (Graphics g = Graphics.FromHwnd(this.Handle))
             {
-                // Passing the panel width makes the measurement wrap the way drawing does, so the
-                // height matches the rendered text.
-                textSizef = g.MeasureString(TextAreaText, this.Font, m_pnlTextArea.Width);
+                // Passing the drawing width and format makes the measurement wrap the way drawing
+                // does, so the height matches the rendered text.
+                Padding padding = new Padding(5);
+                int textWidth = m_pnlTextArea.ClientRectangle.Width
+                    - m_pnlTextArea.Padding.Left - m_pnlTextArea.Padding.Right - padding.Left - padding.Right;
+                textSizef = g.MeasureString(TextAreaText, this.Font, textWidth, StringFormat.GenericTypographic);
+                textSizef.Height += m_pnlTextArea.Padding.Top + 1 + padding.Top
+                    + m_pnlTextArea.Padding.Bottom + padding.Bottom;
             }
 
-            return (int)textSizef.Height;
+            return (int)Math.Ceiling(textSizef.Height);
         }
 
         private void InitGroupboxLayout(HyGroupBox.HyGroupBoxExpandStyle expStyle)
