@@ -11,6 +11,9 @@ namespace Ralrabex.UIs
     {
         #region == Definition ==
         string m_strPathIni = HyGeneralOption.m_strIniPath;
+        // report option values at load time, restored on cancel
+        bool[] m_arrOrgSetting;
+        string m_strOrgComment;
         #endregion
 
         #region -- HyFrmReportSetting --
@@ -68,6 +71,10 @@ namespace Ralrabex.UIs
             // ReportOption must be an HyReportOption_FDM here; with any other type "as" yields
             // null and the next line throws.
             HyGeneralOption.HyReportOption_FDM option = HyGeneralOptionManager.GetInstance().GeneralOption.ReportOption as HyGeneralOption.HyReportOption_FDM;
+            m_arrOrgSetting = new bool[] { option.DisplayDetailedInformationSetting, option.DisplayFilamentSetting, option.DisplayTemperatureSetting,
+                option.DisplayQualitySetting, option.DisplayBaseStructureSetting, option.DisplaySupportSetting, option.DisplayInfillSetting,
+                option.DisplayRetractionSetting, option.DisplaySpeedSetting, option.DisplayFixModelSetting, option.DisplayCoolSetting, option.DisplaySoftwareOption };
+            m_strOrgComment = option.Comment;
             // Setting Checked from code does not reach CheckBoxCheckedChanged, which is wired to
             // Click, so loading never writes back to the option.
             this.chkDetailedInformation.Checked = option.DisplayDetailedInformationSetting;
@@ -121,6 +128,20 @@ namespace Ralrabex.UIs
         /// <param name="e"></param>
         private void btnCancel_Click(object sender, EventArgs e)
         {
+            HyGeneralOption.HyReportOption_FDM option = HyGeneralOptionManager.GetInstance().GeneralOption.ReportOption as HyGeneralOption.HyReportOption_FDM;
+            option.DisplayDetailedInformationSetting = m_arrOrgSetting[0];
+            option.DisplayFilamentSetting = m_arrOrgSetting[1];
+            option.DisplayTemperatureSetting = m_arrOrgSetting[2];
+            option.DisplayQualitySetting = m_arrOrgSetting[3];
+            option.DisplayBaseStructureSetting = m_arrOrgSetting[4];
+            option.DisplaySupportSetting = m_arrOrgSetting[5];
+            option.DisplayInfillSetting = m_arrOrgSetting[6];
+            option.DisplayRetractionSetting = m_arrOrgSetting[7];
+            option.DisplaySpeedSetting = m_arrOrgSetting[8];
+            option.DisplayFixModelSetting = m_arrOrgSetting[9];
+            option.DisplayCoolSetting = m_arrOrgSetting[10];
+            option.DisplaySoftwareOption = m_arrOrgSetting[11];
+            option.Comment = m_strOrgComment;
             this.DialogResult = DialogResult.Cancel;
         }
         /// <summary>
