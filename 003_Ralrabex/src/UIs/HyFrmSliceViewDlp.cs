@@ -187,13 +187,15 @@ namespace Ralrabex.UIs {
                 // Shown as "index/max", for example "12/300".
                 m_HyImageViewToolStrip.SetLayerText(string.Format("{0}/{1}", m_nCurrentLayerIndex, m_nMaxLayer));
                 // Layer 1 disables "previous" and the last layer disables "next". Any layer in
-                // between re-enables "next".
+                // between re-enables both, and the last layer re-enables "previous".
                 if(m_nCurrentLayerIndex == 1) {
                     m_HyImageViewToolStrip.setButtonEnabled("previous", false);
                 } else if(m_nCurrentLayerIndex == m_nMaxLayer) {
                     m_HyImageViewToolStrip.setButtonEnabled("next", false);
+                    m_HyImageViewToolStrip.setButtonEnabled("previous", true);
                 } else {
                     m_HyImageViewToolStrip.setButtonEnabled("next", true);
+                    m_HyImageViewToolStrip.setButtonEnabled("previous", true);
                 }
             } catch (Exception x) {
                 // Any failure is logged and the viewer keeps the image it already had.
