@@ -21,6 +21,7 @@ namespace Ralrabex.UIs
 	{
 		static HyFrmSplash m_Instance;
 		static Thread m_SplashThread;
+		static ManualResetEvent m_HandleReady = new ManualResetEvent(false);
 		bool m_Showing;
         private static HyColorProgressBar m_Progressbar;
         private static Form m_Parent = null;
@@ -114,6 +115,7 @@ namespace Ralrabex.UIs
 		public static void ShowForm() {
 			if (m_SplashThread!=null)
 				return;
+			m_HandleReady.Reset();
 			m_SplashThread=new Thread(new ThreadStart(ShowThread));
 			m_SplashThread.IsBackground=true;
 			m_SplashThread.SetApartmentState(ApartmentState.STA);
@@ -133,7 +135,11 @@ namespace Ralrabex.UIs
 		/// </summary>
 		public static void SetLoadPercent(int nValue) {
             if(m_Progressbar != null) {
-                m_Progressbar.Value = nValue;
+                if(m_Progressbar.InvokeRequired) {
+                    m_Progressbar.BeginInvoke(new MethodInvoker(() => m_Progressbar.Value = nValue));
+                } else {
+                    m_Progressbar.Value = nValue;
+                }
 
                 
             }
@@ -143,6 +149,7 @@ namespace Ralrabex.UIs
 			m_Instance=new HyFrmSplash();
             m_Instance.m_Showing = true;
 		    m_Instance.Opacity = .50;
+            m_Instance.HandleCreated += delegate { m_HandleReady.Set(); };
             m_Instance.StartTimer();
 			// Blocks this thread until the splash form closes.
 			Application.Run(m_Instance);
@@ -152,12 +159,13 @@ namespace Ralrabex.UIs
             if(m_SplashThread == null) {
                 return;
             }
+            m_HandleReady.WaitOne();
             if(m_Instance == null) {
                 return;
             }
 			try {
-				// BeginInvoke returns at once and the fade-out runs on the splash thread. It
-				// throws if the form has no handle yet; that is logged and the splash stays open.
+				// BeginInvoke returns at once and the fade-out runs on the splash thread. The
+				// form handle is awaited first; any exception thrown here is logged.
 				m_Instance.BeginInvoke(new MethodInvoker(m_Instance.DelayedClose));
 			} catch (Exception ex)
 			{
@@ -174,7 +182,11 @@ namespace Ralrabex.UIs
             }
             // Closes with no fade. m_SplashThread stays set, so ShowForm won't start another
             // splash.
-            m_Instance.Close();
+            if (m_Instance.InvokeRequired) {
+                m_Instance.BeginInvoke(new MethodInvoker(m_Instance.Close));
+            } else {
+                m_Instance.Close();
+            }
         }
 
 		public static void SetStatus(string str) {
