@@ -104,6 +104,7 @@ namespace Ralrabex.UIs
             WebClient client = new WebClient();
             client.DownloadFileCompleted += new AsyncCompletedEventHandler(webClient_DownloadFileCompleted);
             client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(webClient_DownloadProgressChanged);
+            FormClosed += (s, ev) => client.CancelAsync();
 
             client.DownloadFileAsync(new Uri(m_strServerDownloadURL), strDestinationPath);
         }
@@ -129,11 +130,16 @@ namespace Ralrabex.UIs
 
         private void webClient_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
+            if (IsDisposed || !Visible)
+                return;
             m_progressbar.Value = e.ProgressPercentage;
         }
 
         private void webClient_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            ((WebClient)sender).Dispose();
+            if (IsDisposed || !Visible)
+                return;
             if (e.Cancelled || e.Error != null)
             {
                 if (e.Error != null)
