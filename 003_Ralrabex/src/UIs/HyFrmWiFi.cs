@@ -417,8 +417,8 @@ namespace Ralrabex.UIs
 
                         string strMsg = HyLanguageManager.GetInstance().GetText("msg_different_printer");
 
-                        // Machine selection is requested only when the box returns Yes.
-                        if (HyCommomMessageBox.ShowNormalMessageBox(MessageBoxIcon.Warning, strMsg, MessageBoxButtons.OK, true) == DialogResult.Yes)
+                        // Machine selection is requested once the OK box is confirmed.
+                        if (HyCommomMessageBox.ShowNormalMessageBox(MessageBoxIcon.Warning, strMsg, MessageBoxButtons.OK, true) == DialogResult.OK)
                         {
                             HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_MACHINE_SELECT);
                         }
@@ -810,9 +810,9 @@ namespace Ralrabex.UIs
                 int x = 0, y = 0;
 
                 x = paintRect.X;
-                // y comes from the row index rather than e.CellBounds, so it lines up only while
-                // the header and rows are all m_nRowHeight tall. Row 2 gives 32 + 2 * 32 = 96.
-                y = m_nRowHeight + e.RowIndex * m_nRowHeight;
+                // y comes from e.CellBounds, so it follows the row's displayed position while
+                // scrolling.
+                y = paintRect.Y;
 
                 HyPrint_WiFi oPrinter = printerList.Rows[e.RowIndex].Tag as HyPrint_WiFi;
                 bool bState = oPrinter.IsLinkedToPrinter;
