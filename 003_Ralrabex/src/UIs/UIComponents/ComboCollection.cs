@@ -8,11 +8,26 @@ namespace Ralrabex.UIs.UIComponents
     /// Entries are stored in ItemsBase, not in the CollectionBase list, so ItemsBase must be set
     /// before any member is used.
     /// </summary>
-    public class ComboCollection<TComboBoxItem> : CollectionBase
+    public class ComboCollection<TComboBoxItem> : CollectionBase, IEnumerable
     {
         public EventHandler UpdateItems;
 
         public ComboBox.ObjectCollection ItemsBase { get; set; }
+
+        public new int Count
+        {
+            get { return this.ItemsBase.Count; }
+        }
+
+        public new IEnumerator GetEnumerator()
+        {
+            return this.ItemsBase.GetEnumerator();
+        }
+
+        protected override void OnClear()
+        {
+            this.ItemsBase.Clear();
+        }
 
         public ComboBoxItem this[int index]
         {
