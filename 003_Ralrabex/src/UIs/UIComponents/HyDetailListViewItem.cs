@@ -321,6 +321,9 @@ namespace Ralrabex.UIs.UIComponents
                         else
                             comboBox = m_Control as HyComboBox;
 
+                        if (m_Control == null)
+                            break;
+
                         m_Control.SetBounds(m_Control_Rect.X, m_Control_Rect.Y,
                             HyDetailListView.ITEM_CONTROL_COMBOBOX_WIDTH, HyDetailListView.ITEM_CONTROL_HEIGHT  );
 
