@@ -176,10 +176,10 @@ namespace Ralrabex.UIs.UIComponents
                 }
 
                 RectangleF rect = new RectangleF(
-                    (float)Padding.Left + TextPadding.Left,
-                    Padding.Top + 1 + TextPadding.Top,
-                    ClientRectangle.Width - Padding.Left - Padding.Right - TextPadding.Left - TextPadding.Right,
-                    ClientRectangle.Height - Padding.Top - Padding.Bottom - ButtonSize.Height - TextPadding.Top - TextPadding.Bottom - 2);
+                    0f,
+                    0f,
+                    m_TextPanel.Width,
+                    m_TextPanel.Height);
 
                 // When the text is taller than the visible area the layout rectangle grows to the
                 // measured height, otherwise DrawString would clip the lines that scrolling is
@@ -199,7 +199,7 @@ namespace Ralrabex.UIs.UIComponents
 
         protected override void OnSizeChanged(EventArgs e)
         {
-            // The same rectangle as in the paint handler: outer padding, then text padding, with
+            // The inner panel the paint handler fills: outer padding, then text padding, with
             // one pixel below the top splitter line and room at the bottom for the button. For
             // example, height 100, all padding 0 and button height 20 gives a text area of 100 -
             // 20 - 2 = 78, starting at y = 1.
@@ -275,8 +275,8 @@ namespace Ralrabex.UIs.UIComponents
                 // new state. Nothing here changes the size; listeners are expected to react.
                 m_bIsExpanded = !m_bIsExpanded;
 
-                // Invalidate is not called here, so the plus sign updates on the next repaint, for
-                // instance from the hover change.
+                // Repaints so the plus or minus sign shows the new state at once.
+                this.Invalidate();
                 if (ExpandButtonClicked != null)
                 {
                     ExpandButtonClickedArgs args = new ExpandButtonClickedArgs(this, m_bIsExpanded);
