@@ -490,11 +490,10 @@ namespace Ralrabex.UIs.UIComponents
             {
                 case HyGroupBox.HyFillType.Fill_Gradient:
                     {
-                        // The gradient runs horizontally from x = 0 to x = rtTitleBar.Bottom,
-                        // which is the titlebar height. For example, with a 22-pixel bar the
-                        // gradient repeats every 22 pixels across the width. Both colours default
-                        // to Color.Empty.
-                        LinearGradientBrush brush = new LinearGradientBrush(new Point(0, 0), new Point(rtTitleBar.Bottom, 0), titlebarStyle.BackgroundGradientStart, titlebarStyle.BackgroundGradientEnd);
+                        // The gradient runs horizontally from x = 0 to x = rtTitleBar.Right,
+                        // which is the titlebar width, so it spans the whole bar once. Both
+                        // colours default to Color.Empty.
+                        LinearGradientBrush brush = new LinearGradientBrush(new Point(0, 0), new Point(rtTitleBar.Right, 0), titlebarStyle.BackgroundGradientStart, titlebarStyle.BackgroundGradientEnd);
                         g.FillRectangle(brush, rtTitleBar);
                         break;
                     }
