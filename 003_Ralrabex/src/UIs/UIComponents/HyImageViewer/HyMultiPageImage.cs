@@ -28,7 +28,7 @@ namespace Ralrabex.UIs.UIComponents.HyImageViewer
         {
             get
             {
-                return bmp;
+                return image;
             }
             // The holder takes the passed bitmap as its own and disposes it when it is replaced or
             // in Dispose. The caller must not dispose or reuse it.
@@ -40,6 +40,7 @@ namespace Ralrabex.UIs.UIComponents.HyImageViewer
                     this.image = null;
                 }
                 this.image = value;
+                currentPage = 0;
                 if (this.bmp != null)
                 {
                     this.bmp.Dispose();
