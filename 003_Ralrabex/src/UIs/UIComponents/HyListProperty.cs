@@ -563,8 +563,8 @@ namespace Ralrabex.UIs.UIComponents
         /// <returns>found node list</returns>
         private List<HyTreeNode> FindNode(uint nModelId, bool bSearchAllChild, ref List<HyTreeNode> foundNodes, HyTreeNode oParentNode = null)
         {
-            // With bSearchAllChild, a node that has children is not checked itself; only leaf
-            // nodes are compared by Id, so a parent model's own node is never found.
+            // With bSearchAllChild, every node is compared by Id, and nodes that have children
+            // are also searched recursively.
             if (bSearchAllChild)
             {
                 if (oParentNode == null)
@@ -573,6 +573,10 @@ namespace Ralrabex.UIs.UIComponents
                     {
                         if (oNode.GetNodeCount(false) > 0)
                         {
+                            if (((oNode as HyTreeNode).Tag as Hy3DModel).Id == nModelId)
+                            {
+                                foundNodes.Add(oNode as HyTreeNode);
+                            }
                             FindNode(nModelId, bSearchAllChild, ref foundNodes, oNode as HyTreeNode);
                         }
                         else
@@ -592,6 +596,10 @@ namespace Ralrabex.UIs.UIComponents
                     {
                         if (oNode.GetNodeCount(false) > 0)
                         {
+                            if (((oNode as HyTreeNode).Tag as Hy3DModel).Id == nModelId)
+                            {
+                                foundNodes.Add(oNode as HyTreeNode);
+                            }
                             FindNode(nModelId, bSearchAllChild, ref foundNodes, oNode as HyTreeNode);
                         }
                         else
