@@ -206,7 +206,10 @@ namespace Ralrabex.UIs.UIComponents
                 // The null check skips invalidation for a Text set during base construction,
                 // before the inner panel exists.
                 if (m_TextPanel != null)
+                {
                     Invalidate();
+                    SetAutoScrollSize();
+                }
             }
         }
 
