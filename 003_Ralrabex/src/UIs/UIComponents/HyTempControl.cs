@@ -155,6 +155,7 @@ namespace Ralrabex.UIs.UIComponents
                 DrawBorderLine(oGraphics);
                 DrawStatusString(oGraphics);
 			}
+			this.Invalidate();
 		}
         private void DrawStatusString(Graphics oGraphic)
         {
