@@ -220,12 +220,12 @@ namespace Ralrabex.UIs.UIComponents {
             if (MaxTime != -1) {
                 CalcVisibleTime();
                 //max값에서 현재보고 있는 라인을 제외하고 스크롤해서 갈수 있는 라인갯수
-                int nScrollInterval = MaxTime - (VisibleMaxTime + BaseTime);
-                if (nScrollInterval < 0) {
+                int nScrollInterval = MaxTime - (VisibleMaxTime - BaseTime);
+                if (MaxTime < VisibleMaxTime) {
                     //MaxTime이 VisibleMaxTime 보다 조금 작아서 스크롤이 안될 수 있다.
                     //MaxTime을 늘린다.
                     m_MaxTime = (int)(MaxTime * 1.5f);
-                    nScrollInterval = MaxTime - (VisibleMaxTime + BaseTime);
+                    nScrollInterval = MaxTime - (VisibleMaxTime - BaseTime);
                 }
                 //스크롤해서 갈 수 있는 갯수는 스크롤 값
                 int nScrollLineCount = (int)((float)nScrollInterval / TimeStep) + 1;
@@ -467,6 +467,8 @@ namespace Ralrabex.UIs.UIComponents {
             lock (m_ArrMonitorData) {
                 m_ArrMonitorData.Clear();
             }
+            BaseTime = 0;
+            m_TimeScroll.SetScrollValue(0, false);
             // Redraws with the current TimeStep and no new sample.
             RefreshGraph(0, TimeStep);
         }
