@@ -405,6 +405,7 @@ namespace Ralrabex.UIs.UIComponents
 
 			if (keyType == KeyType.ArrowKey)
 			{
+				m_ValidateData.Value = ParseText(m_InputType, this.Text);
 				switch(keyCode)
 				{ 
 					case Keys.Up:
@@ -458,7 +459,7 @@ namespace Ralrabex.UIs.UIComponents
 				// DecimalPlace 0 means unlimited.
 				if (DecimalPlace != 0)
 				{
-					this.Text = TrimOutOfDeciamlPlaceString(this.Text, DecimalPlace);
+					TrimDecimalPlaceKeepCaret();
 				}
 			}
 
@@ -466,6 +467,23 @@ namespace Ralrabex.UIs.UIComponents
 
 			m_ValidateData.Value = ParseText(m_InputType, this.Text);
 			return bHandled;
+		}
+
+		protected override void OnKeyUp(KeyEventArgs e)
+		{
+			base.OnKeyUp(e);
+			if (DecimalPlace != 0 && VerifyKeyTypes(e.KeyCode) == KeyType.Numeric)
+				TrimDecimalPlaceKeepCaret();
+		}
+
+		private void TrimDecimalPlaceKeepCaret()
+		{
+			string strTrimmed = TrimOutOfDeciamlPlaceString(this.Text, DecimalPlace);
+			if (strTrimmed == this.Text)
+				return;
+			int nCaret = this.SelectionStart;
+			this.Text = strTrimmed;
+			this.SelectionStart = Math.Min(nCaret, strTrimmed.Length);
 		}
 
 		public void CheckValidationNumber()
