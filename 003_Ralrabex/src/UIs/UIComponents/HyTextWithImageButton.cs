@@ -55,9 +55,9 @@ namespace Ralrabex.UIs.UIComponents
 			m_ImageButton = new HyImageButton();
 			this.Controls.Add(m_TextBox);
 			this.Controls.Add(m_ImageButton);
-			// Uses the size at construction time. It is not re-run on resize, so callers must
-			// invoke CalculateControlSize after changing Width or Height.
+			// Uses the size at construction time and is re-run whenever the control is resized.
 			CalculateControlSize();
+			this.Resize += delegate { CalculateControlSize(); };
 
 			m_ImageButton.Click +=new EventHandler(m_ImageButton_Click);
 
