@@ -779,7 +779,7 @@ namespace Ralrabex.UIs.UIComponents
             {
               button.Enable = true;
             }
-            if (button != null)
+            if (menuItem != null && button != null)
             {
               menuItem.Enabled = button.Enable;
             }
