@@ -732,6 +732,7 @@ namespace Ralrabex.UIs.UIComponents
 
             if (eMode == HyTransformPropertyViewOption.None)
             {
+                m_TransformPropertyViewMode = eMode;
                 SetPropertyState(false);
                 return;
             }
