@@ -70,7 +70,7 @@ namespace Velvovik.WinFormsUI.Profile
             /// </summary>
             public Color TOOL_BAR_FONT_NORMAL_COLOR 
             { 
-                get { return Color.FromArgb(255, 255, 0, 0); }
+                get { return Color.FromArgb(255, 208, 210, 211); }
             }
              public Color TOOL_BAR_FONT_FOCUSED_COLOR
             { 
@@ -840,7 +840,7 @@ namespace Velvovik.WinFormsUI.Profile
 
         public Color ENVIRONMENT_SETTING_BACK_COLOR
         {
-            get { return Color.FromArgb(255, 0, 0, 0); }
+            get { return Color.FromArgb(255, 240, 241, 241); }
         }
 
         public Color ENVIRONMENT_SETTING_FONT_COLOR
