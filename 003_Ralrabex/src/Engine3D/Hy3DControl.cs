@@ -2624,6 +2624,7 @@ namespace Ralrabex.Engine3D
             // placeholder image.
             if (rtArea.Width == 0 || rtArea.Height == 0)
             {
+                printModel.RollbackMotion();
                 Monitor.Exit(mObj);
                 return;
             }
