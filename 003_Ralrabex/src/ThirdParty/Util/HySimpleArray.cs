@@ -86,10 +86,10 @@ namespace Ralrabex.ThirdParty.Util
             if (m_Buffer != null)
             {
                 m_Buffer.Clear();
+                // The emptied list is kept and trimmed, so Count, Length, the indexers, ToArray
+                // and the Add methods still work after Clear.
+                m_Buffer.TrimExcess();
             }
-            // After Clear the backing list is null, so Count, Length, the indexers, ToArray and
-            // the Add methods fail afterwards; the Add methods return false.
-            m_Buffer = null;
             GC.Collect();
         }
 
