@@ -186,8 +186,8 @@ namespace Ralrabex.Engine3D.Model3D
         {
             s = s.Trim().Replace("  ", " ");    // Clean white spaces a little
 
-            // Values are split at the first two spaces, and the third value takes the rest of the
-            // string. A value that does not parse stays 0, since TryParse sets its output to 0.
+            // Values are split at the first two spaces, and the third value runs to the next
+            // space. A value that does not parse stays 0, since TryParse sets its output to 0.
             // Fewer than three fields throws, and the callers' catch turns that into a failed
             // load.
             double x = 0, y = 0, z = 0;
@@ -207,7 +207,7 @@ namespace Ralrabex.Engine3D.Model3D
             double.TryParse(s.Substring(0, i), System.Globalization.NumberStyles.Float, HyValue.format, out y);
             s = s.Substring(i).Trim();
 
-            double.TryParse(s, System.Globalization.NumberStyles.Float, HyValue.format, out z);
+            double.TryParse(s.Split(' ')[0], System.Globalization.NumberStyles.Float, HyValue.format, out z);
 
             return new RHVector3(x, y, z);
         }
