@@ -395,6 +395,9 @@ namespace Ralrabex.Engine3D
             float theta = HyMath.CalcAngle(v0, v1);
             
             float sign = Math.Sign(n.DotProduct(HyMath.CrossProduct(v0, v1)));
+            // Parallel vectors have a zero cross product: opposite ones keep a positive 180.
+            if (sign == 0)
+                sign = 1;
             return theta * sign;
         }
 
@@ -573,14 +576,15 @@ namespace Ralrabex.Engine3D
         }
 
         /// <summary>
-        /// Assumes unit scale; M13 outside [-1, 1] makes Asin return NaN.
+        /// Assumes unit scale and MakeRotationMatrix's Z-Y-X order; M31 outside [-1, 1] makes Asin
+        /// return NaN.
         /// </summary>
         public static RHVector3 DecomposeRotation(Matrix4 matrix)
         {
             RHVector3 result = new RHVector3(1f, 1f, 1f);
-            double rZ = Math.Atan2(matrix.M12, matrix.M11);
-            double rY = Math.Asin(matrix.M13);
-            double rX = Math.Atan2(matrix.M23, matrix.M33);
+            double rZ = Math.Atan2(-matrix.M21, matrix.M11);
+            double rY = Math.Asin(matrix.M31);
+            double rX = Math.Atan2(-matrix.M32, matrix.M33);
             result.Set(HyMath.ToDegree((float)rX),
                        HyMath.ToDegree((float)rY),
                        HyMath.ToDegree((float)rZ));
