@@ -82,6 +82,25 @@ namespace Ralrabex.Tests.Engine3D
         }
 
         [Fact]
+        public void ObjVerticesWithAWeightAfterZKeepTheirHeight()
+        {
+            // each vertex line carries the optional w after x y z, as OBJ allows
+            float[] v = Box(10, 10, 5, 20, 30, 25);
+            StringBuilder sb = new StringBuilder();
+            for (int i = 0; i < v.Length; i += 3)
+                sb.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "v {0} {1} {2} 1.0\n", v[i], v[i + 1], v[i + 2]);
+            for (int i = 1; i <= v.Length / 3; i += 3)
+                sb.AppendFormat("f {0} {1} {2}\n", i, i + 1, i + 2);
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".obj");
+            File.WriteAllText(file, sb.ToString());
+            List<SimpleMesh> meshes;
+            Assert.Equal(1, ModelLoader.LoadModelPartly(file, out meshes));
+            Assert.Equal(5, meshes[0].mBoundary.zMin, 4);
+            Assert.Equal(25, meshes[0].mBoundary.zMax, 4);
+            File.Delete(file);
+        }
+
+        [Fact]
         public void RotationAndScaleFollowTheRsMatrixAndMirrorKeepsSize()
         {
             SimpleMesh mesh = new SimpleMesh();
