@@ -19,6 +19,7 @@ namespace Ralrabex.Engine3D.Model3D
         private DIRTY_LEVEL mDirty;
         private bool mDirtyOption;
         private SCALE_FILTER mMagFilter;
+        private bool mFilterSet;
         private SCALE_FILTER mMinFilter;
 
         public Hy3DTexture(String name = "texture")
@@ -140,6 +141,7 @@ namespace Ralrabex.Engine3D.Model3D
         {
             mMagFilter = mag;
             mMinFilter = min;
+            mFilterSet = true;
             DirtyOption = true;
         }
         public static BitmapData _GetBitmapData(Bitmap bmp)
@@ -213,6 +215,10 @@ namespace Ralrabex.Engine3D.Model3D
                         Release();
                     }
                     MakeTexture(bmpData);
+                    // A new texture starts with the default filters, so the chosen ones are
+                    // applied again on the next Bind.
+                    if (mFilterSet)
+                        DirtyOption = true;
                 }
                 UpdateTexture(bmpData);
                 // Cleared before unlocking so the texture is not uploaded again at the next
@@ -237,7 +243,8 @@ namespace Ralrabex.Engine3D.Model3D
             {
                 texColorFormat = PixelFormat.Bgr;
             }
-            else if (colorFormat == System.Drawing.Imaging.PixelFormat.Format32bppArgb)
+            else if (colorFormat == System.Drawing.Imaging.PixelFormat.Format32bppArgb
+                || colorFormat == System.Drawing.Imaging.PixelFormat.Format32bppRgb)
             {
                 texColorFormat = PixelFormat.Bgra;
             }
