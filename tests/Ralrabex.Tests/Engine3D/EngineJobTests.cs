@@ -151,6 +151,24 @@ namespace Ralrabex.Tests.Engine3D
         }
 
         [Fact]
+        public void AModelTakenUnderAnotherKeepsItsChildrenWhereTheyStand()
+        {
+            // as the support editor takes a model's supports under its merged model: the
+            // model's own move is baked into its children too
+            Hy3DPrintModel model = new Hy3DPrintModel(null, "m", 0);
+            model.Mesh.SetVertices(new float[] { 0, 0, 0, 1, 0, 0, 0, 1, 0 });
+            Hy3DPrintModel child = new Hy3DPrintModel(null, "c", 0);
+            child.Mesh.SetVertices(new float[] { 0, 0, 0, 1, 0, 0, 0, 1, 0 });
+            model.AddChild(child);
+            model.Position.Set(10, 5, 0);
+
+            model.TransformToTargetChild(new Hy3DPrintModel(null, "merged", 0), Matrix4.Identity);
+            float[] v = child.Mesh.GetVertices();
+            Assert.Equal(new[] { 10f, 5f, 0f }, new[] { v[0], v[1], v[2] });
+            Assert.Equal(new[] { 10f, 5f, 0f }, new[] { model.Mesh.GetVertices()[0], model.Mesh.GetVertices()[1], model.Mesh.GetVertices()[2] });
+        }
+
+        [Fact]
         public void GCodeAnalyzerFollowsLayersAndExtrusion()
         {
             GCodeAnalyzer a = new GCodeAnalyzer();

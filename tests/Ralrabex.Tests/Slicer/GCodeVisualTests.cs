@@ -42,6 +42,32 @@ namespace Ralrabex.Tests.Slicer
         }
 
         [Fact]
+        public void ALayerWithNoMovesIsShownWithoutFailingTheDraw()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, ";LAYER:0\nG1 F1200 X10 Y10 Z0.3\n;TYPE:WALL-OUTER\nG1 X20 Y10 E1\n;LAYER:1\n;LAYER:2\nG1 Z0.7\n;TYPE:FILL\nG1 X10 Y20 E3\n");
+            HyGCodeViewerInfo info = HyGCodeViewerInfo.GetInstance();
+            try
+            {
+                HySliceManager.GetInstance().GCodePath = file;
+                GCodeVisual visual = new GCodeVisual(null) { SourceIsFile = true };
+                Assert.Equal(HyGCodeParseResult.PARSE_SUCCESS, visual.ParseGCodeAsync(null));
+                Hy3DGcodeLayer empty = (Hy3DGcodeLayer)visual.Layers[1];
+                Assert.Equal(0, empty.GetTotalSegmentCount());
+
+                // the layer control set to the empty layer, which the view then draws
+                info.SetDrawLayerIndex(1);
+                empty.DrawFast(Hy3DDrawMode.DRAW_MODE_SLICE, false);
+            }
+            finally
+            {
+                info.ClearViewerInfo();
+                HySliceManager.GetInstance().GCodePath = "";
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void TheSpeedViewScalesToTheTopSpeedOfTheGCodeAndGivesTheFastestMoveTheTopColour()
         {
             string file = Path.GetTempFileName();
