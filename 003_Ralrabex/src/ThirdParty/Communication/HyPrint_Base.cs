@@ -281,12 +281,12 @@ namespace Ralrabex.ThirdParty.Communication
                         int pos = arr[i].IndexOf('*');
                         if (pos == -1)
                         {
-                            float.TryParse(arr[i].Substring(1), out f);
+                            float.TryParse(arr[i].Substring(1), System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out f);
                             break;
                         }
                         else
                         {
-                            float.TryParse(arr[i].Substring(1, pos - 1), out f);
+                            float.TryParse(arr[i].Substring(1, pos - 1), System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out f);
                             break;
                         }
                     }
