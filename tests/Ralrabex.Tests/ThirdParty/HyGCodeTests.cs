@@ -21,6 +21,25 @@ namespace Ralrabex.Tests.ThirdParty
         }
 
         [Fact]
+        public void MoveLineReadsAndWritesItsDecimalPointWhereTheCultureWritesACommaDecimal()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                HyGCode code = new HyGCode("G1 X10.5 Y-2 Z0.3 E0.25 F1500");
+
+                Assert.Equal(10.5f, (float)code.ParamArray[0].Value);
+                Assert.Equal(0.3f, (float)code.ParamArray[2].Value);
+                Assert.Equal("G1 X10.5 Y-2 Z0.3 E0.25 F1500", code.ToString());
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void CommentsTextCommandsAndUnknownCodesAreTold()
         {
             HyGCode comment = new HyGCode(";LAYER:3");
