@@ -304,6 +304,47 @@ namespace Ralrabex.Tests.Communication
             Assert.Equal(0.7f, arrZ.Last(), 3);
         }
 
+        // The print file that the program writes from the sliced G-code carries the slice view's
+        // thumbnail and the filament it uses, and both read back from the file as they were.
+        [Fact]
+        public void APrintFileCarriesTheThumbnailAndFilamentOfTheSliceView()
+        {
+            string strGCode = ";TIME:5\nM104 S30\nG1 F1200 X90 Y90 Z0.3\nG1 X110 Y90 E1\n";
+            string strFile = Path.Combine(m_OutDir, "thumb.gcode");
+            File.WriteAllText(strFile, strGCode);
+            MemoryStream oPrintFile;
+            GCodeVisual oVisual = new GCodeVisual(null) { SourceIsFile = true };
+            GCodeEditor oGCodeEditor = new GCodeEditor();
+            try
+            {
+                HySliceManager.GetInstance().GCodePath = strFile;
+                Assert.Equal(HyGCodeParseResult.PARSE_SUCCESS, oVisual.ParseGCodeAsync(null));
+                uint nCRC;
+                oGCodeEditor.setContent(oVisual, strGCode, out nCRC, false);
+            }
+            finally
+            {
+                HySliceManager.GetInstance().GCodePath = "";
+            }
+            // as the status manager captures it
+            System.Drawing.Bitmap oThumb = new System.Drawing.Bitmap(143, 132, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(oThumb))
+                g.Clear(System.Drawing.Color.Red);
+            oVisual.ThumbImage = oThumb;
+            Assert.True(HyGenerateUtil.EncodeFDMData(null, HyOptionManager.GetInstance(), oVisual, oGCodeEditor, out oPrintFile));
+
+            string strPrintFile = Path.Combine(m_OutDir, "thumb.bin");
+            File.WriteAllBytes(strPrintFile, oPrintFile.ToArray());
+            GCodeVisual oRead = new GCodeVisual(null);
+            StringBuilder oSB = new StringBuilder();
+            Assert.True(HyGenerateUtil.DecodeFDMData(null, strPrintFile, ref oRead, ref oSB));
+            System.Drawing.Bitmap oReadThumb = (System.Drawing.Bitmap)oRead.ThumbImage;
+            Assert.Equal(143, oReadThumb.Width);
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), oReadThumb.GetPixel(70, 66).ToArgb());
+            Assert.True(oVisual.ParsedSliceInfo.FilamantTotalCosts[0] > 0);
+            Assert.Equal(oVisual.ParsedSliceInfo.FilamantTotalCosts[0], oRead.MeterialCost, 2);
+        }
+
         // Job 4: the firmware update form's request sends the file whole and the version read back
         // afterwards is the new one.
         [Fact]
