@@ -269,6 +269,51 @@ namespace Ralrabex.Tests.Slicer
         }
 
         /// <summary>
+        /// A Save G-code whose file cannot be written (its folder is gone) still ends the slice as
+        /// the status manager's worker reports it, so the slice view can be left afterwards.
+        /// </summary>
+        [Fact]
+        public void AFailedSaveGCodeStillEndsTheSlice()
+        {
+            string strCached;
+            Hy3DControl control = ControlWithShippedSettings(out strCached);
+            string strTarget = Path.Combine(Path.GetTempPath(), "gone-" + Guid.NewGuid().ToString("N"), "saved.gcode");
+            object context = HyModeManager.GetInstance().GetContext();
+            HyModeManager.GetInstance().SetContext(control);
+            typeof(Hy3DControl).GetField("m_Timer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, new System.Windows.Forms.Timer());
+            var closer = new System.Windows.Forms.Timer { Interval = 100 };
+            closer.Tick += (s, e) => { foreach (var dialog in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(o => o.Modal).ToList()) dialog.Close(); };
+            try
+            {
+                control.Get3DView().AddModel(Box("cube", 60, 60, 80, 80, 20));
+                GCodeVisual visual = new GCodeVisual(control);
+                control.Get3DView().AddModel(visual);
+                RunSliceWorker(control, visual, HySliceManager.SLICE_WORK_TARGET_PREVIEW);
+                DrawMode.SetValue(HyModeManager.GetInstance(), Hy3DDrawMode.DRAW_MODE_SLICE);
+                closer.Start();
+
+                // the worker as DoSlicingAsync starts it, with the status manager's progress handler
+                BackgroundWorker worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
+                worker.ProgressChanged += (ProgressChangedEventHandler)Delegate.CreateDelegate(typeof(ProgressChangedEventHandler), HyStatusManager.GetInstance(),
+                    typeof(HyStatusManager).GetMethod("DoWork_ProgressChanged", BindingFlags.NonPublic | BindingFlags.Instance));
+                typeof(HyStatusManager).GetMethod("DoWork_SliceModel_FDM", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(HyStatusManager.GetInstance(), new object[] {
+                    worker, new DoWorkEventArgs(new object[] { control, ModelViewEditor, visual, strTarget, HyOptionManager.GetInstance().PrintSetting.SelectedDevice }) });
+
+                Assert.False(File.Exists(strTarget));
+                Assert.False(HySliceManager.GetInstance().IsSlicingFullSteps);
+            }
+            finally
+            {
+                HySliceManager.GetInstance().IsSlicingFullSteps = false;
+                DrawMode.SetValue(HyModeManager.GetInstance(), Hy3DDrawMode.DRAW_MODE_MODEL);
+                closer.Dispose();
+                HyModeManager.GetInstance().SetContext(context);
+                HySliceManager.GetInstance().ClearAllGCodeData();
+                HyJsonSettingManager.GetInstance().LoadDeviceSetting(strCached);
+            }
+        }
+
+        /// <summary>
         /// A pause set at layer 40 of a 20 mm cube (no raft) reaches the sliced G-code right after
         /// that layer's line, as the comment and command the program hands the engine.
         /// </summary>
