@@ -9,6 +9,10 @@ namespace Ralrabex.UIs
 {
     public partial class HyFrmReportSetting_DLP : Form
     {
+        // report option values at load time, restored on cancel
+        bool[] m_arrOrgSetting;
+        string m_strOrgComment;
+
         public HyFrmReportSetting_DLP()
         {
             InitializeComponent();
@@ -38,6 +42,9 @@ namespace Ralrabex.UIs
         private void LoadGuiParam()
         {
             HyGeneralOption.HyReportOption_DLP gp = (HyGeneralOptionManager.GetInstance().GeneralOption.ReportOption as HyGeneralOption.HyReportOption_DLP);
+            m_arrOrgSetting = new bool[] { gp.DisplayDetailedInformationSetting, gp.DisplayDeviceOption, gp.DisplayMaterialOption,
+                gp.DisplayPrintOption, gp.DisplaySpeedOption, gp.DisplayTemperatureOption, gp.DisplaySoftwareOption };
+            m_strOrgComment = gp.Comment;
 
             // The section boxes are wired to Click, not CheckedChanged, so setting Checked here
             // writes nothing back to the options. Setting tbComment.Text does raise TextChanged,
@@ -75,8 +82,16 @@ namespace Ralrabex.UIs
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            // Cancel does not restore earlier values. Whatever the handlers wrote stays in the
-            // shared options.
+            // Cancel puts back the values the shared options held when the form was loaded.
+            HyGeneralOption.HyReportOption_DLP gp = (HyGeneralOptionManager.GetInstance().GeneralOption.ReportOption as HyGeneralOption.HyReportOption_DLP);
+            gp.DisplayDetailedInformationSetting = m_arrOrgSetting[0];
+            gp.DisplayDeviceOption               = m_arrOrgSetting[1];
+            gp.DisplayMaterialOption             = m_arrOrgSetting[2];
+            gp.DisplayPrintOption                = m_arrOrgSetting[3];
+            gp.DisplaySpeedOption                = m_arrOrgSetting[4];
+            gp.DisplayTemperatureOption          = m_arrOrgSetting[5];
+            gp.DisplaySoftwareOption             = m_arrOrgSetting[6];
+            gp.Comment                           = m_strOrgComment;
             this.DialogResult = DialogResult.Cancel;
         }
 
