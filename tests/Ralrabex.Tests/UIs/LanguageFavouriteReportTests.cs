@@ -122,6 +122,34 @@ namespace Ralrabex.Tests.UIs
             }
         }
 
+        [Fact]
+        public void ReportSectionsUntickedAndCancelledStayInTheReport()
+        {
+            var option = (HyGeneralOption.HyReportOption_FDM)HyGeneralOptionManager.GetInstance().GeneralOption.ReportOption;
+            bool bTemperature = option.DisplayTemperatureSetting;
+            string strComment = option.Comment;
+            try
+            {
+                option.DisplayTemperatureSetting = true;
+                option.Comment = "first print";
+                using (var boxes = new HyFrmReportSetting_FDM())
+                {
+                    // the user unticks a section, edits the comment, then cancels
+                    ClickBox(boxes, "chkTemperature", false);
+                    ((TextBox)Field(boxes, "tbComment")).Text = "changed";
+                    typeof(HyFrmReportSetting_FDM).GetMethod("btnCancel_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(boxes, new object[] { boxes, EventArgs.Empty });
+                    Assert.Equal(DialogResult.Cancel, boxes.DialogResult);
+                }
+                Assert.True(option.DisplayTemperatureSetting);
+                Assert.Equal("first print", option.Comment);
+            }
+            finally
+            {
+                option.DisplayTemperatureSetting = bTemperature;
+                option.Comment = strComment;
+            }
+        }
+
         private static void ClickBox(HyFrmReportSetting_FDM form, string name, bool bChecked)
         {
             // A click ticks the box, then its Click handler stores the choice.

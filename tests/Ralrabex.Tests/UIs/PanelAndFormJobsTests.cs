@@ -65,8 +65,11 @@ namespace Ralrabex.Tests.UIs
             }
         }
 
-        [Fact]
-        public void AnImageBecomesAModelOfTheOutputSizeAndHeight()
+        [Theory]
+        [InlineData(0.1)]
+        // A resolution above 1 keeps less than one pixel per unit: the image is not shrunk to nothing.
+        [InlineData(2.0)]
+        public void AnImageBecomesAModelOfTheOutputSizeAndHeight(double resolution)
         {
             // The converter reports its progress to the status strip, which registers itself.
             new HyStatusStrip();
@@ -84,6 +87,7 @@ namespace Ralrabex.Tests.UIs
             {
                 form.Show();
                 form.LoadImage(image);
+                ((NumericUpDown)form.Controls.Find("numericUpDown2", true).Single()).Value = (decimal)resolution;
                 Application.DoEvents();
                 Control convert = form.Controls.Find("m_ImageConvert_btnConvert", true).Single();
                 Click(convert);
