@@ -80,6 +80,27 @@ namespace Ralrabex.Tests.UIs
             }
         }
 
+        /// <summary>
+        /// A number typed into a settings box and then stepped with Up steps from the number
+        /// typed, not from the one before it.
+        /// </summary>
+        [Fact]
+        public void TextBoxStepsFromTheNumberJustTyped()
+        {
+            var box = new HyTextBox { AssignInputType = DataTypeEnum.Integer, Step = 1 };
+            box.DefaultValue = "1";
+            // the key goes down before its digit shows in the box
+            KeyDown(box, Keys.D5);
+            box.Text = "5";
+            KeyDown(box, Keys.Up);
+            Assert.Equal("6", box.Text);
+        }
+
+        private static void KeyDown(Control control, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new KeyEventArgs(key) });
+        }
+
         private static void Click(Control control)
         {
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });

@@ -41,6 +41,32 @@ namespace Ralrabex.Tests.UIs
             }
         }
 
+        /// <summary>
+        /// The temperature graph scrolled to a later time keeps its whole scroll range when it is
+        /// redrawn (as a new sample or a time scale change redraws it), so the end stays reachable.
+        /// </summary>
+        [Fact]
+        public void PrintMonitorGraphKeepsItsScrollRangeWhenScrolled()
+        {
+            using (var monitor = new HyFrmPrintMonitor())
+            {
+                monitor.Show();
+                var graph = (Ralrabex.UIs.UIComponents.HyTempGraphic)Field(monitor, "m_TempGraph");
+                var scroll = (Ralrabex.UIs.UIComponents.HyScrollBar)Field(graph, "m_TimeScroll");
+                graph.MaxTime = 36000;
+                graph.RefreshGraph(0, 60);
+                int nMaxValue = scroll.MaxValue;
+                Assert.True(nMaxValue > 100);
+
+                scroll.SetScrollValue(100);
+                graph.RefreshGraph(6000, 60);
+                Assert.Equal(nMaxValue, scroll.MaxValue);
+                Assert.Equal(100, scroll.Value);
+                monitor.Hide();
+                monitor.UnRegisterEditor();
+            }
+        }
+
         [Fact]
         public void APrintStartOpensThePrintStatusWindow()
         {
