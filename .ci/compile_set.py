@@ -2,8 +2,8 @@
 """Finds the first-commit files of 003_Ralrabex/Ralrabex.csproj that compile together.
 
 Builds the program, leaves out each file that has an error, and builds again until the build is
-green; then writes the files left out as <Compile Remove> lines, each under the issue that brings
-it in. Run from the checkout: python3 .ci/compile_set.py
+green; then writes the files left out as <Compile Remove> lines, each under the part of the
+program it belongs to. Run from the checkout: python3 .ci/compile_set.py
 """
 import os, re, subprocess, sys
 
@@ -11,7 +11,7 @@ ROOT = os.path.dirname(os.path.dirname(os.path.abspath(__file__)))
 PROJ = os.path.join(ROOT, '003_Ralrabex', 'Ralrabex.csproj')
 BEGIN, END = '<ItemGroup Condition="\'$(AllFiles)\' != \'true\'">', '</ItemGroup>'
 ERROR = re.compile(r'^(/[^(\n]+\.cs)\(\d+,\d+\): error ', re.M)
-ISSUES = [  # (issue, path prefixes relative to 003_Ralrabex)
+PARTS = [  # (part, path prefixes relative to 003_Ralrabex)
     (3, ['src/Engine3D/', 'src/ClipperLib/', 'src/Poly2Tri/', 'src/KDTree/', '../001_Ralrabex/',
          '../002_Ralrabex/src/ClipperLib/', 'src/ThirdParty/Slicer/HySlicer', 'src/ThirdParty/Slicer/Polygons',
          'src/ThirdParty/Slicer/SlicedPolygon', 'src/ThirdParty/Slicer/SlicerTypes']),
@@ -23,8 +23,8 @@ ISSUES = [  # (issue, path prefixes relative to 003_Ralrabex)
 TITLES = {2: 'the start', 3: 'the 3D engine', 4: 'ThirdParty', 5: 'UICore', 6: 'the UI'}
 
 
-def issue_of(rel):
-    return next(n for n, prefixes in ISSUES if any(rel.startswith(p) for p in prefixes))
+def part_of(rel):
+    return next(n for n, prefixes in PARTS if any(rel.startswith(p) for p in prefixes))
 
 
 def write(removed):
@@ -32,9 +32,9 @@ def write(removed):
     start = text.index(BEGIN) + len(BEGIN)
     end = text.index(END, start)
     lines = []
-    for n in sorted({issue_of(r) for r in removed}):
-        lines.append(f'    <!-- issue {n} ({TITLES[n]}) brings these in -->')
-        lines += [f'    <Compile Remove="{r}" />' for r in sorted(removed) if issue_of(r) == n]
+    for n in sorted({part_of(r) for r in removed}):
+        lines.append(f'    <!-- {TITLES[n]} -->')
+        lines += [f'    <Compile Remove="{r}" />' for r in sorted(removed) if part_of(r) == n]
     text = text[:start] + '\n' + ''.join(l + '\n' for l in lines) + '  ' + text[end:]
     # While the start does not compile, the program builds as a library.
     exe, lib = '<OutputType>WinExe</OutputType>', '<OutputType>Library</OutputType>'

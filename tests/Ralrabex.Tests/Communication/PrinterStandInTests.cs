@@ -228,7 +228,7 @@ namespace Ralrabex.Tests.Communication
             Assert.True(HyPrintControlManager.GetInstance().IsReadyToStartPrint());
         }
 
-        // Issue 19: after a print completes the WiFi link stays up past the receive timeout that
+        // After a print completes the WiFi link stays up past the receive timeout that
         // was armed while the printer worked, and a second print is uploaded.
         [Fact]
         public void AfterAPrintCompletesTheLinkStaysAndASecondPrintIsUploaded()
@@ -256,7 +256,7 @@ namespace Ralrabex.Tests.Communication
             Assert.Equal(arrSecond, File.ReadAllBytes(Path.Combine(m_OutDir, "printer-standin-job.bin")));
         }
 
-        // Issue 19: the print file that the program writes from the sliced G-code is printed by
+        // The print file that the program writes from the sliced G-code is printed by
         // its G-code lines, and the monitor (whose Z the 3D view's clip follows) reads the Z rise
         // through the file's layers.
         [Fact]
