@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Finds the first-commit files of 003_Ralrabex/Ralrabex.csproj that compile together.
+"""Finds the first-commit files of Ralrabex/Ralrabex.csproj that compile together.
 
 Builds the program, leaves out each file that has an error, and builds again until the build is
 green; then writes the files left out as <Compile Remove> lines, each under the part of the
@@ -8,10 +8,10 @@ program it belongs to. Run from the checkout: python3 .ci/compile_set.py
 import os, re, subprocess, sys
 
 ROOT = os.path.dirname(os.path.dirname(os.path.abspath(__file__)))
-PROJ = os.path.join(ROOT, '003_Ralrabex', 'Ralrabex.csproj')
+PROJ = os.path.join(ROOT, 'Ralrabex', 'Ralrabex.csproj')
 BEGIN, END = '<ItemGroup Condition="\'$(AllFiles)\' != \'true\'">', '</ItemGroup>'
 ERROR = re.compile(r'^(/[^(\n]+\.cs)\(\d+,\d+\): error ', re.M)
-PARTS = [  # (part, path prefixes relative to 003_Ralrabex)
+PARTS = [  # (part, path prefixes relative to Ralrabex)
     (3, ['src/Engine3D/', 'src/ClipperLib/', 'src/Poly2Tri/', 'src/KDTree/', '../001_Ralrabex/',
          '../002_Ralrabex/src/ClipperLib/', 'src/ThirdParty/Slicer/HySlicer', 'src/ThirdParty/Slicer/Polygons',
          'src/ThirdParty/Slicer/SlicedPolygon', 'src/ThirdParty/Slicer/SlicerTypes']),

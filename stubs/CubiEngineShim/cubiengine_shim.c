@@ -18,7 +18,7 @@
  * G-code display counts them, a raft's layers too: N is L without a raft; under a raft, whose
  * layers CuraEngine numbers below 0, N is L less the raft's layers printed (the program's older
  * engine call shifted L by its raft's five layers).
- * Built by 003_Ralrabex/src/ThirdParty/Slicer/Slicer.targets; the program's .config (from
+ * Built by Ralrabex/src/ThirdParty/Slicer/Slicer.targets; the program's .config (from
  * CubiEngine.dllmap.config there) maps the library's entry name to CubiEngine64.
  */
 #define _GNU_SOURCE
