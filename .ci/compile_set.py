@@ -12,10 +12,10 @@ PROJ = os.path.join(ROOT, 'Ralrabex', 'Ralrabex.csproj')
 BEGIN, END = '<ItemGroup Condition="\'$(AllFiles)\' != \'true\'">', '</ItemGroup>'
 ERROR = re.compile(r'^(/[^(\n]+\.cs)\(\d+,\d+\): error ', re.M)
 PARTS = [  # (part, path prefixes relative to Ralrabex)
-    (3, ['src/Engine3D/', 'src/ClipperLib/', 'src/Poly2Tri/', 'src/KDTree/', '../001_Ralrabex/',
-         '../002_Ralrabex/src/ClipperLib/', 'src/ThirdParty/Slicer/HySlicer', 'src/ThirdParty/Slicer/Polygons',
+    (3, ['src/Engine3D/', 'src/ClipperLib/', 'src/Poly2Tri/', 'src/KDTree/', '../ElreVan/',
+         'src/ThirdParty/Slicer/HySlicer', 'src/ThirdParty/Slicer/Polygons',
          'src/ThirdParty/Slicer/SlicedPolygon', 'src/ThirdParty/Slicer/SlicerTypes']),
-    (4, ['src/ThirdParty/', '../002_Ralrabex/', 'src/HySocketState.cs', 'src/mshtml/']),
+    (4, ['src/ThirdParty/', 'src/HySocketState.cs', 'src/mshtml/']),
     (5, ['src/UICore/', 'src/Properties/']),
     (6, ['src/UIs/', 'src/Fenvomex/']),
     (2, ['']),
@@ -50,7 +50,7 @@ def main():
         out = subprocess.run(['dotnet', 'build', PROJ, '-nologo', '-v:q'], env=env,
                              capture_output=True, text=True).stdout
         bad = {os.path.relpath(p, os.path.dirname(PROJ)) for p in ERROR.findall(out)}
-        bad = {b for b in bad if not b.startswith('../') or b[3:6] in ('001', '002')}
+        bad = {b for b in bad if not b.startswith('../') or b.startswith('../ElreVan/')}
         if not bad:
             if ' error ' in out:
                 sys.exit('errors outside the program\'s own files:\n' + out[-4000:])

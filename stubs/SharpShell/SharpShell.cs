@@ -1,6 +1,6 @@
 // Stand-in for SharpShell (the file manager's host library, not served): the members the thumbnail
 // handler uses. The file manager's part, handing the handler a file's stream, is done by the
-// example program in 001_Ralrabex/example.
+// example program in ElreVan/example.
 using System;
 using System.Diagnostics;
 using System.Drawing;
