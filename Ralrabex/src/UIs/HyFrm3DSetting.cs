@@ -444,6 +444,9 @@ namespace Ralrabex.UIs
 
         private void ChangeVisibleStateInDeviceGroup(HyPrintingMethod method)
         {
+            // The device group's height before its first rescale, which each rescale scales.
+            if (m_bDPIChanged == true && m_nDeviceGroupBaseHeight == 0)
+                m_nDeviceGroupBaseHeight = gbEnvironment_Device.Height;
             switch (method)
             {
                 case HyPrintingMethod.FDM:
@@ -452,8 +455,6 @@ namespace Ralrabex.UIs
                     // scaled, so factors don't compound: 141 × 1.25 = 176, then 141 × 1.5 = 211.
                     if (m_bDPIChanged == true)
                     {
-                        if (m_nDeviceGroupBaseHeight == 0)
-                            m_nDeviceGroupBaseHeight = gbEnvironment_Device.Height;
                         if (this.AutoScaleFactor.Width != 1.0f)
                             gbEnvironment_Device.Height = (int)(m_nDeviceGroupBaseHeight * m_fCurrentScaleFactor);
                     }
@@ -477,8 +478,6 @@ namespace Ralrabex.UIs
                 default:
                     if (m_bDPIChanged == true)
                     {
-                        if (m_nDeviceGroupBaseHeight == 0)
-                            m_nDeviceGroupBaseHeight = gbEnvironment_Device.Height;
                         if (this.AutoScaleFactor.Width != 1.0f)
                             gbEnvironment_Device.Height = (int)(m_nDeviceGroupBaseHeight * m_fCurrentScaleFactor);
                     }

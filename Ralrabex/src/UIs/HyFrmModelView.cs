@@ -1241,17 +1241,13 @@ namespace Ralrabex.UIs
                             // Supports are dropped from each resulting model.
                             foreach(Hy3DModel separatedModel in selectedPrintModel.Childs)
                             {
-                                List<Hy3DModel> supports = new List<Hy3DModel>();
-                                foreach (Hy3DModel model in separatedModel.Childs)
+                                // A copy is walked, so removing a support leaves the enumerated list unchanged.
+                                foreach (Hy3DModel model in new List<Hy3DNode>(separatedModel.Childs))
                                 {
                                     if( model is Hy3DSupport)
                                     {
-                                        supports.Add(model);
+                                        separatedModel.RemoveChild(model);
                                     }
-                                }
-                                foreach (Hy3DModel model in supports)
-                                {
-                                    separatedModel.RemoveChild(model);
                                 }
                             }
                             
@@ -1342,17 +1338,13 @@ namespace Ralrabex.UIs
                         {
                             foreach (Hy3DModel separatedModel in selectedPrintModel.Childs)
                             {
-                                List<Hy3DModel> supports = new List<Hy3DModel>();
-                                foreach (Hy3DModel model in separatedModel.Childs)
+                                // A copy is walked, so removing a support leaves the enumerated list unchanged.
+                                foreach (Hy3DModel model in new List<Hy3DNode>(separatedModel.Childs))
                                 {
                                     if (model is Hy3DSupport)
                                     {
-                                        supports.Add(model);
+                                        separatedModel.RemoveChild(model);
                                     }
-                                }
-                                foreach (Hy3DModel model in supports)
-                                {
-                                    separatedModel.RemoveChild(model);
                                 }
                             }
 

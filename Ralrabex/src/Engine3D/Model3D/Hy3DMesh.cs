@@ -1512,21 +1512,13 @@ namespace Ralrabex.Engine3D.Model3D
             Matrix4 viewPrjMat = Matrix4.Mult(modelView, currentProjection);
             if (indices != null && indices.Length > 0)
             {
-                for (int i = 0; i < indices.Length / 3; i++)
+                // Each corner of every whole face is projected and added to the bounds.
+                for (int i = 0; i < indices.Length / 3 * 3; i++)
                 {
-                    uint ind0 = indices[i * 3] * 3;
-                    uint ind1 = indices[i * 3 + 1] * 3;
-                    uint ind2 = indices[i * 3 + 2] * 3;
+                    uint ind = indices[i] * 3;
 
-                    // Each of the three corners of the face is projected and added to the bounds.
-                    pt.Set(vertices[ind0], vertices[ind0 + 1], vertices[ind0 + 2]);
+                    pt.Set(vertices[ind], vertices[ind + 1], vertices[ind + 2]);
                     Point pt2 = Hy3DOglAux.ConvertWindowsCoordinate(pt, viewPrjMat, scrWidth, scrHeight);
-                    bound.Add(new RHVector3(pt2.X, pt2.Y, 0));
-                    pt.Set(vertices[ind1], vertices[ind1 + 1], vertices[ind1 + 2]);
-                    pt2 = Hy3DOglAux.ConvertWindowsCoordinate(pt, viewPrjMat, scrWidth, scrHeight);
-                    bound.Add(new RHVector3(pt2.X, pt2.Y, 0));
-                    pt.Set(vertices[ind2], vertices[ind2 + 1], vertices[ind2 + 2]);
-                    pt2 = Hy3DOglAux.ConvertWindowsCoordinate(pt, viewPrjMat, scrWidth, scrHeight);
                     bound.Add(new RHVector3(pt2.X, pt2.Y, 0));
                 }
             }

@@ -177,8 +177,6 @@ namespace Ralrabex.Engine3D.Model3D
         /// </summary>
         public void UpdateDrawLists()
         {
-            UInt32[] arrIndices = GetIndices();
-
             if (IsSetFlag(Hy3DMesh.FLAG_DIRTY_VERTEX))
             {
                 ClearFlag(Hy3DMesh.FLAG_DIRTY_VERTEX);
@@ -213,16 +211,8 @@ namespace Ralrabex.Engine3D.Model3D
             // stops using the old index buffer.
             if (IsSetFlag(Hy3DMesh.FLAG_DIRTY_INDICE))
             {
-                if (arrIndices != null && arrIndices.Length > 0)
-                {
-                    ClearFlag(Hy3DMesh.FLAG_DIRTY_INDICE);
-                    SetVboFlag(Hy3DMesh.FLAG_DIRTY_INDICE);
-                }
-                else
-                {
-                    ClearFlag(Hy3DMesh.FLAG_DIRTY_INDICE);
-                    SetVboFlag(Hy3DMesh.FLAG_DIRTY_INDICE);
-                }
+                ClearFlag(Hy3DMesh.FLAG_DIRTY_INDICE);
+                SetVboFlag(Hy3DMesh.FLAG_DIRTY_INDICE);
             }
         }
 
