@@ -412,7 +412,7 @@ namespace Ralrabex.UIs.UIComponents
 						if (m_InputType == DataTypeEnum.Integer)
 						{
 							// Step is truncated to int, so a Step of 0.5 on an integer box adds 0.
-							// The value read is the last parsed one, not the visible text.
+							// The value is the visible text, parsed just above.
 							int Intout = (int)m_ValidateData.Value + (int)m_fStep;
 							this.Text = Intout.ToString();
 						}
