@@ -119,6 +119,30 @@ namespace Ralrabex.Tests.Engine3D
             Assert.NotSame(model.Mesh, mirrored.Mesh);
         }
 
+        static ManipulatorInst GroupMemberAt(float x)
+        {
+            // one model of a group whose centre is the origin, as the manipulator takes it
+            SimpleMesh mesh = new SimpleMesh();
+            mesh.vertices.AddRange(Box(0, 0, 0, 10, 10, 10));
+            Hy3DPrintModel model = new Hy3DPrintModel(null, "m", 0);
+            model.SetModel(mesh, "m.stl", new RHVector3(), -1);
+            model.Position.Set(x, 0, 0);
+            ManipulatorInst inst = new ManipulatorInst(null, model);
+            inst.CalcOffset(new RHVector3(0, 0, 0));
+            return inst;
+        }
+
+        [Fact]
+        public void AGroupRotationDraggedInStepsKeepsTheModelOnItsCircle()
+        {
+            // a drag hands each frame's step on: two quarter turns take (10,0,0) to (-10,0,0)
+            ManipulatorInst inst = GroupMemberAt(10);
+            inst.AddRotation(AXIS.Z, 90, true, false);
+            inst.AddRotation(AXIS.Z, 90, true, false);
+            Assert.Equal(-10, inst.GetPosition().X, 3);
+            Assert.Equal(0, inst.GetPosition().Y, 3);
+        }
+
         [Fact]
         public void SeparateSplitsDisjointParts()
         {

@@ -154,7 +154,7 @@ namespace Ralrabex.Engine3D.Model3D {
                 // With offset (10,0,0) and 90° about Z, the translation row becomes about
                 // (-10,10,0), which is added to the initial position.
                 matMulti = Matrix4.Mult(Matrix4.CreateTranslation(mOffset.asVector3()), matMulti);
-                matMulti = Matrix4.Mult(matMulti, Matrix4.CreateTranslation(mOffset.Invert().asVector3()));
+                matMulti = Matrix4.Mult(matMulti, Matrix4.CreateTranslation(mOffset.Inverted().asVector3()));
                 RHVector3 newPos = new RHVector3(matMulti.Row3.X, matMulti.Row3.Y, matMulti.Row3.Z);
                 // Built from mInitialPosition and the accumulated angle, so repeated calls do not
                 // compound the drift.
