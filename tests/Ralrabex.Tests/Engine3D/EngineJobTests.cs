@@ -144,6 +144,17 @@ namespace Ralrabex.Tests.Engine3D
         }
 
         [Fact]
+        public void AGroupScaleMovesTheModelAwayFromTheCentreOnEveryUpdate()
+        {
+            // doubled about the group's centre, (10,0,0) goes to (20,0,0), update after update
+            ManipulatorInst inst = GroupMemberAt(10);
+            inst.AddScale(AXIS.XYZ, new RHVector3(1, 1, 1), true, false);
+            Assert.Equal(20, inst.GetPosition().X, 3);
+            inst.AddScale(AXIS.XYZ, new RHVector3(1, 1, 1), true, false);
+            Assert.Equal(20, inst.GetPosition().X, 3);
+        }
+
+        [Fact]
         public void SeparateSplitsDisjointParts()
         {
             List<float> two = new List<float>(Box(0, 0, 0, 1, 1, 1));

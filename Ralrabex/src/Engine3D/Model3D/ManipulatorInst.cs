@@ -214,9 +214,6 @@ namespace Ralrabex.Engine3D.Model3D {
                 }
             }
             if (multiOrg) {
-                // Invert is applied to mOffset itself, as the next lines use the value it leaves
-                // there.
-                mOffset.Invert();
                 Matrix4 scaleM = Matrix4.Scale(scaleRatio.X, scaleRatio.Y, scaleRatio.Z);
                 scaleM = Matrix4.Mult(Matrix4.CreateTranslation(mOffset.asVector3()), scaleM);
                 // Subtracting the offset leaves only the shift caused by scaling about the group
