@@ -155,6 +155,17 @@ namespace Ralrabex.Tests.Engine3D
         }
 
         [Fact]
+        public void AViewWhoseControlIsDisposedNoLongerHearsModeChanges()
+        {
+            // the control's Windows Forms part alone (its GL part can't be made beside the test host)
+            Hy3DControl control = (Hy3DControl)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Hy3DControl));
+            typeof(System.Windows.Forms.UserControl).GetConstructor(Type.EmptyTypes).Invoke(control, null);
+            Hy3DView view = new Hy3DView(control);
+            control.Dispose();
+            Assert.DoesNotContain(HyModeManager.GetInstance().OnModeChange?.GetInvocationList() ?? new Delegate[0], d => ReferenceEquals(d.Target, view));
+        }
+
+        [Fact]
         public void SeparateSplitsDisjointParts()
         {
             List<float> two = new List<float>(Box(0, 0, 0, 1, 1, 1));

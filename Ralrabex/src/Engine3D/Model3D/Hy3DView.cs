@@ -46,10 +46,11 @@ namespace Ralrabex.Engine3D.Model3D
             ((Hy3DPrimeTower)this.m_PrimeTower).SetSize(10f, 10f, 10f);
             this.m_PrimeTower.SetColor(1f, 1f, 1f, 0.5f);
             HyModeManager.GetInstance().OnModeChange += new Ralrabex.UICore.HyEventModeChange(OnModeChange);
+            if (control != null) control.Disposed += (s, e) => HyModeManager.GetInstance().OnModeChange -= new Ralrabex.UICore.HyEventModeChange(OnModeChange);
         }
         /// <summary>
-        /// The finalizer unsubscribes from the mode manager. Until it runs, the singleton's event
-        /// keeps this view reachable.
+        /// Disposing the control unsubscribes the view from the mode manager, whose event keeps
+        /// it reachable until then; the finalizer unsubscribes it as well.
         /// </summary>
         ~Hy3DView()
         {
