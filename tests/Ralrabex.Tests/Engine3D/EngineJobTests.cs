@@ -133,6 +133,14 @@ namespace Ralrabex.Tests.Engine3D
         }
 
         [Fact]
+        public void SetRotationTurnsTheModelToTheAngleGiven()
+        {
+            ManipulatorInst inst = GroupMemberAt(10);
+            inst.SetRotation(AXIS.Z, 30, false, false);
+            Assert.Equal(30, inst.Rotation.Z, 3);
+        }
+
+        [Fact]
         public void AGroupRotationDraggedInStepsKeepsTheModelOnItsCircle()
         {
             // a drag hands each frame's step on: two quarter turns take (10,0,0) to (-10,0,0)

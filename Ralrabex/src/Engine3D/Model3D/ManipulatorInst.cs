@@ -170,21 +170,20 @@ namespace Ralrabex.Engine3D.Model3D {
         public void SetRotation(AXIS axis, float angle, bool multiOrg, bool localAxis) {
             RHVector3 delta = new RHVector3(0, 0, 0);
             if (axis == AXIS.X) {
-                // The delta is taken before the stored angle is overwritten; AddRotation then adds
-                // the delta again, so for that axis mRotation ends at angle plus delta.
+                // AddRotation adds the delta to the stored angle, so the angle is stored after it.
                 delta.X = angle - mRotation.X;
-                this.mRotation.X = angle;
                 AddRotation(axis, delta.X, multiOrg, localAxis);
+                this.mRotation.X = angle;
             }
             if (axis == AXIS.Y) {
                 delta.Y = angle - mRotation.Y;
-                this.mRotation.Y = angle;
                 AddRotation(axis, delta.Y, multiOrg, localAxis);
+                this.mRotation.Y = angle;
             }
             if (axis == AXIS.Z) {
                 delta.Z = angle - mRotation.Z;
-                this.mRotation.Z = angle;
                 AddRotation(axis, delta.Z, multiOrg, localAxis);
+                this.mRotation.Z = angle;
             }
 
         }
