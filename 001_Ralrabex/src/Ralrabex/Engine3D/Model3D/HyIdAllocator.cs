@@ -35,10 +35,10 @@ namespace Ralrabex.Engine3D.Model3D {
             uint id = 100;
             string key = MakeKey(id);
             // This scans from 100 on every call, so cost grows with the number of ids in use.
-            while (IsAllocated(key)) {
-                key = MakeKey(++id);
-            }
             lock (m_objSync) {
+                while (IsAllocated(key)) {
+                    key = MakeKey(++id);
+                }
                 dic.Add(key, id);
             }
             return id;
