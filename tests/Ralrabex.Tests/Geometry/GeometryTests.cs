@@ -67,6 +67,17 @@ namespace Ralrabex.Tests.Geometry
             Assert.Equal(84.0, area, 3);
         }
 
+        [Fact]
+        public void AnOutlineThatCannotBeTriangulatedLeavesTheOthersTheirTriangles()
+        {
+            // a flat outline (all three points on one line) comes first, then a square
+            var flat = new Polygons();
+            flat.Add(new List<IntPoint> { new IntPoint(0, 0), new IntPoint(5000, 0), new IntPoint(10000, 0) });
+            flat.Add(Square(20000, 0, 10000));
+
+            Assert.Equal(2 * 9, Hy3DTessellation.TriangulatePolygons2D(flat, 0f).Count);
+        }
+
         static List<Point3> Cube(int s, bool withoutFront = false)
         {
             int[][] c = { new[] { 0, 0, 0 }, new[] { s, 0, 0 }, new[] { s, s, 0 }, new[] { 0, s, 0 }, new[] { 0, 0, s }, new[] { s, 0, s }, new[] { s, s, s }, new[] { 0, s, s } };

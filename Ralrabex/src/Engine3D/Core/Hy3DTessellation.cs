@@ -258,20 +258,20 @@ namespace Ralrabex.Engine3D.Core
         }
 
         /// <summary>
-        /// Failures from Poly2Tri are swallowed; polygons before the failing one keep their
-        /// triangles and the rest are read with whatever triangles they hold.
+        /// Failures from Poly2Tri are swallowed per polygon; a failing polygon gives no triangles
+        /// and the others keep theirs.
         /// </summary>
         private static List<float> TriangulateWithPoly2Tri(List<Poly2Tri.Polygon> list, float z)
         {
-            try
+            for (int i = 0; i < list.Count; i++)
             {
-                for (int i = 0; i < list.Count; i++)
+                try
                 {
                     P2T.Triangulate(list[i]);
                 }
-            }
-            catch (System.Exception)
-            {
+                catch (System.Exception)
+                {
+                }
             }
 
             var triangleList = new List<float>();
