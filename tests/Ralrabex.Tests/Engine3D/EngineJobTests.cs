@@ -223,6 +223,22 @@ namespace Ralrabex.Tests.Engine3D
         }
 
         [Fact]
+        public void FaceNormalsExpandAnIndexedMeshWithItsColoursAndTextureCoordinates()
+        {
+            // a square of two triangles on four shared corners, each corner its own colour and u
+            Hy3DOgl mesh = new Hy3DOgl();
+            mesh.SetVertices(new float[] { 0, 0, 0, 1, 0, 0, 1, 1, 0, 0, 1, 0 });
+            mesh.SetColors(new float[] { 0, 0, 0, 1, 1, 0, 0, 1, 2, 0, 0, 1, 3, 0, 0, 1 });
+            mesh.SetTexCoords(new float[] { 0, 0, 1, 0, 2, 0, 3, 0 });
+            mesh.SetIndices(new uint[] { 0, 1, 2, 0, 2, 3 });
+            mesh.MakeNormal();
+
+            Assert.Equal(6 * 4, mesh.GetColors().Length);
+            Assert.Equal(3f, mesh.GetColors()[5 * 4]);      // the sixth vertex is corner 3
+            Assert.Equal(3f, mesh.GetTexCoords()[5 * 2]);
+        }
+
+        [Fact]
         public void GCodeAnalyzerFollowsLayersAndExtrusion()
         {
             GCodeAnalyzer a = new GCodeAnalyzer();

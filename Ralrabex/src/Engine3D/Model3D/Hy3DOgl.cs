@@ -272,6 +272,12 @@ namespace Ralrabex.Engine3D.Model3D
                         Int32 len = indices.Length * 3;
                         newVertices = new Single[len];
                         newNormals = new Single[len];
+                        // Per-vertex colours and texture coordinates of the indexed vertices are
+                        // expanded with them, so they stay one per vertex.
+                        Single[] colors = GetColors();
+                        Single[] texCoords = GetTexCoords();
+                        Single[] newColors = (colors != null && colors.Length == vertices.Length / 3 * Hy3DMesh.COLOR_COMP_COUNT) ? new Single[indices.Length * Hy3DMesh.COLOR_COMP_COUNT] : null;
+                        Single[] newTexCoords = (texCoords != null && texCoords.Length == vertices.Length / 3 * Hy3DMesh.TEXCOORD_COMP_COUNT) ? new Single[indices.Length * Hy3DMesh.TEXCOORD_COMP_COUNT] : null;
 
                         MakeFaceNormals();
 
@@ -292,11 +298,29 @@ namespace Ralrabex.Engine3D.Model3D
                             newNormals[k] = mArrFaceNormals[triId];
                             newNormals[k + 1] = mArrFaceNormals[triId + 1];
                             newNormals[k + 2] = mArrFaceNormals[triId + 2];
+
+                            if (newColors != null)
+                            {
+                                Array.Copy(colors, id * Hy3DMesh.COLOR_COMP_COUNT, newColors, i * Hy3DMesh.COLOR_COMP_COUNT, Hy3DMesh.COLOR_COMP_COUNT);
+                            }
+                            if (newTexCoords != null)
+                            {
+                                Array.Copy(texCoords, id * Hy3DMesh.TEXCOORD_COMP_COUNT, newTexCoords, i * Hy3DMesh.TEXCOORD_COMP_COUNT, Hy3DMesh.TEXCOORD_COMP_COUNT);
+                            }
                         }
 
-                        // Replaces the vertices with the expanded copy. The indices are cleared
-                        // further down, because they no longer match the new vertex layout.
+                        // Replaces the vertices (and colours and texture coordinates) with the
+                        // expanded copy. The indices are cleared further down, because they no
+                        // longer match the new vertex layout.
                         SetVertices(newVertices);
+                        if (newColors != null)
+                        {
+                            SetColors(newColors);
+                        }
+                        if (newTexCoords != null)
+                        {
+                            SetTexCoords(newTexCoords);
+                        }
                     }
                     else
                     {
