@@ -5,6 +5,7 @@ using System.Text;
 using OpenTK;
 using Ralrabex.Engine3D;
 using Ralrabex.Engine3D.Model3D;
+using Ralrabex.Engine3D.Model3D.ModelTemplate3D;
 using Ralrabex.UICore;
 using Xunit;
 
@@ -236,6 +237,20 @@ namespace Ralrabex.Tests.Engine3D
             Assert.Equal(6 * 4, mesh.GetColors().Length);
             Assert.Equal(3f, mesh.GetColors()[5 * 4]);      // the sixth vertex is corner 3
             Assert.Equal(3f, mesh.GetTexCoords()[5 * 2]);
+        }
+
+        [Fact]
+        public void ABoxFaceIsColouredWhereAPickFindsIt()
+        {
+            // each face is coloured on the two triangles that a pick reads as that face
+            Hy3DBox box = new Hy3DBox(null, "box");
+            for (BoxFace face = BoxFace.Front; face <= BoxFace.Bottom; face++)
+            {
+                box.Mesh.ClearAllFaceColor(new Hy3DColor(0f, 0f, 0f, 1f));
+                box.SetFaceColor(face, new Hy3DColor(1f, 0f, 0f, 1f));
+                for (uint i = 0; i < 12; i++)
+                    Assert.Equal(box.FindFace(i) == face, box.Mesh.GetSpecificFaceColor(i).R == 1f);
+            }
         }
 
         [Fact]

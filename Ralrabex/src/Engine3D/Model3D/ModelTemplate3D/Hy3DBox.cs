@@ -46,8 +46,8 @@ namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
 					/*7*/	-0.5f, 0.5f, -0.5f
 				};
 
-			// Twelve triangles, two per face, in order front, right, back, left, top, bottom;
-			// SetFaceColor relies on this order.
+			// Twelve triangles, two per face, in order top, right, bottom, left, back, front (z up,
+			// the front at -y); SetFaceColor and FindFace rely on this order.
 			uint[] indices = new uint[]
 				{
 					/*0*/ 0,1,3,
@@ -101,8 +101,8 @@ namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
 			{
 			case BoxFace.Front:
 				{
-					Mesh.SetSpecificFaceColor(0, color);
-					Mesh.SetSpecificFaceColor(1, color);
+					Mesh.SetSpecificFaceColor(10, color);
+					Mesh.SetSpecificFaceColor(11, color);
 					break;
 				}
 			case BoxFace.Right:
@@ -113,8 +113,8 @@ namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
 				}
 			case BoxFace.Back:
 				{
-					Mesh.SetSpecificFaceColor(4, color);
-					Mesh.SetSpecificFaceColor(5, color);
+					Mesh.SetSpecificFaceColor(8, color);
+					Mesh.SetSpecificFaceColor(9, color);
 					break;
 				}
 			case BoxFace.Left:
@@ -125,14 +125,14 @@ namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
 				}
 			case BoxFace.Top:
 				{
-					Mesh.SetSpecificFaceColor(8, color);
-					Mesh.SetSpecificFaceColor(9, color);
+					Mesh.SetSpecificFaceColor(0, color);
+					Mesh.SetSpecificFaceColor(1, color);
 					break;
 				}
 			case BoxFace.Bottom:
 				{
-					Mesh.SetSpecificFaceColor(10, color);
-					Mesh.SetSpecificFaceColor(11, color);
+					Mesh.SetSpecificFaceColor(4, color);
+					Mesh.SetSpecificFaceColor(5, color);
 					break;
 				}
 				
@@ -140,8 +140,8 @@ namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D
 		}
 
 		/// <summary>
-		/// Maps a triangle index to a face by pairs; for indices 0-1, 4-5, 8-9 and 10-11 this
-		/// mapping does not match SetFaceColor's. Indices above 11 give None.
+		/// Maps a triangle index to a face by pairs, as SetFaceColor colours them. Indices above
+		/// 11 give None.
 		/// </summary>
 		public BoxFace FindFace(uint faceId)
 		{
