@@ -90,28 +90,28 @@ namespace Ralrabex.Engine3D.Model3D.ModelTemplate3D {
     public void SetFaceColor(BoxFace face, Hy3DColor color) {
       switch (face) {
         case BoxFace.Front:
-          this.Mesh.SetSpecificFaceColor(0, color);
-          this.Mesh.SetSpecificFaceColor(1, color);
+          this.Mesh.SetSpecificFaceColor(10, color);
+          this.Mesh.SetSpecificFaceColor(11, color);
           break;
         case BoxFace.Right:
           this.Mesh.SetSpecificFaceColor(2, color);
           this.Mesh.SetSpecificFaceColor(3, color);
           break;
         case BoxFace.Back:
-          this.Mesh.SetSpecificFaceColor(4, color);
-          this.Mesh.SetSpecificFaceColor(5, color);
+          this.Mesh.SetSpecificFaceColor(8, color);
+          this.Mesh.SetSpecificFaceColor(9, color);
           break;
         case BoxFace.Left:
           this.Mesh.SetSpecificFaceColor(6, color);
           this.Mesh.SetSpecificFaceColor(7, color);
           break;
         case BoxFace.Top:
-          this.Mesh.SetSpecificFaceColor(8, color);
-          this.Mesh.SetSpecificFaceColor(9, color);
+          this.Mesh.SetSpecificFaceColor(0, color);
+          this.Mesh.SetSpecificFaceColor(1, color);
           break;
         case BoxFace.Bottom:
-          this.Mesh.SetSpecificFaceColor(10, color);
-          this.Mesh.SetSpecificFaceColor(11, color);
+          this.Mesh.SetSpecificFaceColor(4, color);
+          this.Mesh.SetSpecificFaceColor(5, color);
           break;
       }
     }
