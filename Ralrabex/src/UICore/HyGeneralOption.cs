@@ -522,7 +522,8 @@ namespace Ralrabex.UICore
 
         /// <summary>
         /// Print-history limits. DataBaseLimitType and LimitReachedBehavior setters also push the
-        /// value into HyDatabaseManager, but Load only does that push when the key is missing.
+        /// value into HyDatabaseManager. Load pushes the stored limit type too, but the behaviour
+        /// only when its key is missing.
         /// </summary>
         public class HyHistoryOption
         {
@@ -621,6 +622,7 @@ namespace Ralrabex.UICore
                     m_DataBaseLimitType = (DatabaseLimitationType)Enum.Parse(typeof(DatabaseLimitationType), strValue.Trim(), true);
                 else
                     DataBaseLimitType = m_DataBaseLimitType;
+                HyDatabaseManager.GetInstance().DatabaseSaveLimitationType = m_DataBaseLimitType;
 
                 strValue = WinApi.GetIni(sPathIni, "History", "LimitReachedBehavior");
                 if (strValue.Trim() != "")

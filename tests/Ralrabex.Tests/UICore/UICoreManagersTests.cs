@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Ralrabex.ThirdParty.Json;
+using Ralrabex.ThirdParty.Platform;
 using Ralrabex.UICore;
 using Ralrabex.UICore.JsonDefinition;
 using Ralrabex.UICore.PrintOption;
@@ -213,6 +214,30 @@ namespace Ralrabex.Tests.UICore
             }
             finally
             {
+                HyGeneralOption.m_strIniPath = strIniPath;
+                File.Delete(strPath);
+            }
+        }
+
+        [Fact]
+        public void StoredHistoryLimitReachesThePrintHistoryAtLoad()
+        {
+            string strIniPath = HyGeneralOption.m_strIniPath;
+            string strPath = Path.Combine(Path.GetTempPath(), "uicore-limit-" + Guid.NewGuid().ToString("N") + ".ini");
+            HyGeneralOption.m_strIniPath = strPath;
+            HyDatabaseManager oDatabase = HyDatabaseManager.GetInstance();
+            DatabaseLimitationType nType = oDatabase.DatabaseSaveLimitationType;
+            try
+            {
+                WinApi.SetIni(strPath, "History", "DataBaseLimitType", "ItemCount");
+                oDatabase.DatabaseSaveLimitationType = DatabaseLimitationType.None; // a new start
+                new HyGeneralOption.HyHistoryOption().Load(strPath);
+
+                Assert.Equal(DatabaseLimitationType.ItemCount, oDatabase.DatabaseSaveLimitationType);
+            }
+            finally
+            {
+                oDatabase.DatabaseSaveLimitationType = nType;
                 HyGeneralOption.m_strIniPath = strIniPath;
                 File.Delete(strPath);
             }
