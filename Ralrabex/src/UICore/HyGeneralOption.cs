@@ -522,8 +522,7 @@ namespace Ralrabex.UICore
 
         /// <summary>
         /// Print-history limits. DataBaseLimitType and LimitReachedBehavior setters also push the
-        /// value into HyDatabaseManager. Load pushes the stored limit type too, but the behaviour
-        /// only when its key is missing.
+        /// value into HyDatabaseManager, and Load pushes the stored values too.
         /// </summary>
         public class HyHistoryOption
         {
@@ -629,6 +628,7 @@ namespace Ralrabex.UICore
                     m_LimitReachedBehavior = (LimitCountReachedBehavior)Enum.Parse(typeof(LimitCountReachedBehavior), strValue.Trim(), true);
                 else
                     LimitReachedBehavior = m_LimitReachedBehavior;
+                HyDatabaseManager.GetInstance().RemainCountReachedBehavior = m_LimitReachedBehavior;
             }
         }
 

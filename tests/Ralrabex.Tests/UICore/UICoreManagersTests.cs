@@ -220,24 +220,29 @@ namespace Ralrabex.Tests.UICore
         }
 
         [Fact]
-        public void StoredHistoryLimitReachesThePrintHistoryAtLoad()
+        public void StoredHistoryLimitsReachThePrintHistoryAtLoad()
         {
             string strIniPath = HyGeneralOption.m_strIniPath;
             string strPath = Path.Combine(Path.GetTempPath(), "uicore-limit-" + Guid.NewGuid().ToString("N") + ".ini");
             HyGeneralOption.m_strIniPath = strPath;
             HyDatabaseManager oDatabase = HyDatabaseManager.GetInstance();
             DatabaseLimitationType nType = oDatabase.DatabaseSaveLimitationType;
+            LimitCountReachedBehavior nBehavior = oDatabase.RemainCountReachedBehavior;
             try
             {
                 WinApi.SetIni(strPath, "History", "DataBaseLimitType", "ItemCount");
+                WinApi.SetIni(strPath, "History", "LimitReachedBehavior", "DeleteAll");
                 oDatabase.DatabaseSaveLimitationType = DatabaseLimitationType.None; // a new start
+                oDatabase.RemainCountReachedBehavior = LimitCountReachedBehavior.None;
                 new HyGeneralOption.HyHistoryOption().Load(strPath);
 
                 Assert.Equal(DatabaseLimitationType.ItemCount, oDatabase.DatabaseSaveLimitationType);
+                Assert.Equal(LimitCountReachedBehavior.DeleteAll, oDatabase.RemainCountReachedBehavior);
             }
             finally
             {
                 oDatabase.DatabaseSaveLimitationType = nType;
+                oDatabase.RemainCountReachedBehavior = nBehavior;
                 HyGeneralOption.m_strIniPath = strIniPath;
                 File.Delete(strPath);
             }
