@@ -264,9 +264,7 @@ namespace Ralrabex.UICore
             }
 
             /// <summary>
-            /// The setter never updates m_CurrentLanguage, so the getter keeps returning the value
-            /// from Load or the field default. Parsing ignores case and throws if the name is not a
-            /// HyLanguageType.
+            /// Parsing ignores case and throws if the name is not a HyLanguageType.
             /// </summary>
             public string CurrentLanguage
             {
@@ -279,6 +277,7 @@ namespace Ralrabex.UICore
                     // The language manager is switched before the INI write, so a bad name throws
                     // before anything is saved.
                     HyLanguageManager.GetInstance().CurrentLanguage = (HyLanguageType)Enum.Parse(typeof(HyLanguageType), value.ToString().Trim(), true);
+                    m_CurrentLanguage = value;
                     
                     WinApi.SetIni(sPathIni, "Software", "CurrentLanguage", value.ToString().Trim());
                 }
@@ -481,8 +480,7 @@ namespace Ralrabex.UICore
                 }
                 else
                 {
-                    // The setter does not store the field, so m_CurrentLanguage keeps its default
-                    // string while the manager uses the default language. The next line sets the
+                    // The setter stores the default language's name; the next line sets the
                     // manager again with the enum value.
                     CurrentLanguage = HyLanguageManager.GetInstance().DefaultLanguage.ToString();
                     HyLanguageManager.GetInstance().CurrentLanguage = HyLanguageManager.GetInstance().DefaultLanguage;
