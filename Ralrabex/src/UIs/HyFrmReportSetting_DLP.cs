@@ -32,9 +32,9 @@ namespace Ralrabex.UIs
             lblDevice.Text = curManager.GetText("lblExpert_FilamentTitle");
             lblMaterial.Text = curManager.GetText("lblExpert_QualityTitle");
             lblPrintOption.Text = curManager.GetText("lblTemperature");
-            lblSpeed.Text = curManager.GetText("lblTemperature");
-            lblTemperature.Text = curManager.GetText("lblExpert_QualityTitle");
-            lblSoftware.Text = curManager.GetText("lblExpert_QualityTitle");
+            lblSpeed.Text = curManager.GetText("lblSpeed");
+            lblTemperature.Text = curManager.GetText("lblTemperature");
+            lblSoftware.Text = curManager.GetText("lblSoftware");
             btnOk.Text = curManager.GetText("btnOk");
             btnCancel.Text = curManager.GetText("btnCancel");
         }

@@ -150,6 +150,28 @@ namespace Ralrabex.Tests.UIs
             }
         }
 
+        [Fact]
+        public void DlpReportSectionsShowTheirOwnTitles()
+        {
+            HyGeneralOption general = HyGeneralOptionManager.GetInstance().GeneralOption;
+            HyGeneralOption.HyReportOptionBase saved = general.ReportOption;
+            try
+            {
+                // the report settings as a DLP printer's print history opens them
+                general.ReportOption = new HyGeneralOption.HyReportOption_DLP();
+                using (var boxes = new HyFrmReportSetting_DLP())
+                {
+                    Assert.Equal("Speed", ((Label)Field(boxes, "lblSpeed")).Text);
+                    Assert.Equal("Temperature", ((Label)Field(boxes, "lblTemperature")).Text);
+                    Assert.Equal("Software", ((Label)Field(boxes, "lblSoftware")).Text);
+                }
+            }
+            finally
+            {
+                general.ReportOption = saved;
+            }
+        }
+
         private static void ClickBox(HyFrmReportSetting_FDM form, string name, bool bChecked)
         {
             // A click ticks the box, then its Click handler stores the choice.
