@@ -29,9 +29,9 @@ namespace Ralrabex.UIs
             
             lblComment.Text = curManager.GetText("lblComment");
             chkDetailedInformation.Text = curManager.GetText("chkDetailedInformation");
-            lblDevice.Text = curManager.GetText("lblExpert_FilamentTitle");
-            lblMaterial.Text = curManager.GetText("lblExpert_QualityTitle");
-            lblPrintOption.Text = curManager.GetText("lblTemperature");
+            lblDevice.Text = curManager.GetText("m_EnvDeviceTitle");
+            lblMaterial.Text = curManager.GetText("lblEnv_Material");
+            lblPrintOption.Text = curManager.GetText("EDIT_PRINT_OPTION_VIEW");
             lblSpeed.Text = curManager.GetText("lblSpeed");
             lblTemperature.Text = curManager.GetText("lblTemperature");
             lblSoftware.Text = curManager.GetText("lblSoftware");
