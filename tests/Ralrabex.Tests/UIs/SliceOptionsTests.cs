@@ -1,9 +1,11 @@
+using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Ralrabex.ThirdParty.Json;
 using Ralrabex.UICore;
 using Ralrabex.UIs;
+using Ralrabex.UIs.UIComponents;
 using Xunit;
 
 namespace Ralrabex.Tests.UIs
@@ -57,6 +59,37 @@ namespace Ralrabex.Tests.UIs
             {
                 HyCommandManager.GetInstance().NotifyCommand(this, HyCommandType.CMD_POPUP_PRINTOPTIONS, false);
                 main.Dispose();
+            }
+        }
+
+        [Fact]
+        public void UserProfileNamedLikeASpecificProfileKeepsItsFile()
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "uis-profiles-" + Guid.NewGuid().ToString("N"));
+            string strSpecific = Path.Combine(strDir, "Specific", "mine.psf"), strUser = Path.Combine(strDir, "User", "mine.psf");
+            Directory.CreateDirectory(Path.GetDirectoryName(strSpecific));
+            Directory.CreateDirectory(Path.GetDirectoryName(strUser));
+            File.WriteAllText(strSpecific, "{}");
+            File.WriteAllText(strUser, "{}");
+            try
+            {
+                using (var profiles = new HyUserProfileControl())
+                {
+                    // the list adds the specific profiles first, then the user's, as it refreshes
+                    MethodInfo add = typeof(HyUserProfileControl).GetMethod("_AddItem", BindingFlags.NonPublic | BindingFlags.Instance);
+                    add.Invoke(profiles, new object[] { new ProfileControlItem(strSpecific, "Specific") });
+                    add.Invoke(profiles, new object[] { new ProfileControlItem(strUser, "") });
+                    var list = (ListView)typeof(HyUserProfileControl).GetField("m_ProfileList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(profiles);
+
+                    var user = (ProfileControlItem)list.Items[1];
+                    Assert.Equal("mine(1).psf", user.Text);
+                    // export copies and remove deletes the user's own file
+                    Assert.Equal(strUser, user.FilePath);
+                }
+            }
+            finally
+            {
+                Directory.Delete(strDir, true);
             }
         }
     }

@@ -433,11 +433,10 @@ namespace Ralrabex.UIs.UIComponents
             {
                 var path = newItem.FilePath;
                 // Only the list entry is renamed; no file is moved on disk. For example, a path of
-                // ...\abc.psf becomes the name and path abc(1).psf. Name comparison is exact and
+                // ...\abc.psf becomes the name abc(1).psf; the path stays. Name comparison is exact and
                 // case-sensitive, and specific profiles are added before user profiles, so it is
                 // the user profile that gets the suffix.
                 newItem.Name = $"{Path.GetFileNameWithoutExtension(path)}(1).psf";
-                newItem.FilePath = Path.Combine(Path.GetDirectoryName(path), newItem.Name);
                 newItem.Text = newItem.Name;
             }
             m_ProfileList.Items.Add(newItem);
