@@ -638,7 +638,7 @@ namespace Ralrabex.UIs.UIComponents
                         Settings.Default.Save();
                         ChangeSelectDevice(m_SelectedItem.Machine);
 
-                        HyOptionManager.GetInstance().LoadUserProfileOption(Path.GetFileNameWithoutExtension(m_SelectedItem.Name));
+                        HyOptionManager.GetInstance().LoadUserProfileOption(Path.GetFileNameWithoutExtension(m_SelectedItem.FilePath));
 
                         // Refreshes the device, filament and extruder display to match the loaded
                         // profile without re-triggering material loading.
