@@ -789,10 +789,8 @@ namespace Ralrabex.UICore
                             return true;
                         break;
                     case DatabaseLimitationType.ItemCount:
-                        // Deletes rows whose idx exceeds the count, not the oldest rows. This
-                        // keeps rows idx 1 to m_nRemainItemCount, assuming idx started at 1 with
-                        // no gaps. Once idx values pass the limit, newly inserted rows are also
-                        // removed on the next call.
+                        // Keeps the m_nRemainItemCount newest rows (the highest idx) and
+                        // deletes the older ones.
                         if (GetItemCount() >= m_nRemainItemCount)
                         {
                             DeleteOldestItem(m_nRemainItemCount);
@@ -1051,16 +1049,16 @@ namespace Ralrabex.UICore
         {
             string strSQL = string.Empty;
 
-            strSQL = string.Format("DELETE FROM History_Result WHERE idx>{0}", retentionLimitCnt);
+            strSQL = string.Format("DELETE FROM History_Result WHERE idx NOT IN (SELECT idx FROM History_Common ORDER BY idx DESC LIMIT {0})", retentionLimitCnt);
             QuaerySQLMessage(strSQL, null);
 
-            strSQL = string.Format("DELETE FROM History_PrintOption_FDM WHERE idx>{0}", retentionLimitCnt);
+            strSQL = string.Format("DELETE FROM History_PrintOption_FDM WHERE idx NOT IN (SELECT idx FROM History_Common ORDER BY idx DESC LIMIT {0})", retentionLimitCnt);
             QuaerySQLMessage(strSQL, null);
 
-            strSQL = string.Format("DELETE FROM History_PrintOption_DLP WHERE idx>{0}", retentionLimitCnt);
+            strSQL = string.Format("DELETE FROM History_PrintOption_DLP WHERE idx NOT IN (SELECT idx FROM History_Common ORDER BY idx DESC LIMIT {0})", retentionLimitCnt);
             QuaerySQLMessage(strSQL, null);
 
-            strSQL = string.Format("DELETE FROM History_Common WHERE idx>{0}", retentionLimitCnt);
+            strSQL = string.Format("DELETE FROM History_Common WHERE idx NOT IN (SELECT idx FROM History_Common ORDER BY idx DESC LIMIT {0})", retentionLimitCnt);
             QuaerySQLMessage(strSQL, null);
 
             return true;

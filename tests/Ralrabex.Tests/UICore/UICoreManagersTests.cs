@@ -285,5 +285,32 @@ namespace Ralrabex.Tests.UICore
                 File.Delete(strPath);
             }
         }
+
+        [Fact]
+        public void PrintHistoryItemCountLimitDropsTheOldestRows()
+        {
+            string strPath = Path.Combine(Path.GetTempPath(), "uicore-history-" + Guid.NewGuid().ToString("N") + ".dat");
+            HyDatabaseManager oDatabase = HyDatabaseManager.GetInstance();
+            DatabaseLimitationType eLimit = oDatabase.DatabaseSaveLimitationType;
+            int nRemain = oDatabase.RemainItemCount;
+            try
+            {
+                oDatabase.DatabaseSaveLimitationType = DatabaseLimitationType.ItemCount;
+                oDatabase.RemainItemCount = 2;
+                Assert.True(oDatabase.ConnectDatabase(strPath));
+                for (int i = 1; i <= 4; i++)
+                    Assert.True(oDatabase.AddHistoryRecord(new HistoryRecord_FDM { ModelName = "cube " + i }));
+
+                // The limit is applied before each save: the newest rows are kept and the oldest go.
+                Assert.Equal("cube 2,cube 3,cube 4", oDatabase.QuerySQLMessageWithResult("SELECT group_concat(ModelName) FROM (SELECT ModelName FROM History_Common ORDER BY idx)").Rows[0][0]);
+            }
+            finally
+            {
+                oDatabase.DatabaseSaveLimitationType = eLimit;
+                oDatabase.RemainItemCount = nRemain;
+                oDatabase.DisConnectDatabase();
+                File.Delete(strPath);
+            }
+        }
     }
 }
