@@ -840,8 +840,8 @@ namespace Ralrabex.UICore
                 return false;
             }
 
-            // Each step ignores failures from the previous one, so a failed common insert still
-            // leads to option and result inserts keyed to the previous seq.
+            // A failed insert stops the save and reports false, so no option or result row is
+            // keyed to the previous seq.
             string commonQuery = "INSERT INTO History_Common (PrintDate, FileName,ModelName, Company, Department , Person, SliceEngineVersion,RalrabexVersion, FirmwareVersion, HostId, CurrentCRC) VALUES (@param0,@param1,@param2,@param3,@param4,@param5,@param6,@param7,@param8,@param9,@param10)";
             object[] commonDatas = new object[] { hr.PrintDate,
                                                   hr.FileName,
@@ -855,7 +855,8 @@ namespace Ralrabex.UICore
                                                   hr.HostId.ToString(),
                                                   hr.CurrentCRC.ToString()};
 
-            QuaerySQLMessage(commonQuery, commonDatas); //Record Common Info
+            if (!QuaerySQLMessage(commonQuery, commonDatas)) //Record Common Info
+                return false;
 
             // The new History_Common idx is taken from sqlite_sequence rather than from the insert
             // itself, so the option and result rows below are keyed to whatever seq holds after
@@ -989,7 +990,8 @@ namespace Ralrabex.UICore
                 }
             }
 
-            QuaerySQLMessage(optionQuery, object_array); //Record Option Info.
+            if (!QuaerySQLMessage(optionQuery, object_array)) //Record Option Info.
+                return false;
 
             object[] resultDatas = new object[] { nLastInsertID,
                                                   hr.MaterialCostLength,
@@ -1011,8 +1013,7 @@ namespace Ralrabex.UICore
             resultDatas[7] = WinUtil.ImageToByte(hr.PrintPreviewImage, System.Drawing.Imaging.ImageFormat.Bmp);
             string strResultSQL = "INSERT INTO History_Result (idx , MaterialCostLength , MaterialCostWeight ,ExpectedTime , ElapsedTime , PrintStartTime ,PrintEndTime , PrintImage ) VALUES (@param0,@param1,@param2,@param3,@param4,@param5,@param6,@param7)";
 
-            QuaerySQLMessage(strResultSQL, resultDatas);
-            return true;
+            return QuaerySQLMessage(strResultSQL, resultDatas);
         }
 
         /// <summary>

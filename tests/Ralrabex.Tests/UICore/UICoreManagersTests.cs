@@ -287,6 +287,23 @@ namespace Ralrabex.Tests.UICore
         }
 
         [Fact]
+        public void SavingAPrintRecordToAClosedDatabaseReportsFailure()
+        {
+            string strPath = Path.Combine(Path.GetTempPath(), "uicore-history-" + Guid.NewGuid().ToString("N") + ".dat");
+            HyDatabaseManager oDatabase = HyDatabaseManager.GetInstance();
+            try
+            {
+                Assert.True(oDatabase.ConnectDatabase(strPath));
+                oDatabase.DisConnectDatabase();
+                Assert.False(oDatabase.AddHistoryRecord(new HistoryRecord_FDM { ModelName = "cube" }));
+            }
+            finally
+            {
+                File.Delete(strPath);
+            }
+        }
+
+        [Fact]
         public void PrintHistoryItemCountLimitDropsTheOldestRows()
         {
             string strPath = Path.Combine(Path.GetTempPath(), "uicore-history-" + Guid.NewGuid().ToString("N") + ".dat");
