@@ -828,7 +828,7 @@ namespace Ralrabex.UICore
 
         internal bool SaveCurrentHistoryRecord()
         {
-            return AddHistoryRecord(CurrentHistoryRecord);
+            return CurrentHistoryRecord != null && AddHistoryRecord(CurrentHistoryRecord);
         }
 
         internal bool AddHistoryRecord(HistoryRecordBase hr)

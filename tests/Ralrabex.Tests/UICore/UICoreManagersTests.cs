@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Ralrabex.ThirdParty.Json;
 using Ralrabex.ThirdParty.Platform;
+using Ralrabex.ThirdParty.Util;
 using Ralrabex.UICore;
 using Ralrabex.UICore.JsonDefinition;
 using Ralrabex.UICore.PrintOption;
@@ -300,6 +301,26 @@ namespace Ralrabex.Tests.UICore
             finally
             {
                 File.Delete(strPath);
+            }
+        }
+
+        [Fact]
+        public void SavingThePrintRecordOfADeviceWithNoRecordTypeReportsFailure()
+        {
+            HyDatabaseManager oDatabase = HyDatabaseManager.GetInstance();
+            HyDeviceBase oDevice = HyOptionManager.GetInstance().Current.Device;
+            HyDeviceName eDevice = oDevice.DeviceType;
+            try
+            {
+                // A DLP device has no history record type.
+                oDevice.DeviceType = HyDeviceName.HY_DEVICE_3DP_110DS;
+                oDatabase.CurrentHistoryRecord = null;
+                Assert.False(oDatabase.SaveCurrentHistoryRecord());
+            }
+            finally
+            {
+                oDevice.DeviceType = eDevice;
+                oDatabase.CurrentHistoryRecord = null;
             }
         }
 
