@@ -1328,9 +1328,8 @@ namespace Ralrabex.UICore
         /// <returns>최근 출력 이력</returns>
         internal DataTable LoadRecentHistory(int nCount)
         {
-            // Despite the name, the default order is ascending, so with idx increasing the result
-            // is the first nCount records, not the most recent ones.
-            return LoadRecentHistory(nCount, SQLSearchOrder.ascending);
+            // Newest first: idx increases with each record.
+            return LoadRecentHistory(nCount, SQLSearchOrder.descending);
         }
 
         /// <summary>

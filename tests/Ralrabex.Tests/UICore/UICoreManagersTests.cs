@@ -288,6 +288,25 @@ namespace Ralrabex.Tests.UICore
         }
 
         [Fact]
+        public void RecentPrintHistoryIsTheNewestRecords()
+        {
+            string strPath = Path.Combine(Path.GetTempPath(), "uicore-history-" + Guid.NewGuid().ToString("N") + ".dat");
+            HyDatabaseManager oDatabase = HyDatabaseManager.GetInstance();
+            try
+            {
+                Assert.True(oDatabase.ConnectDatabase(strPath));
+                Assert.True(oDatabase.AddHistoryRecord(new HistoryRecord_FDM { ModelName = "first cube" }));
+                Assert.True(oDatabase.AddHistoryRecord(new HistoryRecord_FDM { ModelName = "second cube" }));
+                Assert.Equal("second cube", oDatabase.LoadRecentHistory(1).Rows[0]["ModelName"]);
+            }
+            finally
+            {
+                oDatabase.DisConnectDatabase();
+                File.Delete(strPath);
+            }
+        }
+
+        [Fact]
         public void SavingAPrintRecordToAClosedDatabaseReportsFailure()
         {
             string strPath = Path.Combine(Path.GetTempPath(), "uicore-history-" + Guid.NewGuid().ToString("N") + ".dat");
