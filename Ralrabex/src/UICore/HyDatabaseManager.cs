@@ -1050,17 +1050,17 @@ namespace Ralrabex.UICore
         {
             string strSQL = string.Empty;
 
-            strSQL = string.Format("DELETE FROM History_Result WHERE idx NOT IN (SELECT idx FROM History_Common ORDER BY idx DESC LIMIT {0})", retentionLimitCnt);
-            QuaerySQLMessage(strSQL, null);
+            strSQL = "DELETE FROM History_Result WHERE idx NOT IN (SELECT idx FROM History_Common ORDER BY idx DESC LIMIT @param0)";
+            QuaerySQLMessage(strSQL, new object[] { retentionLimitCnt });
 
-            strSQL = string.Format("DELETE FROM History_PrintOption_FDM WHERE idx NOT IN (SELECT idx FROM History_Common ORDER BY idx DESC LIMIT {0})", retentionLimitCnt);
-            QuaerySQLMessage(strSQL, null);
+            strSQL = "DELETE FROM History_PrintOption_FDM WHERE idx NOT IN (SELECT idx FROM History_Common ORDER BY idx DESC LIMIT @param0)";
+            QuaerySQLMessage(strSQL, new object[] { retentionLimitCnt });
 
-            strSQL = string.Format("DELETE FROM History_PrintOption_DLP WHERE idx NOT IN (SELECT idx FROM History_Common ORDER BY idx DESC LIMIT {0})", retentionLimitCnt);
-            QuaerySQLMessage(strSQL, null);
+            strSQL = "DELETE FROM History_PrintOption_DLP WHERE idx NOT IN (SELECT idx FROM History_Common ORDER BY idx DESC LIMIT @param0)";
+            QuaerySQLMessage(strSQL, new object[] { retentionLimitCnt });
 
-            strSQL = string.Format("DELETE FROM History_Common WHERE idx NOT IN (SELECT idx FROM History_Common ORDER BY idx DESC LIMIT {0})", retentionLimitCnt);
-            QuaerySQLMessage(strSQL, null);
+            strSQL = "DELETE FROM History_Common WHERE idx NOT IN (SELECT idx FROM History_Common ORDER BY idx DESC LIMIT @param0)";
+            QuaerySQLMessage(strSQL, new object[] { retentionLimitCnt });
 
             return true;
         }
