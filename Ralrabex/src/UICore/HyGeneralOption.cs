@@ -519,8 +519,8 @@ namespace Ralrabex.UICore
         public HyHistoryOption HistoryOption { get; set; }
 
         /// <summary>
-        /// Print-history limits. DataBaseLimitType and LimitReachedBehavior setters also push the
-        /// value into HyDatabaseManager, and Load pushes the stored values too.
+        /// Print-history limits. The DataBaseLimitType, LimitReachedBehavior and RemainCount setters
+        /// also push the value into HyDatabaseManager, and Load pushes the stored values too.
         /// </summary>
         public class HyHistoryOption
         {
@@ -579,6 +579,7 @@ namespace Ralrabex.UICore
                 set
                 {
                     m_RemainCount = value;
+                    HyDatabaseManager.GetInstance().RemainItemCount = value;
                     WinApi.SetIni(sPathIni, "History", "RemainCount", value.ToString().Trim());
                 }
             }
@@ -606,6 +607,7 @@ namespace Ralrabex.UICore
                     int.TryParse(strValue.Trim(), out m_RemainCount);
                 else
                     RemainCount = m_RemainCount;
+                HyDatabaseManager.GetInstance().RemainItemCount = m_RemainCount;
 
                 strValue = WinApi.GetIni(sPathIni, "History", "ViewCount");
                 if (strValue.Trim() != "")

@@ -229,8 +229,10 @@ namespace Ralrabex.Tests.UICore
             HyDatabaseManager oDatabase = HyDatabaseManager.GetInstance();
             DatabaseLimitationType nType = oDatabase.DatabaseSaveLimitationType;
             LimitCountReachedBehavior nBehavior = oDatabase.RemainCountReachedBehavior;
+            int nCount = oDatabase.RemainItemCount;
             try
             {
+                WinApi.SetIni(strPath, "History", "RemainCount", "7");
                 WinApi.SetIni(strPath, "History", "DataBaseLimitType", "ItemCount");
                 WinApi.SetIni(strPath, "History", "LimitReachedBehavior", "DeleteAll");
                 oDatabase.DatabaseSaveLimitationType = DatabaseLimitationType.None; // a new start
@@ -239,9 +241,11 @@ namespace Ralrabex.Tests.UICore
 
                 Assert.Equal(DatabaseLimitationType.ItemCount, oDatabase.DatabaseSaveLimitationType);
                 Assert.Equal(LimitCountReachedBehavior.DeleteAll, oDatabase.RemainCountReachedBehavior);
+                Assert.Equal(7, oDatabase.RemainItemCount);
             }
             finally
             {
+                oDatabase.RemainItemCount = nCount;
                 oDatabase.DatabaseSaveLimitationType = nType;
                 oDatabase.RemainCountReachedBehavior = nBehavior;
                 HyGeneralOption.m_strIniPath = strIniPath;
