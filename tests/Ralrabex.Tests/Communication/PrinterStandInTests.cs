@@ -345,6 +345,56 @@ namespace Ralrabex.Tests.Communication
             Assert.Equal(oVisual.ParsedSliceInfo.FilamantTotalCosts[0], oRead.MeterialCost, 2);
         }
 
+        // For a model that takes compressed G-code the print file's header says so: its G-code
+        // block is compressed, and the file reads back to the same lines.
+        [Fact]
+        public void APrintFileForACompressedGCodeModelHoldsItsGCodeCompressed()
+        {
+            string strGCode = "M104 S30\nG1 F1200 X90 Y90 Z0.3\nG1 X110 Y90 E1\n";
+            string strFile = Path.Combine(m_OutDir, "compressed.gcode");
+            File.WriteAllText(strFile, strGCode);
+            MemoryStream oPrintFile;
+            GCodeVisual oVisual = new GCodeVisual(null) { SourceIsFile = true };
+            GCodeEditor oGCodeEditor = new GCodeEditor();
+            HyDeviceName eDevice = HyOptionManager.GetInstance().Current.Device.DeviceType;
+            try
+            {
+                HySliceManager.GetInstance().GCodePath = strFile;
+                Assert.Equal(HyGCodeParseResult.PARSE_SUCCESS, oVisual.ParseGCodeAsync(null));
+                uint nCRC;
+                oGCodeEditor.setContent(oVisual, strGCode, out nCRC, false);
+                HyOptionManager.GetInstance().Current.Device.DeviceType = HyDeviceName.HY_DEVICE_3DP_320C;
+                Assert.True(HyGenerateUtil.EncodeFDMData(null, HyOptionManager.GetInstance(), oVisual, oGCodeEditor, out oPrintFile));
+            }
+            finally
+            {
+                HyOptionManager.GetInstance().Current.Device.DeviceType = eDevice;
+                HySliceManager.GetInstance().GCodePath = "";
+            }
+
+            // where the header's G-code location points, the plain records' start tag is not found
+            BinaryReader r = new BinaryReader(new MemoryStream(oPrintFile.ToArray()));
+            int nLocation = -1;
+            while (nLocation < 0)
+            {
+                HyTagType tag = (HyTagType)r.ReadUInt16();
+                int nLength = r.ReadInt32();
+                if (tag == HyTagType.HY_TAG_GCODE_DATA_LOCATION)
+                    nLocation = r.ReadInt32();
+                else
+                    r.BaseStream.Seek(nLength, SeekOrigin.Current);
+            }
+            r.BaseStream.Position = nLocation;
+            Assert.NotEqual(HyTagType.HY_TAG_GCODE_DATA_START, (HyTagType)r.ReadUInt16());
+
+            string strPrintFile = Path.Combine(m_OutDir, "compressed.bin");
+            File.WriteAllBytes(strPrintFile, oPrintFile.ToArray());
+            GCodeVisual oRead = new GCodeVisual(null);
+            StringBuilder oSB = new StringBuilder();
+            Assert.True(HyGenerateUtil.DecodeFDMData(null, strPrintFile, ref oRead, ref oSB));
+            Assert.Contains("G1 X110 Y90 E1", oSB.ToString());
+        }
+
         // Job 4: the firmware update form's request sends the file whole and the version read back
         // afterwards is the new one.
         [Fact]

@@ -1645,7 +1645,7 @@ namespace Ralrabex.ThirdParty.Util
 			nWriteOffset = (int)oBWriter.BaseStream.Position;
 			int nLength = 0;
 
-			if (oInfo.HeaderType == HyDataHeaderType.HY_DATA_HEADER_FDM_EXPORT_COMPRESS)
+			if (oInfo.HeaderType == HyDataHeaderType.HY_DATA_HEADER_FDM_COMPRESS)
 			{
 				using (MemoryStream tmpMS = new MemoryStream())
 				{
@@ -1867,7 +1867,12 @@ namespace Ralrabex.ThirdParty.Util
 
                     oDelivery.DeliveryFilePointEvent();
 
-                    if (HyDataHeaderType.HY_DATA_HEADER_FDM_EXPORT_COMPRESS == oHeaderInfo.HeaderType)
+                    // A FDM_COMPRESS file whose G-code block begins with the plain records' start
+                    // tag holds its G-code uncompressed and is read plain. The two bytes are read
+                    // from the stream itself, so the checksum does not take them.
+                    br.BaseStream.Seek(oHeaderInfo.GCodeLocation, SeekOrigin.Begin);
+                    bool bPlainGCode = (HyTagType)(br.BaseStream.ReadByte() | br.BaseStream.ReadByte() << 8) == HyTagType.HY_TAG_GCODE_DATA_START;
+                    if (HyDataHeaderType.HY_DATA_HEADER_FDM_EXPORT_COMPRESS == oHeaderInfo.HeaderType || (HyDataHeaderType.HY_DATA_HEADER_FDM_COMPRESS == oHeaderInfo.HeaderType && !bPlainGCode))
                     {
                         br.BaseStream.Seek(0, SeekOrigin.Begin);
                         br.BaseStream.Seek(oHeaderInfo.GCodeLocation, SeekOrigin.Begin);
