@@ -228,6 +228,19 @@ namespace Ralrabex.Tests.Communication
             Assert.True(HyPrintControlManager.GetInstance().IsReadyToStartPrint());
         }
 
+        // A print handed over as G-code objects is sent to the printer line by line to its end.
+        [Fact]
+        public void APrintOfGCodeObjectsIsSentToItsEnd()
+        {
+            StartStandIn();
+            HyPrint_WiFi oPrinter = Connect();
+
+            oPrinter.StartPrint(new List<HyGCode> { new HyGCode("M104 S30"), new HyGCode("G1 Z0.3 F600"), new HyGCode("G1 X10 Y10 E1") });
+
+            WaitFor(() => m_Editor.Last(HyCommandType.CMD_COMM_PRINTING_COMPLETED) != null, "the print to complete");
+            Assert.NotNull(m_Editor.Last(HyCommandType.CMD_COMM_PRINTING_STARTED));
+        }
+
         // After a print completes the WiFi link stays up past the receive timeout that
         // was armed while the printer worked, and a second print is uploaded.
         [Fact]

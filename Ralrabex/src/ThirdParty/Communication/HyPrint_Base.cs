@@ -419,10 +419,10 @@ namespace Ralrabex.ThirdParty.Communication
             m_WorkerAsync = new BackgroundWorker();
             m_WorkerAsync.WorkerReportsProgress = true;
             m_WorkerAsync.WorkerSupportsCancellation = true;
-            m_WorkerAsync.DoWork += new DoWorkEventHandler(DoWork_PrintBinary);
+            m_WorkerAsync.DoWork += new DoWorkEventHandler(DoWork_PrintString);
             m_WorkerAsync.RunWorkerCompleted += new RunWorkerCompletedEventHandler(DoWork_PrintCompleted);
             m_WorkerAsync.ProgressChanged += new ProgressChangedEventHandler(DoWork_ProgressChanged);
-            m_WorkerAsync.RunWorkerAsync(new object[] { this, "", arrGCode });
+            m_WorkerAsync.RunWorkerAsync(new object[] { this, "", arrGCode.ConvertAll(oGCode => oGCode.ToString()) });
         }
 
         protected void DoPrintAsync(string strGCodePath, List<string> arrGCode)
